@@ -1,0 +1,57 @@
+using System;
+
+namespace drameNia.Time
+{
+    public class UniversalTimer
+    {
+        /// <summary>
+        /// Reset start time to now.
+        /// </summary>
+        public void ResetTime()
+        {
+            startTime = DateTime.Now.Ticks;
+        }
+
+        /// <summary>
+        /// Return elapsed time as TimeSpan object.
+        /// </summary>
+        public TimeSpan TimeSpan
+        {
+            get { return GetTimeSpan(); }
+        }
+        /// <summary>
+        /// Return elapsed time in ticks.
+        /// </summary>
+        public int Ticks
+        {
+            get { return GetTicks(); }
+        }
+        /// <summary>
+        /// Return elapsed time in milliseconds.
+        /// </summary>
+        public int Milliseconds
+        {
+            get { return GetMilliseconds(); }
+        }
+
+        private long startTime = DateTime.Now.Ticks;
+
+        private TimeSpan GetTimeSpan()
+        {
+            return new TimeSpan(DateTime.Now.Ticks - startTime);
+        }
+
+        private int GetTicks()
+        {
+            TimeSpan ts = new TimeSpan(DateTime.Now.Ticks - startTime);
+            return (int)ts.Ticks;
+        }
+
+        private int GetMilliseconds()
+        {
+            TimeSpan ts = new TimeSpan(DateTime.Now.Ticks - startTime);
+            return (int)ts.TotalMilliseconds;
+        }
+        
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using LuaInterface;
+
+namespace LuaScript
+{
+    internal interface ILuaPlatform
+    {
+        String Name { get; }
+        UInt32 Version { get; }
+        /// <summary>
+        /// Called once per new Lua state, before any script file runs.
+        /// </summary>
+        void IntegrateInstance(Lua luaInstance);
+        void HandleLuaItemException(ILuaScriptItem luaItem, Exception ex);
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+using System.Collections.Generic;
+
+namespace XmlDescriptors {
+    /// <summary>
+    /// Maps a root tag name to the descriptor class used to deserialize it; matching is case
+    /// sensitive.
+    /// </summary>
+    public static class XmlRootTypeIdentifier {
+        private static readonly List<XmlTagType> fXmlTagTypes = new List<XmlTagType>(new XmlTagType[] {
+            new XmlTagType("device",    typeof(XmlRootDescriptor_DeviceRoot)),
+            new XmlTagType("board",     typeof(XmlRootDescriptor_BoardRoot)),
+            new XmlTagType("component", typeof(XmlRootDescriptor_ComponentRoot))
+            });
+
+        private struct XmlTagType {
+            public string XmlRootTag;
+            public Type XmlDocType;
+            public XmlTagType(string tag, Type type) { XmlRootTag = tag; XmlDocType = type; }
+        }
+
+        public static Type GetType(string tagLabel) {
+            foreach(XmlTagType tgt in fXmlTagTypes) {
+                if(tgt.XmlRootTag == tagLabel) return tgt.XmlDocType;
+            }
+            // Unknown tags return null instead of throwing.
+            return null;
+        }
+    }
+}
