@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using drameNia;
 using drameNia.Data;
-using drameNia.Text;
 
 namespace DebuggerScript
 {

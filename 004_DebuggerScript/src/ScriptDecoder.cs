@@ -142,6 +142,7 @@ namespace DebuggerScript
     {
       // Only the last index is shifted by the current offset.
       debugDataIndexed.IndexList[debugDataIndexed.IndexList.Count() - 1] += CurrentDebugOffset;
+      SendVar(debugDataIndexed);
     }
 
     public void SendVar(VarsEntry @var)

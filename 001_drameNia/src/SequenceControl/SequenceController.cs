@@ -278,6 +278,7 @@ namespace drameNia.SequenceControl
                         else
                         {
                             itemController = null;
+                            Stop();
                             NotifyStatusChange(SequenceControllerStates.Stopped);
                             fSequencerState = SequencerStates.Idle;
                         }
@@ -448,7 +449,6 @@ namespace drameNia.SequenceControl
         {
             lock (fSequencerLockIndicator)
             {
-                fCurrentItem = null;
                 if (fNextItem != null) // Next item is explicitly selected
                 {
                     fCurrentItem = fNextItem;
@@ -458,7 +458,7 @@ namespace drameNia.SequenceControl
                 {
                     // Next item is selected based on current item selection and playback direction
                     SelectNextItem();
-                    fCurrentItem = (fCurrentItem == fNextItem) ? fNextItem : null;
+                    fCurrentItem = (fCurrentItem != fNextItem) ? fNextItem : null;
                     fNextItem = null;
                 }
 
