@@ -209,8 +209,8 @@ namespace XmlDescriptors
 
         ItemExecutionMode IItemControl.ExecutionMode
         {
-            // Blocks always report REPEAT execution mode.
-            get { return ItemExecutionMode.REPEAT; }
+            // Blocks always report FreeRun mode: their actions repeat every timestep.
+            get { return ItemExecutionMode.FreeRun; }
         }
 
         void IItemControl.Select(bool enable)

@@ -10,7 +10,7 @@ namespace XmlDescriptors
     /// passes values on to its actions and controls.
     /// </summary>
     [System.Serializable()]
-    public class XmlElementDescriptor_Input : XmlElementDescriptor, XmlDescriptors.XmlDefinitions.IDataTransferChain, XmlDescriptors.XmlDefinitions.IValueControl, XmlDescriptors.XmlDefinitions.ILockControl, XmlDescriptors.XmlDefinitions.IInputControl
+    public class XmlElementDescriptor_Input : XmlElementDescriptor, IDataTransferChain, IValueControl, ILockControl, IInputControl
     {
         //----------------------------------------------------------------------
 

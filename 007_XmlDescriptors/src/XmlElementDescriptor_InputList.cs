@@ -9,7 +9,7 @@ namespace XmlDescriptors
   /// in Items would throw.
   /// </summary>
   [System.Serializable()]
-  public class XmlElementDescriptor_InputList : XmlElementDescriptor, XmlDescriptors.XmlDefinitions.IInputControl
+  public class XmlElementDescriptor_InputList : XmlElementDescriptor, IInputControl
   {
     //----------------------------------------------------------------------
 

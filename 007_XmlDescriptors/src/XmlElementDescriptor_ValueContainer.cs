@@ -9,7 +9,7 @@ namespace XmlDescriptors
   /// string so the string parses to that type.
   /// </summary>
   [Serializable]
-  public abstract class XmlElementDescriptor_ValueContainer : XmlElementDescriptor, XmlDescriptors.XmlDefinitions.IValueContainer, ICloneable
+  public abstract class XmlElementDescriptor_ValueContainer : XmlElementDescriptor, IValueContainer, ICloneable
   {
     //----------------------------------------------------------------------
 

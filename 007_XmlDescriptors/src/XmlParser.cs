@@ -24,7 +24,7 @@ namespace XmlDescriptors
         {
             try
             {
-                Stream xml = new FileStream(filePath, FileMode.Open);
+                Stream xml = new FileStream(filePath, FileMode.Open, FileAccess.Read);
                 fDescriptorType = GetDescriptorType(xml);
                 Exception ex = null;
 

@@ -68,7 +68,10 @@ namespace XmlDescriptors
                 if (ArgumentsList.Items.Count > 0)
                 {
                     foreach (XmlElementDescriptor_Block_TreeStruct blockTree in BlockTreeStruct.Items)
-                        blockTree.MergeArgumentLists(ArgumentsList);
+                        if (blockTree.BlockList.Count > 0)
+                            blockTree.MergeArgumentLists(ArgumentsList);
+                        else
+                            blockTree.ArgumentsList.MergeWith(ArgumentsList);
                 }
             }
 
