@@ -46,9 +46,6 @@ namespace XmlUIComponents
                     new KeyValuePair<Type, Type>(typeof(XmlUIComponent_Control_TextBoxUT), typeof(XmlElementDescriptor_Control)),
                     new KeyValuePair<Type, Type>(typeof(XmlUIComponent_Control_TrackBarUT), typeof(XmlElementDescriptor_Control)),
                     new KeyValuePair<Type, Type>(typeof(XmlUIComponent_Control_StatusListUT), typeof(XmlElementDescriptor_Control)),
-
-                    new KeyValuePair<Type, Type>(typeof(XmlUIComponent_BlockContainerFT), typeof(XmlElementDescriptor_BlockList)),
-                    new KeyValuePair<Type, Type>(typeof(XmlUIComponent_BlockFT), typeof(XmlElementDescriptor_Block)),
                 };
             /// <summary>
             /// This must stay below kvpTable: static field initializers run in textual order, so
@@ -144,7 +141,7 @@ namespace XmlUIComponents
                     new KeyValuePair<ControlType, Type>(ControlType.ComboBox, typeof(XmlUIComponent_Control_ComboBoxUT)),
                     new KeyValuePair<ControlType, Type>(ControlType.TextBox, typeof(XmlUIComponent_Control_TextBoxUT)),
                     new KeyValuePair<ControlType, Type>(ControlType.TrackBar, typeof(XmlUIComponent_Control_TrackBarUT)),
-                    new KeyValuePair<ControlType, Type>(ControlType.StatusList, typeof(XmlUIComponent_Control_StatusListUT))
+                    new KeyValuePair<ControlType, Type>(ControlType.StatusLabel, typeof(XmlUIComponent_Control_StatusListUT))
                 };
             public static drameNia.Utils.Mapping<ControlType, Type> MappingTable = new drameNia.Utils.Mapping<ControlType, Type>(kvpTable);
 

@@ -171,6 +171,8 @@ namespace XmlUIComponents
                     c.Dispose();
                 }
 
+            ChildControlsList.Clear();
+
             ElementDescriptor = null;
 
             Show();

@@ -55,13 +55,21 @@ namespace XmlUIComponents
                 blockDesc.OnLockStateChange += delegate(Boolean locked) { this.Selected = !locked; };
                 foreach(XmlElementDescriptor inputDesc in ((XmlElementDescriptor_Block)content).InputList.Items)
                 {
-                    XmlUIComponent input = new XmlUIComponent_Input();
+                    XmlUIComponent input = CreateInputComponent();
                     // Every input row shares the caption label's global control panel.
                     input.DataControlPanel = this.panelBlockLabel_Label.PanelGlobalControl_Controls;
                     input.AddContent(inputDesc);
                     AddControl(input);
                 }
             }
+        }
+
+        /// <summary>
+        /// The row component for one input; XmlUIComponent_BlockUT builds UT rows instead.
+        /// </summary>
+        protected virtual XmlUIComponent CreateInputComponent()
+        {
+            return new XmlUIComponent_Input();
         }
 
         protected override void AddControl(XmlUIComponent control)

@@ -473,8 +473,8 @@ namespace XmlUIComponents
                 }
             }
 
-            // The mode can be switched only while the controller reports STOPPING.
-            comboBox_Mode.Enabled = (status.Flag == SequenceControllerStates.STOPPING);
+            // The mode can be switched only while the controller reports Stopped.
+            comboBox_Mode.Enabled = (status.Flag == SequenceControllerStates.Stopped);
         }
 
         /// <summary>
@@ -505,7 +505,7 @@ namespace XmlUIComponents
                 return;
 
             //If sequenceMode, update "highlight" value of blocks.
-            if (fBlockSequenceController.Status.Flag == SequenceControllerStates.STOPPING)
+            if (fBlockSequenceController.Status.Flag == SequenceControllerStates.Stopped)
             {
                 // Clears the highlight on all blocks before the clicked one is highlighted.
                 this.Highlight = false;

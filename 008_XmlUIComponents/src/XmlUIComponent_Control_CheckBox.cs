@@ -4,6 +4,7 @@ namespace XmlUIComponents
     using System.Drawing;
     using System.Windows.Forms;
     using XmlDescriptors;
+    using XmlDefinitions = XmlDescriptors.XmlDefinitions;
 
     public partial class XmlUIComponent_Control_CheckBox : XmlUIComponent, IXmlUserInterfaceComponentDataCommandManager
     {
@@ -42,25 +43,25 @@ namespace XmlUIComponents
         {
             if (ValueControlInterface != null)
             {
-                // AccessRestricted shows only the read-back checkbox and no buttons; the match
+                // None shows only the read-back checkbox and no buttons; the match
                 // button appears only for read-write. The update button is never made visible
                 // here.
                 XmlDefinitions.Enumerators.InputAccessType accessableValues = this.ValueControlInterface.ValueAccess.AccessType;
 
-                checkBox_Control_R.Visible = accessableValues == XmlDefinitions.Enumerators.InputAccessType.AccessReadWrite ||
-                                             accessableValues == XmlDefinitions.Enumerators.InputAccessType.AccessReadOnly  ||
-                                             accessableValues == XmlDefinitions.Enumerators.InputAccessType.AccessRestricted;
+                checkBox_Control_R.Visible = accessableValues == XmlDefinitions.Enumerators.InputAccessType.ReadWrite ||
+                                             accessableValues == XmlDefinitions.Enumerators.InputAccessType.ReadOnly  ||
+                                             accessableValues == XmlDefinitions.Enumerators.InputAccessType.None;
 
-                checkBox_Control_W.Visible = accessableValues == XmlDefinitions.Enumerators.InputAccessType.AccessReadWrite ||
-                                             accessableValues == XmlDefinitions.Enumerators.InputAccessType.AccessWriteOnly;
+                checkBox_Control_W.Visible = accessableValues == XmlDefinitions.Enumerators.InputAccessType.ReadWrite ||
+                                             accessableValues == XmlDefinitions.Enumerators.InputAccessType.WriteOnly;
 
-                button_Equal.Visible = accessableValues == XmlDefinitions.Enumerators.InputAccessType.AccessReadWrite;
-                button_Read.Visible = (accessableValues == XmlDefinitions.Enumerators.InputAccessType.AccessReadWrite) ||
-                                       accessableValues == XmlDefinitions.Enumerators.InputAccessType.AccessReadOnly;
-                button_Init.Visible = (accessableValues == XmlDefinitions.Enumerators.InputAccessType.AccessReadWrite) ||
-                                       accessableValues == XmlDefinitions.Enumerators.InputAccessType.AccessWriteOnly;
-                button_Send.Visible = (accessableValues == XmlDefinitions.Enumerators.InputAccessType.AccessReadWrite) ||
-                                       accessableValues == XmlDefinitions.Enumerators.InputAccessType.AccessWriteOnly;
+                button_Equal.Visible = accessableValues == XmlDefinitions.Enumerators.InputAccessType.ReadWrite;
+                button_Read.Visible = (accessableValues == XmlDefinitions.Enumerators.InputAccessType.ReadWrite) ||
+                                       accessableValues == XmlDefinitions.Enumerators.InputAccessType.ReadOnly;
+                button_Init.Visible = (accessableValues == XmlDefinitions.Enumerators.InputAccessType.ReadWrite) ||
+                                       accessableValues == XmlDefinitions.Enumerators.InputAccessType.WriteOnly;
+                button_Send.Visible = (accessableValues == XmlDefinitions.Enumerators.InputAccessType.ReadWrite) ||
+                                       accessableValues == XmlDefinitions.Enumerators.InputAccessType.WriteOnly;
             }
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using XmlDescriptors;
-using UIComponentsMapping;
 
 namespace XmlUIComponents
 {

@@ -4,9 +4,9 @@ using System.Threading;
 namespace drameNia.SequenceControl
 {
     /// <summary>
-    /// Runs one item on its own thread: Initialize, then ExecuteActions once per Timestep
+    /// Runs one item on its own thread: selects it, Initialize, then ExecuteActions once per Timestep
     /// (once only for a Sequenced item, repeatedly for a FreeRun item) until a stop is requested,
-    /// then Complete.
+    /// then Complete and deselects it.
     /// </summary>
     public class ItemController : IItemController
     {
@@ -90,6 +90,7 @@ namespace drameNia.SequenceControl
             try
             {
                 SetState(ItemControllerStates.Running, null);
+                ControlledItem.Select(true);
                 ControlledItem.Initialize();
 
                 while (!fStopRequested)
@@ -110,6 +111,7 @@ namespace drameNia.SequenceControl
 
                 SetState(ItemControllerStates.Closing, null);
                 ControlledItem.Complete();
+                ControlledItem.Select(false);
                 SetState(ItemControllerStates.Done, null);
             }
             catch (ThreadAbortException)
