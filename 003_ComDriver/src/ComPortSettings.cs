@@ -1,6 +1,6 @@
 using System;
 using System.IO.Ports;
-using ComDriver.Lib.Utils;
+using drameNia.Utils;
 
 namespace ComDriver
 {

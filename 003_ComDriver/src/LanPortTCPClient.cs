@@ -125,13 +125,14 @@ namespace ComDriver
                 if (s.Connected)
                 {
                     s.EndConnect(ar);
-                    NotifyStatusChange(LanPortTcpClientStatusFlags.Connected, ((IPEndPoint)s.RemoteEndPoint).Address, (ushort)((IPEndPoint)s.RemoteEndPoint).Port);
 
                     // Created only once connected; until then Send returns without sending.
+                    // Connected is reported after it, so a listener may send at once.
                     fSocketControlObject = new SocketControlObject(s, 1500);
                     s.BeginReceive(fSocketControlObject.Buffer, 0,
                         fSocketControlObject.Buffer.Length, SocketFlags.None,
                         new AsyncCallback(ReadCallback), fSocketControlObject);
+                    NotifyStatusChange(LanPortTcpClientStatusFlags.Connected, ((IPEndPoint)s.RemoteEndPoint).Address, (ushort)((IPEndPoint)s.RemoteEndPoint).Port);
                 }
                 else if (s.Equals(fDeviceSocket))
                 {

@@ -263,6 +263,8 @@ namespace ComDriver
             { }
             finally
             {
+                // A disconnect alone leaves the connection open on Mono, so the socket is closed too.
+                handler.Close();
                 RemoveHandler(handler);
             }
         }

@@ -107,7 +107,7 @@ namespace ComDriver
             // The new instance starts from the field defaults shown above before properties are
             // copied onto it.
             LanPortTcpServerSettings clonedCopy = new LanPortTcpServerSettings();
-            ComDriver.Lib.Utils.ObjectCopier.CopyProperties(this, clonedCopy, true);
+            drameNia.Utils.ObjectCopier.CopyProperties(this, clonedCopy, true);
             return clonedCopy;
         }
 

@@ -79,7 +79,6 @@ namespace ComDriver
 
                 // Create a UDP socket.
                 fDeviceSocket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
-                fDeviceSocket.NoDelay = true;
 
                 EndPoint serverRemote = fRemoteEndPointRx;
 

@@ -1,6 +1,6 @@
 using System.Net;
 using System.Xml.Serialization;
-using ComDriver.Lib.Utils;
+using drameNia.Utils;
 
 namespace ComDriver
 {

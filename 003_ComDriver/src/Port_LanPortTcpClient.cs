@@ -150,7 +150,7 @@ namespace ComDriver
             // The copy starts with IPAddress.None and port 0, so anything CopyProperties does not
             // copy keeps those values.
             LanPortTcpClientSettings settingsCopy = new LanPortTcpClientSettings();
-            ComDriver.Lib.Utils.ObjectCopier.CopyProperties(this, settingsCopy, true);
+            drameNia.Utils.ObjectCopier.CopyProperties(this, settingsCopy, true);
             return settingsCopy;
         }
     }

@@ -108,8 +108,8 @@ namespace ComDriver
 
             if (fUPort != null)
                 fUPort.Open();
-            else
-                NotifyStatusChange(this, new PortStatus("No protocol selected", PortState.Disabled));
+            else if (OnStatusChange != null)
+                OnStatusChange(this, new PortStatus("No protocol selected", PortState.Disabled));
         }
 
         public void Close()
@@ -186,10 +186,10 @@ namespace ComDriver
                 return;
 
             // Removing freshly created delegates works because delegate equality compares the
-            // target and the method.
+            // target and the method. OnClose stays attached: a port raises it after its Disabled
+            // status, which is what detaches it.
             fUPort.OnReceive -= new PortReceiveHandler(OnReceiveEvent);
             fUPort.OnStatusChange -= new PortStatusChangeHandler(NotifyStatusChange);
-            fUPort.OnClose -= new PortStateEvent(OnCloseEvent);
 
             fUPort = null;
         }

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using ComDriver;
-using UART;
 using UIComponents.Properties;
 using System.Net;
 using ComDriver.Lib.Utils;
@@ -582,22 +581,23 @@ namespace UIComponents.Panels {
 
             Label_LinkStatus.Text = status.StatusMessage;
 
-            // Any state other than Opened or Working, including values not listed here, is treated
-            // as closed and unlocks the settings. Opened and Working only change the colour.
+            // Any state other than Enabled or InTransition, including values not listed here, is
+            // treated as closed and unlocks the settings. Enabled and InTransition only change the
+            // colour.
             // fPortIsOpen is set to true only by the connect logic.
             switch(status.State) {
-                case PortState.Closed:
+                case PortState.Disabled:
                 default:
                     Label_LinkStatus.ForeColor = Color.Red;
                     fPortIsOpen = false;
                     LockInterface( fPortIsOpen );
                     break;
 
-                case PortState.Opened:
+                case PortState.Enabled:
                     Label_LinkStatus.ForeColor = Color.Green;
                     break;
 
-                case PortState.Working:
+                case PortState.InTransition:
                     Label_LinkStatus.ForeColor = Color.Orange;
                     break;
             }
@@ -630,8 +630,8 @@ namespace UIComponents.Panels {
                         button_Connection.Enabled = false;
                         break;
 
-                    case UniversalPortProtocol.Rs232:
-                        fUPort.Settings.Protocol = UniversalPortProtocol.Rs232;
+                    case UniversalPortProtocol.RS232:
+                        fUPort.Settings.Protocol = UniversalPortProtocol.RS232;
                         panel_SettingsRS232.Visible = true;
                         panel_SettingsRS232.BringToFront();
                         // RS-232 can connect only when at least one COM port was found.
@@ -657,6 +657,13 @@ namespace UIComponents.Panels {
                         panel_SettingsTCPServer.BringToFront();
                         button_Connection.Enabled = true;
                         fUPort.Settings.Protocol = UniversalPortProtocol.TcpServer; 
+                        break;
+
+                    // USB takes its ids and line settings from the stored settings, so it has no
+                    // settings panel either.
+                    case UniversalPortProtocol.Usb:
+                        button_Connection.Enabled = true;
+                        fUPort.Settings.Protocol = UniversalPortProtocol.Usb;
                         break;
 
                     // Wide-area links have no settings panel, so all panels stay hidden.
@@ -694,7 +701,7 @@ namespace UIComponents.Panels {
                 // Protocol was written by SettingsTypeUpdateVisibility when the link type was
                 // chosen.
                 switch(fUPort.Settings.Protocol) {
-                    case UniversalPortProtocol.Rs232:
+                    case UniversalPortProtocol.RS232:
                         settingsReady = GetRS232Settings( true );
                         break;
 
@@ -710,6 +717,7 @@ namespace UIComponents.Panels {
                         settingsReady = GetUdpSettings( true );
                         break;
 
+                    case UniversalPortProtocol.Usb:
                     case UniversalPortProtocol.Wan:
                         settingsReady = true; // nothing to configure for now...
                         break;
@@ -721,9 +729,9 @@ namespace UIComponents.Panels {
                         break;
                 }
 
-                // Open Port
+                // Open Port. A port that failed at once has already reported Disabled.
                 if(settingsReady) {
-                    fPortIsOpen = UniversalPortOpen();
+                    fPortIsOpen = UniversalPortOpen() && (fUPort.Status.State != PortState.Disabled);
                 }
             }
 

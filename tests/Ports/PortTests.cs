@@ -1,0 +1,237 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Xml.Serialization;
+using ComDriver;
+using Xunit;
+
+namespace Tests.Ports
+{
+    /// <summary>
+    /// The port kinds driven through UniversalPort on 127.0.0.1, as the program drives them.
+    /// </summary>
+    public class PortTests
+    {
+        const int Wait = 5000;
+        readonly BlockingCollection<IPortStatus> fStatuses = new BlockingCollection<IPortStatus>();
+        readonly BlockingCollection<string> fReceived = new BlockingCollection<string>();
+        readonly BlockingCollection<object> fClosed = new BlockingCollection<object>();
+
+        UniversalPort NewPort(UniversalPortProtocol protocol, UniversalPortThreading threading)
+        {
+            UniversalPort port = new UniversalPort();
+            port.Settings.Protocol = protocol;
+            port.Settings.Threading = threading;
+            port.OnStatusChange += (sender, status) => { if (sender == port) fStatuses.Add(status); };
+            port.OnReceive += (data, size, args) => fReceived.Add(Encoding.ASCII.GetString(data, 0, size));
+            port.OnClose += (sender) => fClosed.Add(sender);
+            return port;
+        }
+
+        /// <summary>
+        /// Waits for this status. Others before it are skipped: a TCP server also reports clients it
+        /// turns away, and its statuses read the live client list.
+        /// </summary>
+        void Expect(PortState state, string message)
+        {
+            IPortStatus status;
+            do
+                Assert.True(fStatuses.TryTake(out status, Wait), "no status " + state + " \"" + message + "\"");
+            while (status.StatusMessage != message || status.State != state);
+        }
+
+        string NextReceived()
+        {
+            string item;
+            Assert.True(fReceived.TryTake(out item, Wait), "nothing received");
+            return item;
+        }
+
+        void ExpectClosed(UniversalPort port)
+        {
+            Expect(PortState.Disabled, "Closed");
+            object sender;
+            Assert.True(fClosed.TryTake(out sender, Wait), "no OnClose");
+            Assert.Same(port, sender);
+            Assert.Equal(PortState.Disabled, port.Status.State);
+        }
+
+        static string Read(TcpClient client)
+        {
+            byte[] buffer = new byte[64];
+            client.ReceiveTimeout = Wait;
+            int n = client.GetStream().Read(buffer, 0, buffer.Length);
+            return Encoding.ASCII.GetString(buffer, 0, n);
+        }
+
+        static bool Dropped(TcpClient client)
+        {
+            client.ReceiveTimeout = Wait;
+            try
+            {
+                return client.GetStream().Read(new byte[1], 0, 1) == 0;
+            }
+            catch (IOException e)
+            {
+                return ((SocketException)e.InnerException).SocketErrorCode == SocketError.ConnectionReset;
+            }
+        }
+
+        static int FreeTcpPort()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        [Theory]
+        [InlineData(UniversalPortThreading.ASync, "Connection refused or timed out")]
+        [InlineData(UniversalPortThreading.Sync, "Closed")]
+        public void TcpClientConnectsExchangesClosesAndReportsRefusal(UniversalPortThreading threading, string refused)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int p = ((IPEndPoint)listener.LocalEndpoint).Port;
+            UniversalPort port = NewPort(UniversalPortProtocol.TcpClient, threading);
+            port.Settings.RemoteIPStr = "127.0.0.1";
+            port.Settings.RemotePort = (ushort)p;
+
+            port.Open();
+            Expect(PortState.InTransition, "Connecting to 127.0.0.1:" + p + "...");
+            using (TcpClient peer = listener.AcceptTcpClient())
+            {
+                Expect(PortState.Enabled, "Connected to 127.0.0.1:" + p);
+                port.Send(Encoding.ASCII.GetBytes("ping"), 4, null);
+                Assert.Equal("ping", Read(peer));
+                peer.GetStream().Write(Encoding.ASCII.GetBytes("pong"), 0, 4);
+                Assert.Equal("pong", NextReceived());
+
+                port.Close();
+                ExpectClosed(port);
+            }
+
+            listener.Stop();
+            port.Open();
+            Expect(PortState.InTransition, "Connecting to 127.0.0.1:" + p + "...");
+            Expect(PortState.Disabled, refused);
+        }
+
+        [Theory]
+        [InlineData(UniversalPortThreading.ASync)]
+        [InlineData(UniversalPortThreading.Sync)]
+        public void TcpServerServesClientsUpToItsLimitAndDropsThemOnClose(UniversalPortThreading threading)
+        {
+            int p = FreeTcpPort();
+            UniversalPort port = NewPort(UniversalPortProtocol.TcpServer, threading);
+            port.Settings.LocalInterfaceStr = "127.0.0.1";
+            port.Settings.LocalPort = (ushort)p;
+            port.Settings.ClientsMaxCount = 1;
+
+            port.Open();
+            Expect(PortState.InTransition, "Listening...");
+            using (TcpClient client = new TcpClient())
+            {
+                client.Connect(IPAddress.Loopback, p);
+                Expect(PortState.Enabled, "1/1 client(s) connected");
+                client.GetStream().Write(Encoding.ASCII.GetBytes("hello"), 0, 5);
+                Assert.Equal("hello", NextReceived());
+                port.Send(Encoding.ASCII.GetBytes("to all"), 6, null);
+                Assert.Equal("to all", Read(client));
+            }
+            Expect(PortState.InTransition, "Listening...");
+
+            using (TcpClient client = new TcpClient())
+            {
+                client.Connect(IPAddress.Loopback, p);
+                Expect(PortState.Enabled, "1/1 client(s) connected");
+                // A client past ClientsMaxCount is let in and then dropped.
+                using (TcpClient extra = new TcpClient())
+                {
+                    extra.Connect(IPAddress.Loopback, p);
+                    Assert.True(Dropped(extra), "extra client kept");
+                }
+                Assert.Single(((ILanPortTcpServerStatus)port.Status).ClientsList);
+
+                port.Close();
+                ExpectClosed(port);
+                Assert.True(Dropped(client), "client kept after Close");
+            }
+        }
+
+        [Fact]
+        public void UdpExchangesDatagrams()
+        {
+            using (UdpClient peer = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            {
+                UdpClient probe = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+                int local = ((IPEndPoint)probe.Client.LocalEndPoint).Port;
+                probe.Close();
+                UniversalPort port = NewPort(UniversalPortProtocol.Udp, UniversalPortThreading.ASync);
+                port.Settings.LocalInterfaceStr = "127.0.0.1";
+                port.Settings.LocalPort = (ushort)local;
+                port.Settings.RemoteIPStr = "127.0.0.1";
+                port.Settings.RemotePort = (ushort)((IPEndPoint)peer.Client.LocalEndPoint).Port;
+
+                port.Open();
+                Expect(PortState.Enabled, "Open");
+                port.Send(Encoding.ASCII.GetBytes("out"), 3, null);
+                peer.Client.ReceiveTimeout = Wait;
+                IPEndPoint from = null;
+                Assert.Equal("out", Encoding.ASCII.GetString(peer.Receive(ref from)));
+                peer.Send(Encoding.ASCII.GetBytes("in"), 2, new IPEndPoint(IPAddress.Loopback, local));
+                Assert.Equal("in", NextReceived());
+
+                port.Close();
+                ExpectClosed(port);
+            }
+        }
+
+        [Fact]
+        public void PortsThatCannotOpenReportDisabledWithTheirMessage()
+        {
+            UniversalPort port = NewPort(UniversalPortProtocol.RS232, UniversalPortThreading.ASync);
+            port.Settings.PortName = "/dev/ttyPortsTestMissing";
+            port.Open();
+            Expect(PortState.Disabled, "Closed");
+
+            port.Settings.Protocol = UniversalPortProtocol.Usb;
+            port.Settings.VendorID = 0xFFFE;
+            port.Settings.ProductID = 0xFFFD;
+            port.Open();
+            Expect(PortState.Disabled, "Closed: no USB device FFFE:FFFD");
+
+            port.Settings.Protocol = UniversalPortProtocol.None;
+            port.Open();
+            Expect(PortState.Disabled, "No protocol selected");
+
+            // A protocol left out of AvailableProtocols is neither listed nor opened.
+            UniversalPort tcpOnly = new UniversalPort(UniversalPortAvailableProtocols.TcpClient);
+            Assert.Equal(new[] { UniversalPortProtocol.TcpClient }, tcpOnly.ProtocolsList.Select(i => i.Protocol).ToArray());
+            tcpOnly.Settings.Protocol = UniversalPortProtocol.Udp;
+            tcpOnly.Open();
+            Assert.Null(tcpOnly.UPort);
+        }
+
+        [Fact]
+        public void SettingsWithAnUnreadableAddressStillCloneAndSave()
+        {
+            XmlSerializer xml = new XmlSerializer(typeof(UniversalPortSettings));
+            UniversalPortSettings settings = (UniversalPortSettings)xml.Deserialize(new StringReader(
+                "<UniversalPortSettings Protocol=\"TcpClient\" LocalInterface=\"\" RemoteIP=\"device.local\" RemotePort=\"7\" />"));
+
+            UniversalPortSettings copy = (UniversalPortSettings)settings.Clone();
+            StringWriter saved = new StringWriter();
+            xml.Serialize(saved, copy);
+            Assert.Contains("RemoteIP=\"255.255.255.255\"", saved.ToString());
+            Assert.Contains("LocalInterface=\"255.255.255.255\"", saved.ToString());
+            Assert.Equal(UniversalPortProtocol.TcpClient, copy.Protocol);
+            Assert.Equal(7, copy.RemotePort);
+        }
+    }
+}
