@@ -58,17 +58,17 @@ namespace dorriLia
             ILanPortTcpServerStatus args = statusArgs as ILanPortTcpServerStatus;
             switch (args.StatusFlag)
             {
-                case LanPortTcpServerStatusFlags.ServerShutdown:
+                case LanPortTcpServerStatusFlags.Closed:
                     RemoveAllClients();
                     break;
-                case LanPortTcpServerStatusFlags.ClientRegister:
+                case LanPortTcpServerStatusFlags.Listening:
                     // A registration update with no clients means every tracked handler is stale.
                     if (args.ClientsList.Count == 0) RemoveAllClients();
                     break;
-                case LanPortTcpServerStatusFlags.ClientConnect:
+                case LanPortTcpServerStatusFlags.ClientConnected:
                     AddClient(args.EventSender); 
                     break;
-                case LanPortTcpServerStatusFlags.ClientDisconnect:
+                case LanPortTcpServerStatusFlags.ClientDisconnected:
                     RemoveClient(args.EventSender);
                     break;
             }

@@ -25,7 +25,7 @@ namespace dorriLia
       // Until the platform assigns EventLoggerService, every logging call here is silently
       // discarded; the same guard applies to all levels below.
       if (EventLoggerService != null)
-        EventLoggerService.AddEntry(new EventLogEntry(message, EventLogEntry.EntryLevel.Info));
+        EventLoggerService.AddEntry(new EventLogEntry(message, EventLogEntry.EntryLevel.Information));
     }
     /// <summary>
     /// Logg a warning

@@ -141,7 +141,9 @@ namespace dorriLia
       this.UIComponentsContainer.Size = new System.Drawing.Size(668, 76);
       this.UIComponentsContainer.SystemVariablesList = null;
       this.UIComponentsContainer.TabIndex = 2;
+      this.UIComponentsContainer.AllowDrop = true;
       this.UIComponentsContainer.DragDrop += new System.Windows.Forms.DragEventHandler(this.UIComponentsContainer_DragDrop);
+      this.UIComponentsContainer.DragEnter += new System.Windows.Forms.DragEventHandler(this.FormMdi_DragEnter);
       // 
       // FormMdi
       // 

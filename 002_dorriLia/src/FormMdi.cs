@@ -181,9 +181,9 @@ namespace dorriLia
 
     private void FormMdi_FormClosing(object sender, FormClosingEventArgs e)
     {
-      // Only a user close asks for confirmation. Closes for other reasons skip the prompt and the
-      // stop and clear below.
-      if (e.CloseReason == CloseReason.UserClosing)
+      // Only a user close of a visible view asks for confirmation. Closes for other reasons, and
+      // UIManager's close of a view it has already hidden, skip the prompt and the stop and clear below.
+      if (e.CloseReason == CloseReason.UserClosing && Visible)
       {
         if (MessageBox.Show("Window content cannot be restored after closing. Continue?", "Warning", MessageBoxButtons.YesNo) == DialogResult.Yes)
         {

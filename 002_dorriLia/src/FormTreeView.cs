@@ -271,7 +271,7 @@ namespace dorriLia
 			parse.LoadXmlFile(filePath);
 			parse.Descriptor.Assemble();
 			tabPage_Design.Text = "Design - " + parse.Descriptor.Name;
-			tabPage_Design.Select();
+			tabControl_Main.SelectedTab = tabPage_Design;
 			panelTreeviewFiltered_Design.TopNode = parse.Descriptor.TreeView;
 			this.panelTreeviewFiltered_Design.Enabled = !(panelTreeviewFiltered_Design.TopNode == null);
 		}

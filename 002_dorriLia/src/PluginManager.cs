@@ -103,6 +103,9 @@ namespace dorriLia
 
                     PluginLoader.UnloadPlugin(Plugin);
 
+                    if (Container != null)
+                        Container.UnloadUserControl();
+
                     // Cleared only after a successful unload; if unloading throws, the old
                     // reference is kept.
                     Plugin = null;

@@ -65,13 +65,13 @@ namespace dorriLia
                 SequenceController.Timestep = Timestep;
             }
                         
-            return ScriptDecoderResponseFlags.NO_FLAG;
+            return ScriptDecoderResponseFlags.None;
         }
         protected override ScriptDecoderResponseFlags ScriptDirectiveSetStatus(String scriptLine)
         {
             base.ScriptDirectiveSetStatus(scriptLine);
 
-            return ScriptDecoderResponseFlags.NO_FLAG;
+            return ScriptDecoderResponseFlags.None;
         }
 
         #endregion
@@ -80,59 +80,59 @@ namespace dorriLia
         /// Start the pocessing of the programmed actions.
         /// </summary>
         /// <param name="scriptLine">-</param>
-        /// <returns>Always NO_FLAG.</returns>
+        /// <returns>Always None.</returns>
         private ScriptDecoderResponseFlags ScriptDirectiveSequencePlay(String scriptLine)
         {
             if (SequenceController != null)
             {
                 SequenceController.Start();
             }
-            return ScriptDecoderResponseFlags.NO_FLAG;
+            return ScriptDecoderResponseFlags.None;
         }
         /// <summary>
         /// Stop the processing of the programmed actions.
         /// </summary>
         /// <param name="scriptLine">-</param>
-        /// <returns>Always FINISHED.</returns>
+        /// <returns>Always StopWait.</returns>
         private ScriptDecoderResponseFlags ScriptDirectiveSequenceStop(String scriptLine)
         {
             if (SequenceController != null)
             {
                 SequenceController.Stop();
             }
-            return ScriptDecoderResponseFlags.FINISHED;
+            return ScriptDecoderResponseFlags.StopWait;
         }
         /// <summary>
         /// Pause the pocessing of the programmed actions.
         /// </summary>
         /// <param name="scriptLine">-</param>
-        /// <returns>Always NO_FLAG.</returns>
+        /// <returns>Always None.</returns>
         private ScriptDecoderResponseFlags ScriptDirectiveSequencePause(String scriptLine)
         {
             if (SequenceController != null)
             {
                 SequenceController.Pause(true);
             }
-            return ScriptDecoderResponseFlags.NO_FLAG;
+            return ScriptDecoderResponseFlags.None;
         }
         /// <summary>
         /// Resume the pocessing of the programmed actions.
         /// </summary>
         /// <param name="scriptLine">-</param>
-        /// <returns>Always NO_FLAG.</returns>
+        /// <returns>Always None.</returns>
         private ScriptDecoderResponseFlags ScriptDirectiveSequenceResume(String scriptLine)
         {
             if (SequenceController != null)
             {
                 SequenceController.Pause(false);
             }
-            return ScriptDecoderResponseFlags.NO_FLAG;
+            return ScriptDecoderResponseFlags.None;
         }
         /// <summary>
         /// Process the next element of the programmed actions.
         /// </summary>
         /// <param name="scriptLine">-</param>
-        /// <returns>Always NO_FLAG.</returns>
+        /// <returns>Always None.</returns>
         private ScriptDecoderResponseFlags ScriptDirectiveSequenceNext(String scriptLine)
         {
             if (SequenceController != null)
@@ -155,33 +155,33 @@ namespace dorriLia
                     SequenceController.Next();
                 }
             }
-            return ScriptDecoderResponseFlags.NO_FLAG;
+            return ScriptDecoderResponseFlags.None;
         }
         /// <summary>
         /// Process the previous element of the programmed actions.
         /// </summary>
         /// <param name="scriptLine">-</param>
-        /// <returns>Always NO_FLAG.</returns>
+        /// <returns>Always None.</returns>
         private ScriptDecoderResponseFlags ScriptDirectiveSequencePrevious(String scriptLine)
         {
             if (SequenceController != null)
             {
                 SequenceController.Previous();
             }
-            return ScriptDecoderResponseFlags.NO_FLAG;
+            return ScriptDecoderResponseFlags.None;
         }
         /// <summary>
         /// Reset the pocessing of the programmed actions.
         /// </summary>
         /// <param name="scriptLine">-</param>
-        /// <returns>Always NO_FLAG.</returns>
+        /// <returns>Always None.</returns>
         private ScriptDecoderResponseFlags ScriptDirectiveSequenceReset(String scriptLine)
         {
             if (SequenceController != null)
             {
                 SequenceController.Reset();
             }
-            return ScriptDecoderResponseFlags.NO_FLAG;
+            return ScriptDecoderResponseFlags.None;
         }
         #endregion        
     }    

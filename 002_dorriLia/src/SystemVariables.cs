@@ -133,7 +133,7 @@ namespace dorriLia
         {
             if ( CommonControlsInterface != null )
             {
-                return ( CommonControlsInterface.DevicePort.Status.State == ComDriver.PortState.Open )
+                return ( CommonControlsInterface.DevicePort.Status.State == ComDriver.PortState.Enabled )
                     ? (UInt32)1
                     : (UInt32)0;
             }
@@ -143,7 +143,7 @@ namespace dorriLia
         {
             if (CommonControlsInterface != null)
             {
-                return (CommonControlsInterface.ServerPort.Status.State == ComDriver.PortState.Open)
+                return (CommonControlsInterface.ServerPort.Status.State == ComDriver.PortState.Enabled)
                     ? (UInt32)1
                     : (UInt32)0;
             }
@@ -153,28 +153,28 @@ namespace dorriLia
         {
             if (CommonControlsInterface.EventLog != null)
             {
-                CommonControlsInterface.EventLog.AddEntry(new drameNia.Data.EventLogEntry(value, drameNia.Data.EventLogEntry.EntryLevel.INF));
+                CommonControlsInterface.EventLog.AddEntry(new drameNia.Data.EventLogEntry(value, drameNia.Data.EventLogEntry.EntryLevel.Information));
             }
         }
         private void SYS_VAR_SET_APPLICATION_EVENT_LOG_WARNING(string value)
         {
             if (CommonControlsInterface.EventLog != null)
             {
-                CommonControlsInterface.EventLog.AddEntry(new drameNia.Data.EventLogEntry(value, drameNia.Data.EventLogEntry.EntryLevel.WAR));
+                CommonControlsInterface.EventLog.AddEntry(new drameNia.Data.EventLogEntry(value, drameNia.Data.EventLogEntry.EntryLevel.Warning));
             }
         }
         private void SYS_VAR_SET_APPLICATION_EVENT_LOG_ERROR(string value)
         {
             if (CommonControlsInterface.EventLog != null)
             {
-                CommonControlsInterface.EventLog.AddEntry(new drameNia.Data.EventLogEntry(value, drameNia.Data.EventLogEntry.EntryLevel.ERR));
+                CommonControlsInterface.EventLog.AddEntry(new drameNia.Data.EventLogEntry(value, drameNia.Data.EventLogEntry.EntryLevel.Error));
             }
         }
         private void SYS_VAR_SET_APPLICATION_EVENT_LOG_DEBUG(string value)
         {
             if (CommonControlsInterface.EventLog != null)
             {
-                CommonControlsInterface.EventLog.AddEntry(new drameNia.Data.EventLogEntry(value, drameNia.Data.EventLogEntry.EntryLevel.DEBUG));
+                CommonControlsInterface.EventLog.AddEntry(new drameNia.Data.EventLogEntry(value, drameNia.Data.EventLogEntry.EntryLevel.Debug));
             }
         }
         #endregion

@@ -9,7 +9,6 @@ using drameNia.Xml;
 
 
 using XmlDescriptors;
-using XmlDescriptors.UIDefinitions;
 using XmlDescriptors.XmlDefinitions.Enumerators;
 
 using XmlUIComponents;
@@ -376,16 +375,16 @@ namespace dorriLia
 
                     if ((inputDescriptor.AccessType == InputAccessType.ReadWrite) || (inputDescriptor.AccessType == InputAccessType.ReadOnly))
                         blockDescriptor.SequenceControl.InitBehavior.CommandList.Items.Add(
-                            new XmlElementDescriptor_ScriptCommand() { CommandType = ScriptCommandTypes.BINDING, Target = inputDescriptor.Name }
+                            new XmlElementDescriptor_ScriptCommand() { CommandType = ScriptCommandTypes.InputQuery, Target = inputDescriptor.Name }
                         );
                     else if (inputDescriptor.AccessType == InputAccessType.WriteOnly)
                         blockDescriptor.SequenceControl.InitBehavior.CommandList.Items.Add(
-                            new XmlElementDescriptor_ScriptCommand() { CommandType = ScriptCommandTypes.UNBIND, Target = inputDescriptor.Name }
+                            new XmlElementDescriptor_ScriptCommand() { CommandType = ScriptCommandTypes.InputUpdateRequest, Target = inputDescriptor.Name }
                         );
 
                     // Assumes every input has at least one control; the first one decides whether
                     // a slider starts at its maximum value.
-                    if (((XmlElementDescriptor_Control)inputDescriptor.ControlList.Items[0]).ControlType == ControlType.Slider)
+                    if (((XmlElementDescriptor_Control)inputDescriptor.ControlList.Items[0]).ControlType == ControlType.TrackBar)
                         if (inputDescriptor.MaxValue != null)
                             inputDescriptor.UserValue = inputDescriptor.MaxValue;
                 }
@@ -402,7 +401,7 @@ namespace dorriLia
             ((XmlElementDescriptor_Behavior)blockDescriptor.SequenceControl.Behavior[0]).CommandList.Items.Add(
                 new XmlElementDescriptor_ScriptCommand()
                 {
-                    CommandType = ScriptCommandTypes.SET,
+                    CommandType = ScriptCommandTypes.SetValue,
                     Target = "§var_sys.SEQUENCER.COMMAND",
                     ValueTypeDescription = ValueTypeDescription.String,
                     Value = "#NEXT"

@@ -1,5 +1,5 @@
 using System;
-using LuaInterface;
+using NLua;
 using System.Reflection;
 using LuaScript.Properties;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using drameNia.SequenceControl;
-using LuaInterface;
+using NLua;
 using System.IO;
 using drameNia.Exceptions;
 using LuaScript.Properties;
@@ -45,7 +45,7 @@ namespace LuaScript
 
         ItemExecutionMode IItemControl.ExecutionMode
         {
-            get { return ItemExecutionMode.Loop; }
+            get { return ItemExecutionMode.FreeRun; }
         }
 
         bool IItemControl.Enabled { get; set; }

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Linq;
 using System.Threading;
 
-using LuaInterface;
+using NLua;
 
 using drameNia.Data;
 using drameNia.Exceptions;
@@ -150,7 +150,7 @@ namespace dorriLia.LuaIntegration
             lock (fSyncLockIndicator)
             {
                 // check message carries a value
-                if (!var.Value.HasValue || fSyncSentVar == null) return;
+                if (var.Value == null || fSyncSentVar == null) return;
                 // check message name
                 if (var.Name != fSyncReceivedVar.Name) return;
                 // check if message contains index list
@@ -220,7 +220,7 @@ namespace dorriLia.LuaIntegration
             SynchronizedVarQuery();
             // Reached only when the flag was set, so Value is non-null here. A timeout throws
             // inside SynchronizedVarQuery.
-            return (int)fSyncReceivedVar.Value.Value;
+            return Convert.ToInt32(fSyncReceivedVar.Value);
         }
 
         /// <summary>

@@ -1,0 +1,371 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+
+using ComDriver;
+using drameNia.Data;
+using drameNia.FormProperties;
+using drameNia.Utils;
+using drameNia.Xml;
+
+using XmlDescriptors;
+
+namespace dorriLia
+{
+  /// <summary>
+  /// Main window: the container of the views, owner of the tool windows and the controls the
+  /// views and scripts share.
+  /// </summary>
+  public partial class FormMain : Form, ICommonControls
+  {
+    #region Fields
+
+    private ApplicationSettings fSettings;
+    private readonly UIManager fUIManager = new UIManager();
+
+    private readonly FormTreeView fFormTreeView = new FormTreeView();
+    private readonly FormEventLog fFormEventLog = new FormEventLog();
+    private readonly FormConnection fFormConnection = new FormConnection();
+    private readonly FormDataGrid fFormDataGrid = new FormDataGrid();
+    private readonly FormPluginContainer fFormPluginContainer = new FormPluginContainer();
+    private readonly PluginManager fPluginManager;
+
+    #endregion
+
+    /// <summary>
+    /// Settings of the current user, kept between runs.
+    /// </summary>
+    private static string SettingsFilePath
+    {
+      get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "dorriLia", "Settings.cfg"); }
+    }
+
+    public FormMain(string[] args)
+    {
+      InitializeComponent();
+
+      // Both log routes lead to the event log window.
+      EventLogger.EventLoggerService = fFormEventLog.panelEventLog_Content;
+
+      // Views take their platform from the common controls, so these come before the first view.
+      fUIManager.CommonControlsInterface = this;
+
+      fFormTreeView.Owner = this;
+      fFormEventLog.Owner = this;
+      fFormConnection.Owner = this;
+      fFormDataGrid.Owner = this;
+      fFormPluginContainer.Owner = this;
+
+      fPluginManager = new PluginManager(fFormPluginContainer);
+
+      // Tree nodes dropped on the empty client area open a new view.
+      foreach (Control control in Controls)
+      {
+        if (control is MdiClient)
+        {
+          control.AllowDrop = true;
+          control.DragEnter += new DragEventHandler(MdiClient_DragEnter);
+          control.DragDrop += new DragEventHandler(MdiClient_DragDrop);
+        }
+      }
+
+      fSettings = LoadSettings();
+    }
+
+    #region ICommonControls Members
+
+    IApplicationControl ICommonControls.ApplicationControl
+    {
+      get { return null; }
+    }
+    IPortControl ICommonControls.ServerPort
+    {
+      get { return null; }
+    }
+    IPortControl ICommonControls.DevicePort
+    {
+      get { return null; }
+    }
+    IDataSocket ICommonControls.DataSocket
+    {
+      get { return null; }
+    }
+    IEventLogger ICommonControls.EventLog
+    {
+      get { return fFormEventLog.panelEventLog_Content; }
+    }
+
+    #endregion
+
+    #region Settings
+
+    private ApplicationSettings LoadSettings()
+    {
+      try
+      {
+        if (File.Exists(SettingsFilePath))
+          return XMLSerDes<ApplicationSettings>.Load(SettingsFilePath);
+      }
+      catch (Exception x)
+      {
+        EventLogger.Exception(x);
+      }
+      return new ApplicationSettings();
+    }
+
+    private void SaveSettings()
+    {
+      try
+      {
+        Directory.CreateDirectory(Path.GetDirectoryName(SettingsFilePath));
+        XMLSerDes<ApplicationSettings>.Save(CollectSettings(), SettingsFilePath);
+      }
+      catch (Exception x)
+      {
+        EventLogger.Exception(x);
+      }
+    }
+
+    /// <summary>
+    /// Places the windows and fills the panels as the settings say. Needs the window handle.
+    /// </summary>
+    private void ApplySettings()
+    {
+      FormProperties.SetPlacement(Handle, fSettings.Main.Window);
+
+      fFormTreeView.WindowDisplaySettings = fSettings.TreeView.Window;
+      fFormEventLog.WindowDisplaySettings = fSettings.EventLog.Window;
+      fFormDataGrid.WindowDisplaySettings = fSettings.DataGrid.Window;
+      fFormDataGrid.DataGrid.Settings = fSettings.DataGrid.Settings;
+      fFormPluginContainer.WindowDisplaySettings = fSettings.PluginContainer.Window;
+    }
+
+    /// <summary>
+    /// Takes the current placement of the windows and the panels' state into the settings.
+    /// </summary>
+    private ApplicationSettings CollectSettings()
+    {
+      fSettings.Main.Window = FormProperties.GetPlacement(Handle);
+
+      fSettings.TreeView.Window = fFormTreeView.WindowDisplaySettings;
+      fSettings.EventLog.Window = fFormEventLog.WindowDisplaySettings;
+      fSettings.DataGrid.Window = fFormDataGrid.WindowDisplaySettings;
+      fSettings.DataGrid.Settings = fFormDataGrid.DataGrid.Settings;
+      fSettings.PluginContainer.Window = fFormPluginContainer.WindowDisplaySettings;
+
+      return fSettings;
+    }
+
+    #endregion
+
+    #region File operations
+
+    /// <summary>
+    /// Every descriptor in the toolbox folder beside the executable goes to the Tools tab.
+    /// </summary>
+    private void LoadToolbox()
+    {
+      string toolboxFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Properties.Resources.PATH_Toolbox);
+      if (!Directory.Exists(toolboxFolder))
+        return;
+
+      foreach (string filePath in Directory.GetFiles(toolboxFolder, "*.xml"))
+      {
+        try
+        {
+          fFormTreeView.LoadXmlToolbox(filePath);
+        }
+        catch (Exception x)
+        {
+          ShowError(x);
+        }
+      }
+    }
+
+    private void OpenDesign(string filePath)
+    {
+      try
+      {
+        fSettings.Main.DesignFolder = Path.GetDirectoryName(filePath);
+        fFormTreeView.LoadXmlDesign(filePath);
+        fFormTreeView.Show();
+      }
+      catch (Exception x)
+      {
+        ShowError(x);
+      }
+    }
+
+    private void SaveWorkspace(string filePath)
+    {
+      try
+      {
+        fSettings.Main.WorkspaceFolder = Path.GetDirectoryName(filePath);
+
+        UserWorkspace workspace = new UserWorkspace() { ApplicationSettings = CollectSettings() };
+        foreach (FormMdi mdiForm in fUIManager.MdiChildrenList)
+        {
+          workspace.WorkspaceElements.MdiForms.Add(new UserMdiForm()
+          {
+            Label = mdiForm.Label,
+            UserLabel = mdiForm.UserLabel,
+            Content = (XmlElementDescriptor_BlockList)mdiForm.UIComponentsContainer.ElementDescriptor,
+            ContentFolder = mdiForm.ContentSaveFolder,
+            WindowDisplaySettings = mdiForm.WindowDisplaySettings
+          });
+        }
+
+        XMLSerDes<UserWorkspace>.Save(workspace, filePath);
+      }
+      catch (Exception x)
+      {
+        ShowError(x);
+      }
+    }
+
+    /// <summary>
+    /// The views open are replaced by the workspace's, and its settings replace the current ones.
+    /// </summary>
+    private void OpenWorkspace(string filePath)
+    {
+      try
+      {
+        UserWorkspace workspace = XMLSerDes<UserWorkspace>.Load(filePath);
+
+        fUIManager.RemoveMdiChildren();
+
+        fSettings = workspace.ApplicationSettings;
+        fSettings.Main.WorkspaceFolder = Path.GetDirectoryName(filePath);
+        ApplySettings();
+
+        foreach (UserMdiForm mdiForm in workspace.WorkspaceElements.MdiForms)
+          fUIManager.CreateNewMdiForm(this, mdiForm);
+      }
+      catch (Exception x)
+      {
+        ShowError(x);
+      }
+    }
+
+    /// <summary>
+    /// A plugin that fails to load is shown as an error; the previous one is already unloaded.
+    /// </summary>
+    private void LoadPlugin(string filePath)
+    {
+      try
+      {
+        fSettings.Main.PluginFolder = Path.GetDirectoryName(filePath);
+        fPluginManager.LoadPlugin(filePath);
+      }
+      catch (Exception x)
+      {
+        ShowError(x);
+      }
+    }
+
+    private void ShowError(Exception x)
+    {
+      EventLogger.Exception(x);
+      MessageBox.Show(DebugUtils.GetEntireExceptionMessage(x), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+    }
+
+    #endregion
+
+    #region Form events
+
+    private void FormMain_Load(object sender, EventArgs e)
+    {
+      ApplySettings();
+      LoadToolbox();
+    }
+
+    private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
+    {
+      SaveSettings();
+    }
+
+    private void MdiClient_DragEnter(object sender, DragEventArgs e)
+    {
+      e.Effect = DragDropEffects.All;
+    }
+
+    private void MdiClient_DragDrop(object sender, DragEventArgs e)
+    {
+      fUIManager.HandleDragDropAction(this, e);
+    }
+
+    #endregion
+
+    #region Menu
+
+    private void newViewToolStripMenuItem_Click(object sender, EventArgs e)
+    {
+      fUIManager.CreateNewMdiForm(this);
+    }
+
+    private void openDesignToolStripMenuItem_Click(object sender, EventArgs e)
+    {
+      openFileDialog_Design.InitialDirectory = fSettings.Main.DesignFolder;
+      if (openFileDialog_Design.ShowDialog(this) == DialogResult.OK)
+        OpenDesign(openFileDialog_Design.FileName);
+    }
+
+    private void openWorkspaceToolStripMenuItem_Click(object sender, EventArgs e)
+    {
+      openFileDialog_Workspace.InitialDirectory = fSettings.Main.WorkspaceFolder;
+      if (openFileDialog_Workspace.ShowDialog(this) == DialogResult.OK)
+        OpenWorkspace(openFileDialog_Workspace.FileName);
+    }
+
+    private void saveWorkspaceToolStripMenuItem_Click(object sender, EventArgs e)
+    {
+      saveFileDialog_Workspace.InitialDirectory = fSettings.Main.WorkspaceFolder;
+      if (saveFileDialog_Workspace.ShowDialog(this) == DialogResult.OK)
+        SaveWorkspace(saveFileDialog_Workspace.FileName);
+    }
+
+    private void loadPluginToolStripMenuItem_Click(object sender, EventArgs e)
+    {
+      openFileDialog_Plugin.InitialDirectory = fSettings.Main.PluginFolder;
+      if (openFileDialog_Plugin.ShowDialog(this) == DialogResult.OK)
+        LoadPlugin(openFileDialog_Plugin.FileName);
+    }
+
+    private void unloadPluginToolStripMenuItem_Click(object sender, EventArgs e)
+    {
+      fPluginManager.UnloadPlugin();
+    }
+
+    private void exitToolStripMenuItem_Click(object sender, EventArgs e)
+    {
+      Close();
+    }
+
+    private void toolboxToolStripMenuItem_Click(object sender, EventArgs e)
+    {
+      fFormTreeView.Show();
+    }
+
+    private void eventLogToolStripMenuItem_Click(object sender, EventArgs e)
+    {
+      fFormEventLog.Show();
+    }
+
+    private void connectionToolStripMenuItem_Click(object sender, EventArgs e)
+    {
+      fFormConnection.Show();
+    }
+
+    private void debugToolStripMenuItem_Click(object sender, EventArgs e)
+    {
+      fFormDataGrid.Show();
+    }
+
+    private void pluginsToolStripMenuItem_Click(object sender, EventArgs e)
+    {
+      fFormPluginContainer.Show();
+    }
+
+    #endregion
+  }
+}

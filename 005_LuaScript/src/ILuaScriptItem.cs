@@ -1,0 +1,11 @@
+using drameNia.SequenceControl;
+
+namespace LuaScript
+{
+    /// <summary>
+    /// A sequence item that runs a Lua script; handed to the platform's exception handler.
+    /// </summary>
+    public interface ILuaScriptItem : IItemControl
+    {
+    }
+}
