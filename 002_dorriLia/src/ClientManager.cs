@@ -76,9 +76,9 @@ namespace dorriLia
 
         public void OnServerDataReceive(byte[] data, int dataSize, Object args)
         {
-            // Only data whose sender is exactly a Socket and that belongs to a tracked client is
-            // kept. The first dataSize bytes are decoded as ASCII.
-            if (args.GetType() == typeof(Socket) && fClientsList.ContainsKey((Socket)args))
+            // Only data whose sender is a Socket and that belongs to a tracked client is kept;
+            // ports that name no sender pass null. The first dataSize bytes are decoded as ASCII.
+            if (args is Socket && fClientsList.ContainsKey((Socket)args))
                 fClientsList[(Socket)args].Parser.AddData(Encoding.ASCII.GetString(data, 0, dataSize));
         }
     }

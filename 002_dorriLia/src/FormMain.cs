@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text;
 using System.Windows.Forms;
 
 using ComDriver;
@@ -30,6 +31,18 @@ namespace dorriLia
     private readonly FormPluginContainer fFormPluginContainer = new FormPluginContainer();
     private readonly PluginManager fPluginManager;
 
+    private readonly UniversalPort fDevicePort = new UniversalPort();
+    private readonly UniversalPort fServerPort = new UniversalPort();
+    private readonly DeviceDataSocket fDataSocket = new DeviceDataSocket();
+    private readonly ClientDataParser fDeviceLines;
+    private readonly ApplicationControl fApplicationControl = new ApplicationControl();
+    private readonly ClientManager fClientManager = new ClientManager();
+
+    /// <summary>
+    /// One line of text without its line end; the device and the remote programs send lines.
+    /// </summary>
+    private const string LinePattern = @"[^\r\n]+(?=\r?\n)";
+
     #endregion
 
     /// <summary>
@@ -58,6 +71,26 @@ namespace dorriLia
 
       fPluginManager = new PluginManager(fFormPluginContainer);
 
+      // Scripts reach the ports through the application control.
+      ApplicationControl.CommonControlsInterfase = this;
+
+      // The panels take their settings only once they have a port (ApplySettings).
+      fFormConnection.panelUniversalPort_DeviceConnection.Port = fDevicePort;
+      fFormConnection.panelUniversalPort_ApplicationServer.Port = fServerPort;
+
+      // The socket's text goes to the device, the device's lines come back to the socket, and
+      // both show in the Debug window, whose command line sends through the socket.
+      fDeviceLines = new ClientDataParser(LinePattern, DeviceDataReceive);
+      fDataSocket.DataSender = DeviceDataSend;
+      fDevicePort.OnReceive += DevicePort_OnReceive;
+      fFormDataGrid.DataGrid.DataSender = fDataSocket.DataSend;
+
+      // Each line a remote program sends is a command for the application.
+      fClientManager.DataPattern = LinePattern;
+      fClientManager.DataOutHandler = fApplicationControl.Set;
+      fServerPort.OnReceive += fClientManager.OnServerDataReceive;
+      fServerPort.OnStatusChange += (sender, status) => fClientManager.OnServerStatusChange(status);
+
       // Tree nodes dropped on the empty client area open a new view.
       foreach (Control control in Controls)
       {
@@ -76,19 +109,19 @@ namespace dorriLia
 
     IApplicationControl ICommonControls.ApplicationControl
     {
-      get { return null; }
+      get { return fApplicationControl; }
     }
     IPortControl ICommonControls.ServerPort
     {
-      get { return null; }
+      get { return fServerPort; }
     }
     IPortControl ICommonControls.DevicePort
     {
-      get { return null; }
+      get { return fDevicePort; }
     }
     IDataSocket ICommonControls.DataSocket
     {
-      get { return null; }
+      get { return fDataSocket; }
     }
     IEventLogger ICommonControls.EventLog
     {
@@ -138,6 +171,8 @@ namespace dorriLia
       fFormDataGrid.WindowDisplaySettings = fSettings.DataGrid.Window;
       fFormDataGrid.DataGrid.Settings = fSettings.DataGrid.Settings;
       fFormPluginContainer.WindowDisplaySettings = fSettings.PluginContainer.Window;
+      fFormConnection.panelUniversalPort_DeviceConnection.Settings = fSettings.Main.Device;
+      fFormConnection.panelUniversalPort_ApplicationServer.Settings = fSettings.Main.AppServer;
     }
 
     /// <summary>
@@ -152,8 +187,35 @@ namespace dorriLia
       fSettings.DataGrid.Window = fFormDataGrid.WindowDisplaySettings;
       fSettings.DataGrid.Settings = fFormDataGrid.DataGrid.Settings;
       fSettings.PluginContainer.Window = fFormPluginContainer.WindowDisplaySettings;
+      fSettings.Main.Device = (UniversalPortSettings)fFormConnection.panelUniversalPort_DeviceConnection.Settings;
+      fSettings.Main.AppServer = (UniversalPortSettings)fFormConnection.panelUniversalPort_ApplicationServer.Settings;
 
       return fSettings;
+    }
+
+    #endregion
+
+    #region Device link
+
+    /// <summary>
+    /// Each text goes to the device as one line.
+    /// </summary>
+    private void DeviceDataSend(string data)
+    {
+      fFormDataGrid.DataGrid.AddLogEntry(new DataLogEntry(Environment.TickCount, data, string.Empty));
+      byte[] bytes = Encoding.ASCII.GetBytes(data + "\r\n");
+      fDevicePort.Send(bytes, bytes.Length, null);
+    }
+
+    private void DevicePort_OnReceive(byte[] data, int dataSize, object args)
+    {
+      fDeviceLines.AddData(Encoding.ASCII.GetString(data, 0, dataSize));
+    }
+
+    private void DeviceDataReceive(string line)
+    {
+      fFormDataGrid.DataGrid.AddLogEntry(new DataLogEntry(Environment.TickCount, string.Empty, line));
+      fDataSocket.DataReceive(line);
     }
 
     #endregion
@@ -277,11 +339,18 @@ namespace dorriLia
     {
       ApplySettings();
       LoadToolbox();
+
+      if (fSettings.Main.DeviceAutoConnect)
+        fFormConnection.panelUniversalPort_DeviceConnection.PortOpen(true);
+      if (fSettings.Main.AppServerAutoConnect)
+        fFormConnection.panelUniversalPort_ApplicationServer.PortOpen(true);
     }
 
     private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
     {
       SaveSettings();
+      fDevicePort.Close();
+      fServerPort.Close();
     }
 
     private void MdiClient_DragEnter(object sender, DragEventArgs e)

@@ -151,13 +151,14 @@ namespace ComDriver
         /// </summary>
         public void Close()
         {
-            if (fDeviceSocket == null)
+            Socket socket = fDeviceSocket;
+            if (socket == null)
                 return;
             try
             {
-                // Whether or not Disconnect throws, RemoveSocket in the finally block moves the
-                // state to Closed and raises OnClose.
-                fDeviceSocket.Disconnect(false);
+                // Whether or not Disconnect throws, the finally block moves the state to Closed,
+                // raises OnClose and closes the socket, which a pending receive keeps open otherwise.
+                socket.Disconnect(false);
             }
             catch
             {
@@ -165,6 +166,7 @@ namespace ComDriver
             finally
             {
                 RemoveSocket();
+                socket.Close();
             }
         }
 

@@ -32,11 +32,20 @@ namespace Tests.App
 
         public void Dispose()
         {
-            main.Close();
-            main.Dispose();
+            Close();
             // Loading a descriptor moves the current directory to the file's folder.
             Environment.CurrentDirectory = cwd;
             Directory.Delete(dir, true);
+        }
+
+        // Mono does not close owned windows with their owner.
+        void Close()
+        {
+            Form[] owned = main.OwnedForms;
+            main.Close();
+            main.Dispose();
+            foreach (Form form in owned)
+                form.Dispose();
         }
 
         static FormMain Start()
@@ -181,8 +190,7 @@ namespace Tests.App
             Assert.Equal(new System.Drawing.Point(40, 30), views[1].Location);
 
             main.Location = new System.Drawing.Point(25, 35);
-            main.Close();
-            main.Dispose();
+            Close();
             main = Start();
             Assert.Equal(new System.Drawing.Point(25, 35), main.Location);
             Assert.Equal(dir, ((ApplicationSettings)Get(main, "fSettings")).Main.WorkspaceFolder);

@@ -114,6 +114,7 @@ namespace Tests.Ports
 
                 port.Close();
                 ExpectClosed(port);
+                Assert.True(Dropped(peer), "connection kept after Close");
             }
 
             listener.Stop();
