@@ -34,6 +34,7 @@ namespace dorriLia
       this.connectionToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.debugToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.pluginsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+      this.luaConsoleToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.openFileDialog_Design = new System.Windows.Forms.OpenFileDialog();
       this.openFileDialog_Workspace = new System.Windows.Forms.OpenFileDialog();
       this.saveFileDialog_Workspace = new System.Windows.Forms.SaveFileDialog();
@@ -142,7 +143,8 @@ namespace dorriLia
             this.eventLogToolStripMenuItem,
             this.connectionToolStripMenuItem,
             this.debugToolStripMenuItem,
-            this.pluginsToolStripMenuItem});
+            this.pluginsToolStripMenuItem,
+            this.luaConsoleToolStripMenuItem});
       this.windowToolStripMenuItem.Name = "windowToolStripMenuItem";
       this.windowToolStripMenuItem.Size = new System.Drawing.Size(63, 20);
       this.windowToolStripMenuItem.Text = "Window";
@@ -181,6 +183,13 @@ namespace dorriLia
       this.pluginsToolStripMenuItem.Size = new System.Drawing.Size(190, 22);
       this.pluginsToolStripMenuItem.Text = "Plugins";
       this.pluginsToolStripMenuItem.Click += new System.EventHandler(this.pluginsToolStripMenuItem_Click);
+      // 
+      // luaConsoleToolStripMenuItem
+      // 
+      this.luaConsoleToolStripMenuItem.Name = "luaConsoleToolStripMenuItem";
+      this.luaConsoleToolStripMenuItem.Size = new System.Drawing.Size(190, 22);
+      this.luaConsoleToolStripMenuItem.Text = "Lua console";
+      this.luaConsoleToolStripMenuItem.Click += new System.EventHandler(this.luaConsoleToolStripMenuItem_Click);
       // 
       // openFileDialog_Design
       // 
@@ -240,6 +249,7 @@ namespace dorriLia
     private System.Windows.Forms.ToolStripMenuItem unloadPluginToolStripMenuItem;
     private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
     private System.Windows.Forms.ToolStripMenuItem pluginsToolStripMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem luaConsoleToolStripMenuItem;
     private System.Windows.Forms.OpenFileDialog openFileDialog_Plugin;
   }
 }

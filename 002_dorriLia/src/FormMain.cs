@@ -9,6 +9,8 @@ using drameNia.FormProperties;
 using drameNia.Utils;
 using drameNia.Xml;
 
+using dorriLia.LuaIntegration;
+
 using XmlDescriptors;
 
 namespace dorriLia
@@ -29,6 +31,7 @@ namespace dorriLia
     private readonly FormConnection fFormConnection = new FormConnection();
     private readonly FormDataGrid fFormDataGrid = new FormDataGrid();
     private readonly FormPluginContainer fFormPluginContainer = new FormPluginContainer();
+    private readonly FormLuaConsole fFormLuaConsole = new FormLuaConsole();
     private readonly PluginManager fPluginManager;
 
     private readonly UniversalPort fDevicePort = new UniversalPort();
@@ -37,6 +40,7 @@ namespace dorriLia
     private readonly ClientDataParser fDeviceLines;
     private readonly ApplicationControl fApplicationControl = new ApplicationControl();
     private readonly ClientManager fClientManager = new ClientManager();
+    private readonly LuaPlatform_awTools fLuaPlatform = new LuaPlatform_awTools();
 
     /// <summary>
     /// One line of text without its line end; the device and the remote programs send lines.
@@ -68,6 +72,7 @@ namespace dorriLia
       fFormConnection.Owner = this;
       fFormDataGrid.Owner = this;
       fFormPluginContainer.Owner = this;
+      fFormLuaConsole.Owner = this;
 
       fPluginManager = new PluginManager(fFormPluginContainer);
 
@@ -90,6 +95,20 @@ namespace dorriLia
       fClientManager.DataOutHandler = fApplicationControl.Set;
       fServerPort.OnReceive += fClientManager.OnServerDataReceive;
       fServerPort.OnStatusChange += (sender, status) => fClientManager.OnServerStatusChange(status);
+
+      // Lua scripts write and read in the console, log to the event log, call the application
+      // control and reach the device through the data socket; their errors go to the event log.
+      fLuaPlatform.Environment.ActionConsoleWrite = fFormLuaConsole.ConsoleWrite;
+      fLuaPlatform.Environment.ActionConsoleRead = fFormLuaConsole.ConsoleRead;
+      fLuaPlatform.Environment.ActionCall = fApplicationControl.Set;
+      fLuaPlatform.Environment.ActionLogMessageInfo = EventLogger.Info;
+      fLuaPlatform.Environment.ActionLogMessageWarning = EventLogger.Warning;
+      fLuaPlatform.Environment.ActionLogMessageError = EventLogger.Error;
+      fLuaPlatform.Device.DataSocket = fDataSocket;
+      fLuaPlatform.Device.ActionConnected = () => fDevicePort.Status.State == PortState.Enabled;
+      LuaScript.LuaPlatform.LuaExceptionHandler = (item, x) =>
+        EventLogger.Error(item.ItemName + ": " + DebugUtils.GetEntireExceptionMessage(x).Replace("\r\n", " "));
+      fFormLuaConsole.Platform = fLuaPlatform;
 
       // Tree nodes dropped on the empty client area open a new view.
       foreach (Control control in Controls)
@@ -171,6 +190,7 @@ namespace dorriLia
       fFormDataGrid.WindowDisplaySettings = fSettings.DataGrid.Window;
       fFormDataGrid.DataGrid.Settings = fSettings.DataGrid.Settings;
       fFormPluginContainer.WindowDisplaySettings = fSettings.PluginContainer.Window;
+      fFormLuaConsole.WindowDisplaySettings = fSettings.LuaConsole.Window;
       fFormConnection.panelUniversalPort_DeviceConnection.Settings = fSettings.Main.Device;
       fFormConnection.panelUniversalPort_ApplicationServer.Settings = fSettings.Main.AppServer;
     }
@@ -187,6 +207,7 @@ namespace dorriLia
       fSettings.DataGrid.Window = fFormDataGrid.WindowDisplaySettings;
       fSettings.DataGrid.Settings = fFormDataGrid.DataGrid.Settings;
       fSettings.PluginContainer.Window = fFormPluginContainer.WindowDisplaySettings;
+      fSettings.LuaConsole.Window = fFormLuaConsole.WindowDisplaySettings;
       fSettings.Main.Device = (UniversalPortSettings)fFormConnection.panelUniversalPort_DeviceConnection.Settings;
       fSettings.Main.AppServer = (UniversalPortSettings)fFormConnection.panelUniversalPort_ApplicationServer.Settings;
 
@@ -433,6 +454,11 @@ namespace dorriLia
     private void pluginsToolStripMenuItem_Click(object sender, EventArgs e)
     {
       fFormPluginContainer.Show();
+    }
+
+    private void luaConsoleToolStripMenuItem_Click(object sender, EventArgs e)
+    {
+      fFormLuaConsole.Show();
     }
 
     #endregion

@@ -3,7 +3,7 @@ using NLua;
 
 namespace LuaScript
 {
-    internal interface ILuaPlatform
+    public interface ILuaPlatform
     {
         String Name { get; }
         UInt32 Version { get; }

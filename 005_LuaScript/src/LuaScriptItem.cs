@@ -25,7 +25,7 @@ namespace LuaScript
         /// <param name="platform">Lua Plagform that executes the Lua Script</param>
         /// <param name="scriptFile">Path to the lua script file</param>
         /// <param name="libPathList">List of path containing lua include files</param>
-        private LuaScriptItem(ILuaPlatform platform, String scriptFile, IList<string> libPathList)
+        public LuaScriptItem(ILuaPlatform platform, String scriptFile, IList<string> libPathList)
         {
             luaScriptFile = scriptFile;
             luaInstance = new Lua();
@@ -83,22 +83,29 @@ namespace LuaScript
             String script = Resources.LuaPathListStr + "=";
             // The script's own folder always comes first, so its files are found before library
             // ones.
-            script += "\"" + scriptPath + "\";";
+            script += "\"" + Path.Combine(scriptPath, Resources.LuaPathScriptFileExtention);
 
+            // One string literal holds every folder's file template, separated by ";".
             if (libPathList != null && libPathList.Any())
             {
                 foreach (String path in libPathList)
-                    script += "\"" + path + "\";";
-                // The file extension entry is appended only when library folders exist; a script
-                // folder alone gets none.
-                script += Resources.LuaPathScriptFileExtention;
+                    script += ";" + Path.Combine(path, Resources.LuaPathScriptFileExtention);
             }
+            script += "\"";
 
             // Backslashes in Windows paths are doubled so the Lua string literals keep them
             // instead of reading escape sequences.
             script = script.Replace("\\", @"\\");
 
             luaInstance.DoString(script);
+        }
+
+        /// <summary>
+        /// Item name: the script's file name.
+        /// </summary>
+        public override string ToString()
+        {
+            return Path.GetFileName(luaScriptFile);
         }
 
         private void HandleException(Exception ex)

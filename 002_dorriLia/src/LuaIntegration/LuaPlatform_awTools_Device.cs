@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 
@@ -206,8 +207,8 @@ namespace dorriLia.LuaIntegration
             // Lua table keys must be exactly 1..Count. Any other key falls outside the array and
             // throws.
             uint[] indexList = new uint[index.Values.Count];
-            foreach (DictionaryEntry t in index)
-                indexList[((uint)t.Key) - 1] = (uint)t.Value;
+            foreach (KeyValuePair<object, object> t in index)
+                indexList[Convert.ToUInt32(t.Key) - 1] = Convert.ToUInt32(t.Value);
 
             // send query
             fSyncSentVar.Name = requestString;
@@ -240,8 +241,8 @@ namespace dorriLia.LuaIntegration
             if (indexList.Values.Count > 0)
             {
                 ind = new uint[indexList.Values.Count];
-                foreach (DictionaryEntry t in indexList)
-                    ind[((uint)t.Key) - 1] = (uint)t.Value;
+                foreach (KeyValuePair<object, object> t in indexList)
+                    ind[Convert.ToUInt32(t.Key) - 1] = Convert.ToUInt32(t.Value);
             }
 
             // send
