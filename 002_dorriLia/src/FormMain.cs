@@ -244,24 +244,21 @@ namespace dorriLia
     #region File operations
 
     /// <summary>
-    /// Every descriptor in the toolbox folder beside the executable goes to the Tools tab.
+    /// The toolbox descriptor beside the executable goes to the Tools tab.
     /// </summary>
     private void LoadToolbox()
     {
-      string toolboxFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Properties.Resources.PATH_Toolbox);
-      if (!Directory.Exists(toolboxFolder))
+      string filePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Properties.Resources.PATH_Toolbox, "Toolbox.xml");
+      if (!File.Exists(filePath))
         return;
 
-      foreach (string filePath in Directory.GetFiles(toolboxFolder, "*.xml"))
+      try
       {
-        try
-        {
-          fFormTreeView.LoadXmlToolbox(filePath);
-        }
-        catch (Exception x)
-        {
-          ShowError(x);
-        }
+        fFormTreeView.LoadXmlToolbox(filePath);
+      }
+      catch (Exception x)
+      {
+        ShowError(x);
       }
     }
 

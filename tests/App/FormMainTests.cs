@@ -113,7 +113,7 @@ namespace Tests.App
         public void OpenDesign_FillsDesignTabAndFilterNarrowsIt_ANonDescriptorGivesTheError()
         {
             string design = Path.Combine(dir, "design.xml");
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Toolbox", "ExampleDevice.xml"), design);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Toolbox", "Toolbox.xml"), design);
             Call(main, "OpenDesign", design);
             TreeView tree = Tree("panelTreeviewFiltered_Design");
             Assert.Equal(4, tree.Nodes[0].Nodes.Count);
