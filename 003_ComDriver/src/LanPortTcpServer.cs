@@ -162,11 +162,11 @@ namespace ComDriver
                         //create the object returned asynchronously
                         var hco = new SocketControlObject(handler, 1500);
 
-                        //read data from remote client
-                        handler.BeginReceive(hco.Buffer, 0, hco.Buffer.Length, 0, new AsyncCallback(ReadCallback), hco);
-
                         //add the client
                         AddHandler(handler, hco);
+
+                        //read data from remote client
+                        handler.BeginReceive(hco.Buffer, 0, hco.Buffer.Length, 0, new AsyncCallback(ReadCallback), hco);
                     }
                     else
                     {

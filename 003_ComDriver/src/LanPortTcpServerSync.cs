@@ -462,17 +462,18 @@ namespace ComDriver
                             // The server's OnReceive delegate is captured at accept time, so
                             // handlers added to it later are not seen by clients already
                             // connected.
-                            ClientSocket NewClient = new ClientSocket(myTcpListener.AcceptSocket(), this.OnReceive);
+                            ClientSocket NewClient = new ClientSocket { SocketHandler = myTcpListener.AcceptSocket() };
                             NewClient.OnLogInfos += new ClientSocket.LogInfosEvent(LogInfos);
                             try
                             {
-                                // A ClientsMaxCount of zero rejects every connection. A rejected
-                                // client's threads are already running, so it must go through
-                                // DisconnectSocket to stop them.
+                                // A ClientsMaxCount of zero rejects every connection. A client's
+                                // threads start once it is added, so a rejected client only has its
+                                // socket closed by DisconnectSocket.
                                 if (fCurrentSettings.ClientsMaxCount > 0 && fClientSocketList.Count < fCurrentSettings.ClientsMaxCount)
                                 {
                                     AddClient(NewClient);
                                     NotifyStatusChange(LanPortTcpServerStatusFlags.ClientConnected, NewClient.SocketHandler);
+                                    NewClient.ConnectSocket(NewClient.SocketHandler, this.OnReceive);
                                     LogInfos("New Client connected");
                                 }
                                 else

@@ -348,6 +348,31 @@ namespace Tests.Link
         }
 
         [Fact]
+        public void ApplicationServer_ACommandSentAtOnceByANewClientActs()
+        {
+            Start();
+            DevicePanel.Settings = new UniversalPortSettings { Protocol = UniversalPortProtocol.TcpClient, RemoteIPStr = "127.0.0.1", RemotePort = (ushort)devicePort };
+            ShowWindow("Connection");
+            Connection.SelectTabPage(FormConnection.TabPage.Server);
+            int serverPort = FreePort();
+            Choose(ServerPanel, "TCP Server", "textBox_SettingsTCPServerPort", serverPort);
+            Find<Button>(ServerPanel, "button_Connection").PerformClick();
+
+            // Each client connects, sends its line with no wait and goes, as `echo ... | socat` does.
+            for (int i = 0; i < 8; i++)
+            {
+                bool connect = i % 2 == 0;
+                using (TcpClient client = new TcpClient())
+                {
+                    client.Connect(IPAddress.Loopback, serverPort);
+                    byte[] data = Encoding.ASCII.GetBytes(connect ? "Connection.Device.Connect\r\n" : "Connection.Device.Disconnect\r\n");
+                    client.GetStream().Write(data, 0, data.Length);
+                    PumpUntil(() => Status(DevicePanel).Text == (connect ? Connected : "Closed"));
+                }
+            }
+        }
+
+        [Fact]
         public void AutoConnect_StartsConnectedToTheSavedDevice_SettingsAreKept()
         {
             ApplicationSettings settings = new ApplicationSettings();
