@@ -102,7 +102,7 @@ namespace Tests.Lua
         }
 
         [Fact]
-        public void Job2_WritesDeviceRegisterAndReadsItBack()
+        public void Job2_WritesDeviceRegisterAndReadsItBack_ReadsAVariableWithNoIndex()
         {
             Process device = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceStandIn.exe") + "\" 0")
             { UseShellExecute = false, RedirectStandardOutput = true });
@@ -119,19 +119,25 @@ namespace Tests.Lua
                 devicePort.Open();
                 WaitFor(() => devicePort.Status.State == PortState.Enabled);
 
-                Run(Write("job2.lua",
-                    "awTools.Device:WriteVar('SYdai', 'SYdai', {1, 2}, 41, true)\n" +
-                    "awTools.Environment:ConsoleWriteLine('read ' .. awTools.Device:ReadVar('SYdai', 'SYdai', {1, 2}))\n"));
-                WaitFor(() => Output.Contains("read 41"));
-
-                // The stand-in's register, asked by another client.
+                // Another client sets a variable with no index and then asks for the register.
                 using (TcpClient other = new TcpClient("127.0.0.1", port))
                 {
-                    byte[] query = Encoding.ASCII.GetBytes("1,2,SYdai\r\n");
-                    other.GetStream().Write(query, 0, query.Length);
-                    byte[] answer = new byte[64];
-                    other.ReceiveTimeout = 5000;
-                    Assert.Equal("SYdai1,2,41", Encoding.ASCII.GetString(answer, 0, other.GetStream().Read(answer, 0, answer.Length)).Trim());
+                    Func<string, string> ask = text =>
+                    {
+                        byte[] query = Encoding.ASCII.GetBytes(text + "\r\n");
+                        other.GetStream().Write(query, 0, query.Length);
+                        byte[] answer = new byte[64];
+                        other.ReceiveTimeout = 5000;
+                        return Encoding.ASCII.GetString(answer, 0, other.GetStream().Read(answer, 0, answer.Length)).Trim();
+                    };
+                    Assert.Equal("Temp77", ask("77Temp"));
+
+                    Run(Write("job2.lua",
+                        "awTools.Device:WriteVar('SYdai', 'SYdai', {1, 2}, 41, true)\n" +
+                        "awTools.Environment:ConsoleWriteLine('read ' .. awTools.Device:ReadVar('SYdai', 'SYdai', {1, 2}))\n" +
+                        "awTools.Environment:ConsoleWriteLine('temp ' .. awTools.Device:ReadVar('Temp', 'Temp', {}))\n"));
+                    WaitFor(() => Output.Contains("read 41\r\ntemp 77"));
+                    Assert.Equal("SYdai1,2,41", ask("1,2,SYdai"));
                 }
                 Assert.DoesNotContain(Log, e => e.Level == EventLogEntry.EntryLevel.Error);
             }

@@ -205,8 +205,8 @@ namespace dorriLia.LuaIntegration
         public int ReadVar(String requestString, String responseString, LuaTable index)
         {
             // Lua table keys must be exactly 1..Count. Any other key falls outside the array and
-            // throws.
-            uint[] indexList = new uint[index.Values.Count];
+            // throws. An empty table gives a null index list.
+            uint[] indexList = index.Values.Count > 0 ? new uint[index.Values.Count] : null;
             foreach (KeyValuePair<object, object> t in index)
                 indexList[Convert.ToUInt32(t.Key) - 1] = Convert.ToUInt32(t.Value);
 
@@ -236,8 +236,7 @@ namespace dorriLia.LuaIntegration
         {
             // initialization
             uint[] ind = null;
-            // An empty table gives a null index list here, unlike ReadVar, which builds an empty
-            // array.
+            // An empty table gives a null index list, as in ReadVar.
             if (indexList.Values.Count > 0)
             {
                 ind = new uint[indexList.Values.Count];
