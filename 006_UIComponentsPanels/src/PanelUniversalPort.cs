@@ -53,6 +53,9 @@ namespace UIComponents.Panels {
             }
             get {
                 if(fUPort != null) {
+                    // The fields shown are taken first.
+                    GetPortSettingsFromUserControls();
+
                     // Returns a copy. Changes to it only reach the port when assigned back through
                     // this property.
                     return (IUniversalPortSettings)((ICloneable)(fUPort.Settings)).Clone();

@@ -197,6 +197,28 @@ namespace Tests.App
         }
 
         [Fact]
+        public void ConnectionWindow_TypedPortSettingsAreSavedWithoutConnecting()
+        {
+            PanelUniversalPort panel = ((FormConnection)Get(main, "fFormConnection")).panelUniversalPort_DeviceConnection;
+            ComboBox types = (ComboBox)panel.Controls.Find("comboBox_SettingsConnectionType", true).Single();
+            types.SelectedItem = types.Items.Cast<object>().Single(i => i.ToString() == "TCP Client");
+            foreach (var field in new[] { new[] { "textBox_SettingsTCPClientIP", "127.0.0.1" }, new[] { "textBox_SettingsTCPClientPort", "10577" } })
+            {
+                // Typed: the text, then the key's release, which mirrors it into the UDP fields.
+                TextBox box = (TextBox)panel.Controls.Find(field[0], true).Single();
+                box.Text = field[1];
+                typeof(Control).GetMethod("OnKeyUp", Any).Invoke(box, new object[] { new KeyEventArgs(Keys.D7) });
+            }
+
+            Close();
+            main = Start();
+            ComDriver.UniversalPortSettings device = ((ApplicationSettings)Get(main, "fSettings")).Main.Device;
+            Assert.Equal(ComDriver.UniversalPortProtocol.TcpClient, device.Protocol);
+            Assert.Equal("127.0.0.1", device.RemoteIPStr);
+            Assert.Equal(10577, device.RemotePort);
+        }
+
+        [Fact]
         public void EventLog_ShowsLoggedEventsAndClears()
         {
             FormEventLog window = (FormEventLog)Get(main, "fFormEventLog");
