@@ -21,8 +21,6 @@ namespace dorriLia
       this.openToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.runToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.stopToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-      this.optionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-      this.clearToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.textBox_Output = new System.Windows.Forms.TextBox();
       this.textBox_Input = new System.Windows.Forms.TextBox();
       this.openFileDialog_Script = new System.Windows.Forms.OpenFileDialog();
@@ -33,8 +31,7 @@ namespace dorriLia
       // 
       this.menuStrip_Console.AllowMerge = false;
       this.menuStrip_Console.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.scriptToolStripMenuItem,
-            this.optionsToolStripMenuItem});
+            this.scriptToolStripMenuItem});
       this.menuStrip_Console.Location = new System.Drawing.Point(0, 0);
       this.menuStrip_Console.Name = "menuStrip_Console";
       this.menuStrip_Console.Size = new System.Drawing.Size(400, 24);
@@ -72,21 +69,6 @@ namespace dorriLia
       this.stopToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
       this.stopToolStripMenuItem.Text = "Stop";
       this.stopToolStripMenuItem.Click += new System.EventHandler(this.stopToolStripMenuItem_Click);
-      // 
-      // optionsToolStripMenuItem
-      // 
-      this.optionsToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.clearToolStripMenuItem});
-      this.optionsToolStripMenuItem.Name = "optionsToolStripMenuItem";
-      this.optionsToolStripMenuItem.Size = new System.Drawing.Size(61, 20);
-      this.optionsToolStripMenuItem.Text = "Options";
-      // 
-      // clearToolStripMenuItem
-      // 
-      this.clearToolStripMenuItem.Name = "clearToolStripMenuItem";
-      this.clearToolStripMenuItem.Size = new System.Drawing.Size(101, 22);
-      this.clearToolStripMenuItem.Text = "Clear";
-      this.clearToolStripMenuItem.Click += new System.EventHandler(this.clearToolStripMenuItem_Click);
       // 
       // textBox_Output
       // 
@@ -137,8 +119,6 @@ namespace dorriLia
     private System.Windows.Forms.ToolStripMenuItem openToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem runToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem stopToolStripMenuItem;
-    private System.Windows.Forms.ToolStripMenuItem optionsToolStripMenuItem;
-    private System.Windows.Forms.ToolStripMenuItem clearToolStripMenuItem;
     private System.Windows.Forms.TextBox textBox_Output;
     private System.Windows.Forms.TextBox textBox_Input;
     private System.Windows.Forms.OpenFileDialog openFileDialog_Script;

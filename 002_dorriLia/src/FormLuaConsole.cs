@@ -184,11 +184,6 @@ namespace dorriLia
       StopScript();
     }
 
-    private void clearToolStripMenuItem_Click(object sender, EventArgs e)
-    {
-      textBox_Output.Clear();
-    }
-
     #endregion
 
     /// <summary>

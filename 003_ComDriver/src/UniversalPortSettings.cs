@@ -62,7 +62,7 @@ namespace ComDriver
         public string LocalInterfaceStr
         {
             get { return this.fLocalInterface.ToString(); }
-            set { if (!IPAddress.TryParse(value, out this.fLocalInterface)) this.fLocalInterface = IPAddress.None; }
+            set { IPAddress.TryParse(value, out this.fLocalInterface); }
         }
 
         [XmlIgnore]
@@ -88,7 +88,7 @@ namespace ComDriver
         public string RemoteIPStr
         {
             get { return fRemoteIP.ToString(); }
-            set { if (!IPAddress.TryParse(value, out fRemoteIP)) fRemoteIP = IPAddress.None; }
+            set { IPAddress.TryParse(value, out fRemoteIP); }
         }
 
         [XmlIgnore]

@@ -1,13 +1,14 @@
 // Example plugin (stubs/): a stand-in for a third-party plugin. dorriLia's PluginLoader creates it, initializes it with
 // the host, starts it and shows its control in the plugin container; at unload it is stopped and disposed.
 // Its control names the host and its version, and is enabled only while the plugin runs.
+using System;
 using System.Windows.Forms;
 using dorriLia.PluginInterface;
 using drameNia.Integration;
 
 namespace ExamplePlugin
 {
-  public class ExamplePlugin : IPlugin
+  public class ExamplePlugin : IPlugin, IDisposable
   {
     private readonly UserControl fControl = new UserControl() { Enabled = false };
 

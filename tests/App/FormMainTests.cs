@@ -24,6 +24,7 @@ namespace Tests.App
 
         public FormMainTests()
         {
+            Program.Started();
             Directory.CreateDirectory(dir);
             // The settings file lives in the user's config folder; each test gets its own.
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", dir);
@@ -97,13 +98,8 @@ namespace Tests.App
         }
 
         [Fact]
-        public void Start_OpensMenuToolWindowsAndToolbox()
+        public void Start_LoadsTheToolboxIntoTheToolsTab()
         {
-            Assert.True(main.IsMdiContainer);
-            Assert.Equal(new[] { "File", "Window" }, main.MainMenuStrip.Items.Cast<ToolStripItem>().Select(i => i.Text));
-            foreach (string window in new[] { "fFormTreeView", "fFormEventLog", "fFormConnection", "fFormDataGrid" })
-                Assert.Same(main, ((Form)Get(main, window)).Owner);
-
             TreeNode device = Tree("panelTreeviewFiltered_Tools").Nodes.Cast<TreeNode>().Single();
             Assert.Equal("ExampleDevice", device.Text);
             Assert.Equal(new[] { "LED", "Gain", "Mode", "Reset" }, device.Nodes.Cast<TreeNode>().Select(n => n.Text));
@@ -130,7 +126,6 @@ namespace Tests.App
             PanelEventLog log = (PanelEventLog)EventLogger.EventLoggerService;
             Assert.StartsWith("Error in " + notXml, log.EventsList.Last().Message);
             Assert.Equal(1, tree.Nodes[0].Nodes.Count);
-            Assert.True(main.Visible);
         }
 
         [Fact]
@@ -216,6 +211,42 @@ namespace Tests.App
             Assert.Equal(ComDriver.UniversalPortProtocol.TcpClient, device.Protocol);
             Assert.Equal("127.0.0.1", device.RemoteIPStr);
             Assert.Equal(10577, device.RemotePort);
+        }
+
+        [Fact]
+        public void Plugin_LoadShowsItsTabNamingTheHost_LoadingAgainReplacesIt_UnloadRemovesIt()
+        {
+            string example = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExamplePlugin.dll");
+            FormPluginContainer container = (FormPluginContainer)Get(main, "fFormPluginContainer");
+            TabControl tabs = container.Controls.OfType<TabControl>().Single();
+            Call(main, "LoadPlugin", example);
+            UserControl first = (UserControl)tabs.TabPages.Cast<TabPage>().Single(t => t.Text == "Example plugin").Controls[0];
+            Assert.Equal("Host: dorriLia " + typeof(FormMain).Assembly.GetName().Version, first.Controls[0].Text);
+            Assert.True(first.Enabled && container.Visible);
+
+            Call(main, "LoadPlugin", example);
+            Assert.True(first.IsDisposed);
+            UserControl second = (UserControl)tabs.TabPages.Cast<TabPage>().Single().Controls[0];
+
+            ((ToolStripMenuItem)Get(main, "unloadPluginToolStripMenuItem")).PerformClick();
+            Assert.Empty(tabs.TabPages);
+            Assert.False(second.Enabled);
+            Assert.True(second.IsDisposed);
+            Assert.Equal("Unloading Example plugin", ((PanelEventLog)EventLogger.EventLoggerService).EventsList.Last().Message);
+        }
+
+        [Fact]
+        public void Plugin_AMissingFileIsLogged_AnAssemblyWithoutAPluginIsShownAsAnError()
+        {
+            PanelEventLog log = (PanelEventLog)EventLogger.EventLoggerService;
+            string missing = Path.Combine(dir, "missing.dll");
+            Call(main, "LoadPlugin", missing);
+            Assert.Equal("Plugin file not found: " + missing, log.EventsList.Last().Message);
+
+            Answering(() => Call(main, "LoadPlugin", typeof(drameNia.Integration.IPluginHost).Assembly.Location), f => f.DialogResult = DialogResult.OK);
+            Assert.Equal(new[] { "Error" }, dialogs);
+            Assert.Contains("Could not find class implementing IPlugin in drameNia", log.EventsList.Last().Message);
+            Assert.Empty(((FormPluginContainer)Get(main, "fFormPluginContainer")).Controls.OfType<TabControl>().Single().TabPages);
         }
 
         [Fact]

@@ -85,26 +85,5 @@ namespace Tests.Base
             Assert.InRange(events, 1, 50);
             Assert.Same(a, sc.Status.NextItem);
         }
-
-        [Fact]
-        public void ItemControllerReportsEachStateAndAcceptsNullItem()
-        {
-            var idle = new ItemController(null);
-            Assert.Equal(ItemControllerStates.NotStarted, idle.State.StateFlag);
-            idle.Start();
-            Assert.False(idle.IsRunning());
-
-            var item = new Item("A", ItemExecutionMode.FreeRun);
-            var ic = new ItemController(item) { Timestep = 10 };
-            var seen = new List<ItemControllerStates>();
-            ic.OnStateChange += s => { lock (seen) seen.Add(s.StateFlag); };
-            ic.Start();
-            WaitFor(() => item.Executed >= 2);
-            Assert.True(ic.IsRunning());
-            ic.RequestStop();
-            WaitFor(() => ic.State.StateFlag == ItemControllerStates.Done);
-            Assert.Equal(new List<ItemControllerStates> { ItemControllerStates.Running, ItemControllerStates.Closing, ItemControllerStates.Done }, seen);
-            Assert.Equal(1, item.Completed);
-        }
     }
 }

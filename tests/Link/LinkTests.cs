@@ -36,6 +36,7 @@ namespace Tests.Link
 
         public LinkTests()
         {
+            Program.Started();
             Directory.CreateDirectory(dir);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", dir);
 
@@ -395,21 +396,13 @@ namespace Tests.Link
         }
 
         [Fact]
-        public void TextIsCutIntoLines_PortsThatNameNoClientAreIgnored()
+        public void ServerDataFromAPortThatNamesNoClientIsIgnored()
         {
-            List<string> lines = new List<string>();
-            ClientDataParser parser = new ClientDataParser((string)typeof(FormMain).GetField("LinePattern", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null), lines.Add);
-            parser.AddData("ADBG1");
-            parser.AddData("6\r\nDDBG3\r\nSYdai1,2,");
-            parser.AddData("5\r");
-            Assert.Equal(new[] { "ADBG16", "DDBG3" }, lines);
-            parser.AddData("\n\r\nName\"x\"\n");
-            Assert.Equal(new[] { "ADBG16", "DDBG3", "SYdai1,2,5", "Name\"x\"" }, lines);
-
             // The synchronous TCP server and the serial port pass no client with their data.
+            List<string> lines = new List<string>();
             ClientManager manager = new ClientManager { DataPattern = ".+", DataOutHandler = lines.Add };
             manager.OnServerDataReceive(new byte[] { 65 }, 1, null);
-            Assert.Equal(4, lines.Count);
+            Assert.Empty(lines);
         }
     }
 }

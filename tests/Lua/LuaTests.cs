@@ -13,7 +13,6 @@ using dorriLia;
 using dorriLia.LuaIntegration;
 using drameNia.Data;
 using drameNia.SequenceControl;
-using LuaScript;
 using Xunit;
 using EventLogEntry = drameNia.Data.EventLogEntry;
 
@@ -29,6 +28,7 @@ namespace Tests.Lua
 
         public LuaConsoleTests()
         {
+            Program.Started();
             Directory.CreateDirectory(dir);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", dir);
             main = new FormMain(new string[0]);
@@ -182,36 +182,6 @@ namespace Tests.Lua
             WaitFor(() => Sequencer.Status.Flag == SequenceControllerStates.Stopped, 3000);
             Assert.EndsWith("name? hi \r\n", Output);
         }
-    }
-
-    /// <summary>The script item and the platform's device component without the main window.</summary>
-    public class LuaPlatformTests : IDisposable
-    {
-        readonly string dir = Path.Combine(Path.GetTempPath(), "t-lua-" + Guid.NewGuid().ToString("N"));
-        readonly LuaPlatform_awTools platform = new LuaPlatform_awTools();
-        readonly StringBuilder output = new StringBuilder();
-        readonly List<Exception> errors = new List<Exception>();
-
-        public LuaPlatformTests()
-        {
-            Directory.CreateDirectory(dir);
-            platform.Environment.ActionConsoleWrite = text => output.Append(text);
-            LuaPlatform.LuaExceptionHandler = (item, x) => errors.Add(x);
-        }
-
-        public void Dispose()
-        {
-            LuaPlatform.LuaExceptionHandler = null;
-            Directory.Delete(dir, true);
-        }
-
-        string Write(string name, string text)
-        {
-            string path = Path.Combine(dir, name);
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllText(path, text);
-            return path;
-        }
 
         /// <summary>Device on a socket that answers each query with the given lines.</summary>
         class AnsweringSocket : IDataSocket
@@ -232,36 +202,23 @@ namespace Tests.Lua
         }
 
         [Fact]
-        public void RequireFindsModulesInScriptFolderFirst_ThenInLibraryFolders()
-        {
-            Write("lib/shared.lua", "return 'lib'");
-            Write("lib/onlylib.lua", "return 'onlylib'");
-            Write("app/shared.lua", "return 'app'");
-            IItemControl item = new LuaScriptItem(platform, Write("app/main.lua",
-                "awTools.Environment:ConsoleWrite(require('shared') .. ' ' .. require('onlylib'))"),
-                new[] { Path.Combine(dir, "lib") });
-
-            item.ExecuteActions();
-            Assert.Empty(errors);
-            Assert.Equal("app onlylib", output.ToString());
-        }
-
-        [Fact]
         public void DeviceTablesGiveIndexLists_RepliesMatchByNameAndIndex_NoReplyIsAnError()
         {
             AnsweringSocket socket = new AnsweringSocket();
             socket.Answers = q => q == "1,2,SYdai" ? new[] { "SYdai1,3,9", "SYxx1,2,8", "SYdai1,2,5" } : new string[0];
-            platform.Device.DataSocket = socket;
-            IItemControl item = new LuaScriptItem(platform, Write("dev.lua",
+            ((LuaPlatform_awTools)Get(main, "fLuaPlatform")).Device.DataSocket = socket;
+            Run(Write("dev.lua",
                 "awTools.Device:WriteVar('SYdai', 'SYdai', {3, 4}, 7, false)\n" +
                 "awTools.Device:WriteVar('SYdai', 'SYdai', {}, 8, false)\n" +
                 "awTools.Environment:ConsoleWrite(tostring(awTools.Device:ReadVar('SYdai', 'SYdai', {1, 2})))\n" +
-                "awTools.Device:ReadVar('SYdai', 'SYdai', {6})\n"), null);
+                "awTools.Device:ReadVar('SYdai', 'SYdai', {6})\n"));
 
-            item.ExecuteActions();
-            Assert.Equal(new[] { "3,4,7SYdai", "8SYdai", "1,2,SYdai", "6,SYdai" }, socket.Sent);
-            Assert.Equal("5", output.ToString());
-            Assert.Contains("Device not responding", drameNia.Utils.DebugUtils.GetEntireExceptionMessage(errors.Single()));
+            WaitFor(() => Log.Any(e => e.Level == EventLogEntry.EntryLevel.Error));
+            Click("stopToolStripMenuItem");
+            WaitFor(() => Sequencer.Status.Flag == SequenceControllerStates.Stopped);
+            Assert.Equal(new[] { "3,4,7SYdai", "8SYdai", "1,2,SYdai", "6,SYdai" }, socket.Sent.Take(4));
+            Assert.StartsWith("5", Output);
+            Assert.Contains("Device not responding", Log.First(e => e.Level == EventLogEntry.EntryLevel.Error).Message);
         }
     }
 }

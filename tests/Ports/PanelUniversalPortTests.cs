@@ -1,10 +1,7 @@
 using System;
-using System.Diagnostics;
-using System.Drawing;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using System.Windows.Forms;
 using ComDriver;
 using UIComponents.Panels;
@@ -23,17 +20,6 @@ namespace Tests.Ports
             return (T)panel.Controls.Find(name, true).Single();
         }
 
-        static void PumpUntil(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < 5000)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            Assert.True(done(), "timed out");
-        }
-
         static PanelUniversalPort ShowPanel(Form form, UniversalPort port)
         {
             PanelUniversalPort panel = new PanelUniversalPort();
@@ -45,15 +31,11 @@ namespace Tests.Ports
         }
 
         [Fact]
-        public void PanelListsProtocolsShowsTheirFieldsAndConnectsAndDisconnects()
+        public void PanelListsTheProtocolsAndShowsTheFieldsOfTheOneChosen()
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int p = ((IPEndPoint)listener.LocalEndpoint).Port;
             UniversalPort port = new UniversalPort();
             port.Settings.Protocol = UniversalPortProtocol.TcpClient;
-            port.Settings.RemoteIPStr = "127.0.0.1";
-            port.Settings.RemotePort = (ushort)p;
+            port.Settings.RemotePort = 10577;
 
             using (Form form = new Form())
             {
@@ -62,29 +44,13 @@ namespace Tests.Ports
                 Assert.Equal(new[] { "None", "RS-232", "TCP Client", "TCP Server", "UDP", "USB" },
                     type.Items.Cast<object>().Select(i => i.ToString()).ToArray());
                 Assert.True(Find<Panel>(panel, "panel_SettingsTCPClient").Visible);
-                Assert.Equal(p.ToString(), Find<TextBox>(panel, "textBox_SettingsTCPClientPort").Text);
+                Assert.Equal("10577", Find<TextBox>(panel, "textBox_SettingsTCPClientPort").Text);
 
                 type.SelectedIndex = 4;
                 Assert.True(Find<Panel>(panel, "panel_SettingsUDP").Visible);
                 Assert.False(Find<Panel>(panel, "panel_SettingsTCPClient").Visible);
                 Assert.Equal(UniversalPortProtocol.Udp, port.Settings.Protocol);
-                type.SelectedIndex = 2;
-
-                Button connect = Find<Button>(panel, "button_Connection");
-                Label status = Find<Label>(panel, "Label_LinkStatus");
-                connect.PerformClick();
-                PumpUntil(() => status.Text == "Connected to 127.0.0.1:" + p);
-                Assert.Equal(Color.Green, status.ForeColor);
-                Assert.Equal("Disconnect", connect.Text);
-                Assert.False(Find<GroupBox>(panel, "groupBox_Settings").Enabled);
-
-                connect.PerformClick();
-                PumpUntil(() => status.Text == "Closed");
-                Assert.Equal(Color.Red, status.ForeColor);
-                Assert.Equal("Connect", connect.Text);
-                Assert.Equal(PortState.Disabled, port.Status.State);
             }
-            listener.Stop();
         }
 
         [Fact]

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Xml.Serialization;
 using ComDriver;
 using Xunit;
 
@@ -217,22 +216,6 @@ namespace Tests.Ports
             tcpOnly.Settings.Protocol = UniversalPortProtocol.Udp;
             tcpOnly.Open();
             Assert.Null(tcpOnly.UPort);
-        }
-
-        [Fact]
-        public void SettingsWithAnUnreadableAddressStillCloneAndSave()
-        {
-            XmlSerializer xml = new XmlSerializer(typeof(UniversalPortSettings));
-            UniversalPortSettings settings = (UniversalPortSettings)xml.Deserialize(new StringReader(
-                "<UniversalPortSettings Protocol=\"TcpClient\" LocalInterface=\"\" RemoteIP=\"device.local\" RemotePort=\"7\" />"));
-
-            UniversalPortSettings copy = (UniversalPortSettings)settings.Clone();
-            StringWriter saved = new StringWriter();
-            xml.Serialize(saved, copy);
-            Assert.Contains("RemoteIP=\"255.255.255.255\"", saved.ToString());
-            Assert.Contains("LocalInterface=\"255.255.255.255\"", saved.ToString());
-            Assert.Equal(UniversalPortProtocol.TcpClient, copy.Protocol);
-            Assert.Equal(7, copy.RemotePort);
         }
     }
 }

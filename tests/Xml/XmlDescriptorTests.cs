@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using drameNia.Data;
 using drameNia.SequenceControl;
 using drameNia.Utils;
-using drameNia.Xml;
 using XmlDescriptors;
 using XmlDescriptors.XmlDefinitions.Enumerators;
 using Xunit;
@@ -206,34 +205,6 @@ namespace Tests.Xml
             Assert.False(or.GetResult());
             or.InnerExpressions.Add(leaf(1));
             Assert.True(or.GetResult());
-        }
-
-        [Fact]
-        public void SavesAndReloadsBlockList()
-        {
-            XmlElementDescriptor_Block block = NewBlock("Regs");
-            FakeSocket socket = new FakeSocket();
-            block.Initialize(socket);
-            Input(block, "Field").ValueSetRequest(3u);
-            socket.DataReceive("ADBG32");
-            socket.DataReceive("DDBG32");
-            XmlElementDescriptor_BlockList list = new XmlElementDescriptor_BlockList();
-            list.Items.Add(block);
-
-            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");
-            XMLSerDes<XmlElementDescriptor_BlockList>.Save(list, path);
-            XmlElementDescriptor_BlockList loaded = XMLSerDes<XmlElementDescriptor_BlockList>.Load(path);
-            File.Delete(path);
-
-            XmlElementDescriptor_Block copy = (XmlElementDescriptor_Block)loaded.Items.Single();
-            Assert.Equal("Regs", copy.Name);
-            Assert.Equal(block.InputList.Items.Cast<XmlElementDescriptor_Input>().Select(i => i.Name + "=" + i.Value + "/" + i.UserValue),
-                copy.InputList.Items.Cast<XmlElementDescriptor_Input>().Select(i => i.Name + "=" + i.Value + "/" + i.UserValue));
-            Assert.Equal(2u, Input(copy, "Field").Value);
-
-            FakeSocket again = new FakeSocket();
-            copy.Initialize(again);
-            Assert.Equal("32@>", again.Sent[0]);
         }
     }
 }

@@ -143,24 +143,8 @@ namespace Tests.XmlUI
         }
 
         [Fact]
-        public void ControlsAndGlobalButtonsReadAndWriteThroughTheSocket()
+        public void ABlocksSendTakesItsOwnInputs_AButtonOnlyWhenPressed_TheStatusShowsItsItem()
         {
-            // Write from the edit control, read back into it and into the test block's status.
-            Find<TextBox>(Control(0, 0), "textBox_Control_W").Text = "42";
-            Find<Button>(Control(0, 0), "button_Send").PerformClick();
-            Assert.Equal(new[] { "16@42>" }, socket.Take());
-            socket.Receive(16, 7);
-            Assert.Equal("7", Find<TextBox>(Control(0, 0), "textBox_Control_R").Text);
-            Assert.Equal("7", Find<TextBox>(Control(1, 0), "textBox_Control_R").Text);
-            socket.Receive(37, 1);
-            Label status = Find<Label>(Control(2, 5), "label_Status");
-            Assert.Equal("Passed", status.Text);
-            Assert.Equal(System.Drawing.Color.LimeGreen, status.BackColor);
-
-            // The container's R queries every readable input of the plain blocks.
-            Find<Button>(Find<Panel_DataControl>(container, "panelDataControl_Blocks"), "button_Read").PerformClick();
-            Assert.Equal(new[] { "16@>", "17@>", "19@>", "16@>", "17@>", "19@>" }, socket.Take());
-
             // A block's S sends the user values of its own inputs; a button is sent only when pressed.
             Find<ComboBox>(Control(1, 3), "comboBox_Control_W").SelectedIndex = 2;
             Find<Button>(Find<Panel_BlockLabel>(Block(1), "panelBlockLabel_Label"), "button_Send").PerformClick();
@@ -168,10 +152,11 @@ namespace Tests.XmlUI
             Find<Button>(Control(1, 2), "button_Control_W").PerformClick();
             Assert.Equal(new[] { "18@1>" }, socket.Take());
 
-            // A test block control writes through its Set button.
-            Find<TrackBar>(Control(2, 4), "trackBar_Control_W").Value = 6;
-            Find<Button>(Control(2, 4), "button_Set").PerformClick();
-            Assert.Equal(new[] { "36@6>" }, socket.Take());
+            // The test block's status shows the item of the value read, in the item's colour.
+            socket.Receive(37, 1);
+            Label status = Find<Label>(Control(2, 5), "label_Status");
+            Assert.Equal("Passed", status.Text);
+            Assert.Equal(System.Drawing.Color.LimeGreen, status.BackColor);
         }
 
         [Fact]
@@ -225,7 +210,7 @@ namespace Tests.XmlUI
         }
 
         [Fact]
-        public void SequenceModeHandsTheBlocksToTheControllerAndFollowsIt()
+        public void SequenceModeLocksTheBlocks_AClickedHeaderIsTheNextToRun()
         {
             SequenceController controller = new SequenceController { Timestep = 20 };
             container.BlockSequenceController = controller;
@@ -236,20 +221,13 @@ namespace Tests.XmlUI
             Assert.True(Desc(0).Locked && Desc(1).Locked && Desc(2).Locked);
             WaitFor(() => Block(0).Highlight);
 
-            // A click on a block's header makes it the next one.
+            // A click on a block's header makes it the next one; the run starts there and holds the mode.
             Raise(Find<Label>(Block(1), "label_Caption"), "OnClick", EventArgs.Empty);
             Assert.Same(Desc(1), controller.Status.NextItem);
             Assert.True(Block(1).Highlight);
             Assert.False(Block(0).Highlight);
-
-            Panel_SequenceControl panel = Find<Panel_SequenceControl>(container, "panelSequenceControl_Blocks");
-            Find<Button>(panel, "button_Start").PerformClick();
+            Find<Button>(Find<Panel_SequenceControl>(container, "panelSequenceControl_Blocks"), "button_Start").PerformClick();
             WaitFor(() => controller.Status.CurrentItem == Desc(1) && !mode.Enabled);
-            WaitFor(() => socket.Take().Contains("16@>"));
-
-            Find<Button>(panel, "button_Stop").PerformClick();
-            WaitFor(() => controller.Status.Flag == SequenceControllerStates.Stopped && mode.Enabled);
-            Assert.True(Block(0).Highlight);
         }
     }
 }

@@ -24,8 +24,8 @@ namespace dorriLia.LuaIntegration
     public LuaPlatform_awTools()
     {
       // The platform name follows the entry assembly, so it changes with the host executable's
-      // name; a host without one (a test runner) gives this assembly's name.
-      Name = (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Name;
+      // name.
+      Name = Assembly.GetEntryAssembly().GetName().Name;
       Version = 1;
       // Each component is created once here and exposed through a read-only property for the
       // lifetime of the platform.

@@ -1,4 +1,3 @@
-using System;
 using System.Windows.Forms;
 using drameNia.Integration;
 
@@ -8,7 +7,7 @@ namespace dorriLia.PluginInterface
   /// A plugin assembly's entry class: a public, parameterless class that PluginLoader creates,
   /// initializes with the host, starts, and at unload stops and disposes.
   /// </summary>
-  public interface IPlugin : IDisposable
+  public interface IPlugin
   {
     string Name { get; }
     UserControl UserInterface { get; }
