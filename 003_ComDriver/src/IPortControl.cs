@@ -80,13 +80,33 @@ namespace ComDriver
     #endregion
 
     #region Statuses
-    public enum ComPortStatusFlags { Open, Closed }
+    public enum ComPortStatusFlags
+    {
+        Open,
+        Closed
+    }
 
-    public enum LanPortTcpClientStatusFlags { Closed, Connecting, Connected, ConnectionTimeout }
+    public enum LanPortTcpClientStatusFlags
+    {
+        Closed,
+        Connecting,
+        Connected,
+        ConnectionTimeout
+    }
 
-    public enum LanPortTcpServerStatusFlags { Closed, Listening, ClientConnected, ClientDisconnected }
+    public enum LanPortTcpServerStatusFlags
+    {
+        Closed,
+        Listening,
+        ClientConnected,
+        ClientDisconnected
+    }
 
-    public enum LanPortUdpStatusFlags { Open, Closed }
+    public enum LanPortUdpStatusFlags
+    {
+        Open,
+        Closed
+    }
 
     public interface IComPortStatus : IPortStatus
     {
