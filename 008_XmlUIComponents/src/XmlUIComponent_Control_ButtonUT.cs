@@ -8,10 +8,8 @@ namespace XmlUIComponents
     /// Test block button captioned with the control's label; a click sends the input's maximum
     /// value.
     /// </summary>
-    public class XmlUIComponent_Control_ButtonUT : XmlUIComponent
+    public partial class XmlUIComponent_Control_ButtonUT : XmlUIComponent
     {
-        private Button button_Set;
-
         public override string Caption
         {
             get { return button_Set.Text; }
@@ -39,33 +37,5 @@ namespace XmlUIComponents
         {
             ValueSet((ElementDescriptor as XmlElementDescriptor_Control).ValueAccess.MaxValue);
         }
-
-        #region Component Designer generated code
-
-        private void InitializeComponent()
-        {
-            this.button_Set = new System.Windows.Forms.Button();
-            this.SuspendLayout();
-            // 
-            // button_Set
-            // 
-            this.button_Set.Dock = DockStyle.Fill;
-            this.button_Set.Name = "button_Set";
-            this.button_Set.TabIndex = 0;
-            this.button_Set.UseVisualStyleBackColor = true;
-            this.button_Set.Click += new System.EventHandler(this.button_Set_Click);
-            // 
-            // XmlUIComponent_Control_ButtonUT
-            // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = AutoScaleMode.Font;
-            this.Controls.Add(this.button_Set);
-            this.Margin = new Padding(0);
-            this.Name = "UIComponent_Control_ButtonUT";
-            this.Size = new System.Drawing.Size(363, 27);
-            this.ResumeLayout(false);
-        }
-
-        #endregion
     }
 }

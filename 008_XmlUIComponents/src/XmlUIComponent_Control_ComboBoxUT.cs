@@ -8,12 +8,8 @@ namespace XmlUIComponents
     /// Test block list of the control's items with a Set button that sends the selected item's
     /// value in the input's value type.
     /// </summary>
-    public class XmlUIComponent_Control_ComboBoxUT : XmlUIComponent
+    public partial class XmlUIComponent_Control_ComboBoxUT : XmlUIComponent
     {
-        private TableLayoutPanel tableLayoutPanel_Controls;
-        private ComboBox comboBox_Control_W;
-        private Button button_Set;
-
         public XmlUIComponent_Control_ComboBoxUT()
             : base()
         {
@@ -51,62 +47,5 @@ namespace XmlUIComponents
 
             ValueSet(Convert.ChangeType(item.Value, (ElementDescriptor as XmlElementDescriptor_Control).ValueAccess.ValueType));
         }
-
-        #region Component Designer generated code
-
-        private void InitializeComponent()
-        {
-            this.tableLayoutPanel_Controls = new System.Windows.Forms.TableLayoutPanel();
-            this.comboBox_Control_W = new System.Windows.Forms.ComboBox();
-            this.button_Set = new System.Windows.Forms.Button();
-            this.tableLayoutPanel_Controls.SuspendLayout();
-            this.SuspendLayout();
-            // 
-            // tableLayoutPanel_Controls
-            // 
-            this.tableLayoutPanel_Controls.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            this.tableLayoutPanel_Controls.ColumnCount = 2;
-            this.tableLayoutPanel_Controls.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
-            this.tableLayoutPanel_Controls.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 100F));
-            this.tableLayoutPanel_Controls.Controls.Add(this.comboBox_Control_W, 0, 0);
-            this.tableLayoutPanel_Controls.Controls.Add(this.button_Set, 1, 0);
-            this.tableLayoutPanel_Controls.Location = new System.Drawing.Point(0, 0);
-            this.tableLayoutPanel_Controls.Margin = new Padding(0);
-            this.tableLayoutPanel_Controls.Name = "tableLayoutPanel_Controls";
-            this.tableLayoutPanel_Controls.RowCount = 1;
-            this.tableLayoutPanel_Controls.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
-            this.tableLayoutPanel_Controls.Size = new System.Drawing.Size(363, 27);
-            // 
-            // comboBox_Control_W
-            // 
-            this.comboBox_Control_W.Anchor = AnchorStyles.Left | AnchorStyles.Right;
-            this.comboBox_Control_W.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.comboBox_Control_W.Name = "comboBox_Control_W";
-            this.comboBox_Control_W.TabIndex = 0;
-            // 
-            // button_Set
-            // 
-            this.button_Set.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            this.button_Set.Margin = new Padding(0);
-            this.button_Set.Name = "button_Set";
-            this.button_Set.TabIndex = 1;
-            this.button_Set.Text = "Set";
-            this.button_Set.UseVisualStyleBackColor = true;
-            this.button_Set.Click += new System.EventHandler(this.button_Apply_Click);
-            // 
-            // XmlUIComponent_Control_ComboBoxUT
-            // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = AutoScaleMode.Font;
-            this.Controls.Add(this.tableLayoutPanel_Controls);
-            this.Margin = new Padding(0);
-            this.Name = "UIComponent_Control_ComboBoxUT";
-            this.Size = new System.Drawing.Size(363, 27);
-            this.tableLayoutPanel_Controls.ResumeLayout(false);
-            this.tableLayoutPanel_Controls.PerformLayout();
-            this.ResumeLayout(false);
-        }
-
-        #endregion
     }
 }
