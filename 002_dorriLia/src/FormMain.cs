@@ -45,7 +45,7 @@ namespace dorriLia
     /// <summary>
     /// One line of text without its line end; the device and the remote programs send lines.
     /// </summary>
-    private const string LinePattern = @"[^\r\n]+(?=\r?\n)";
+    private const string LINE_PATTERN = @"[^\r\n]+(?=\r?\n)";
 
     #endregion
 
@@ -85,13 +85,13 @@ namespace dorriLia
 
       // The socket's text goes to the device, the device's lines come back to the socket, and
       // both show in the Debug window, whose command line sends through the socket.
-      fDeviceLines = new ClientDataParser(LinePattern, DeviceDataReceive);
+      fDeviceLines = new ClientDataParser(LINE_PATTERN, DeviceDataReceive);
       fDataSocket.DataSender = DeviceDataSend;
       fDevicePort.OnReceive += DevicePort_OnReceive;
       fFormDataGrid.DataGrid.DataSender = fDataSocket.DataSend;
 
       // Each line a remote program sends is a command for the application.
-      fClientManager.DataPattern = LinePattern;
+      fClientManager.DataPattern = LINE_PATTERN;
       fClientManager.DataOutHandler = fApplicationControl.Set;
       fServerPort.OnReceive += fClientManager.OnServerDataReceive;
       fServerPort.OnStatusChange += (sender, status) => fClientManager.OnServerStatusChange(status);
