@@ -239,7 +239,7 @@ namespace Tests.Link
             Find<Button>(Control(view, 1, 0), "button_Set").PerformClick();
 
             // The device keeps the values, and the view's R reads them back.
-            Assert.Equal("ADBG16\r\nDDBG1\r\nADBG17\r\nDDBG42\r\nRSPD2\r\nSYdai1,2,6\r\n", AskDevice("16@>\r\n17@>\r\nSPD\r\n1,2,SYdai"));
+            PumpUntil(() => AskDevice("16@>\r\n17@>\r\nSPD\r\n1,2,SYdai") == "ADBG16\r\nDDBG1\r\nADBG17\r\nDDBG42\r\nRSPD2\r\nSYdai1,2,6\r\n");
             Find<Button>(Find<Panel_DataControl>(view.UIComponentsContainer, "panelDataControl_Blocks"), "button_Read").PerformClick();
             PumpUntil(() => Find<TextBox>(Control(view, 0, 1), "textBox_Control_R").Text == "42");
             PumpUntil(() => Find<CheckBox>(Control(view, 0, 0), "checkBox_Control_R").Checked

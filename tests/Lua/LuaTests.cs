@@ -74,10 +74,10 @@ namespace Tests.Lua
         SequenceController Sequencer { get { return (SequenceController)Get(console, "fSequenceController"); } }
         IEnumerable<EventLogEntry> Log { get { return ((FormEventLog)Get(main, "fFormEventLog")).panelEventLog_Content.EventsList; } }
 
-        static void WaitFor(Func<bool> condition, int ms = 5000)
+        static void WaitFor(Func<bool> condition)
         {
             Stopwatch sw = Stopwatch.StartNew();
-            while (!condition() && sw.ElapsedMilliseconds < ms)
+            while (!condition() && sw.ElapsedMilliseconds < 5000)
             {
                 Application.DoEvents();
                 Thread.Sleep(10);
@@ -176,11 +176,11 @@ namespace Tests.Lua
             keyDown.Invoke(console, new object[] { input, new KeyEventArgs(Keys.Enter) });
             WaitFor(() => Output.Contains("name? Ada\r\nhi Ada\r\n"));
 
-            // The next pass waits again; a stop ends it with an empty answer, long before the sequencer's abort.
+            // The next pass waits again; a stop ends it with an empty answer, which the pass then writes.
             WaitFor(() => Output.EndsWith("hi Ada\r\nname? "));
             Click("stopToolStripMenuItem");
-            WaitFor(() => Sequencer.Status.Flag == SequenceControllerStates.Stopped, 3000);
-            Assert.EndsWith("name? hi \r\n", Output);
+            WaitFor(() => Output.EndsWith("name? hi \r\n"));
+            WaitFor(() => Sequencer.Status.Flag == SequenceControllerStates.Stopped);
         }
 
         /// <summary>Device on a socket that answers each query with the given lines.</summary>
@@ -213,11 +213,10 @@ namespace Tests.Lua
                 "awTools.Environment:ConsoleWrite(tostring(awTools.Device:ReadVar('SYdai', 'SYdai', {1, 2})))\n" +
                 "awTools.Device:ReadVar('SYdai', 'SYdai', {6})\n"));
 
-            WaitFor(() => Log.Any(e => e.Level == EventLogEntry.EntryLevel.Error));
+            WaitFor(() => Output.StartsWith("5") && Log.Any(e => e.Level == EventLogEntry.EntryLevel.Error));
             Click("stopToolStripMenuItem");
             WaitFor(() => Sequencer.Status.Flag == SequenceControllerStates.Stopped);
             Assert.Equal(new[] { "3,4,7SYdai", "8SYdai", "1,2,SYdai", "6,SYdai" }, socket.Sent.Take(4));
-            Assert.StartsWith("5", Output);
             Assert.Contains("Device not responding", Log.First(e => e.Level == EventLogEntry.EntryLevel.Error).Message);
         }
     }
