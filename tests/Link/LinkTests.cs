@@ -155,6 +155,19 @@ namespace Tests.Link
             PumpUntil(() => Status(DevicePanel).Text == Connected);
         }
 
+        /// <summary>Starts the program with the Device tab set to the stand-in and the application server listening on a free port.</summary>
+        int StartApplicationServer()
+        {
+            Start();
+            DevicePanel.Settings = new UniversalPortSettings { Protocol = UniversalPortProtocol.TcpClient, RemoteIPStr = "127.0.0.1", RemotePort = (ushort)devicePort };
+            ShowWindow("Connection");
+            Connection.SelectTabPage(FormConnection.TabPage.Server);
+            int serverPort = FreePort();
+            Choose(ServerPanel, "TCP Server", "textBox_SettingsTCPServerPort", serverPort);
+            Find<Button>(ServerPanel, "button_Connection").PerformClick();
+            return serverPort;
+        }
+
         static void Drop(Control target, TreeNode node)
         {
             DragEventArgs e = new DragEventArgs(new DataObject(node), 0, 100, 100, DragDropEffects.All, DragDropEffects.None);
@@ -320,15 +333,8 @@ namespace Tests.Link
         [Fact]
         public void ApplicationServer_CountsARemoteClient_ItsLineConnectsTheDevice()
         {
-            Start();
+            int serverPort = StartApplicationServer();
             FormMdi view = Manager.CreateNewMdiForm(main);
-            DevicePanel.Settings = new UniversalPortSettings { Protocol = UniversalPortProtocol.TcpClient, RemoteIPStr = "127.0.0.1", RemotePort = (ushort)devicePort };
-
-            ShowWindow("Connection");
-            Connection.SelectTabPage(FormConnection.TabPage.Server);
-            int serverPort = FreePort();
-            Choose(ServerPanel, "TCP Server", "textBox_SettingsTCPServerPort", serverPort);
-            Find<Button>(ServerPanel, "button_Connection").PerformClick();
             Assert.Equal(0u, SystemVariable(view, "APPLICATION.STATUS.SERVER_CONNECTED"));
 
             using (TcpClient client = new TcpClient())
@@ -351,13 +357,7 @@ namespace Tests.Link
         [Fact]
         public void ApplicationServer_ACommandSentAtOnceByANewClientActs()
         {
-            Start();
-            DevicePanel.Settings = new UniversalPortSettings { Protocol = UniversalPortProtocol.TcpClient, RemoteIPStr = "127.0.0.1", RemotePort = (ushort)devicePort };
-            ShowWindow("Connection");
-            Connection.SelectTabPage(FormConnection.TabPage.Server);
-            int serverPort = FreePort();
-            Choose(ServerPanel, "TCP Server", "textBox_SettingsTCPServerPort", serverPort);
-            Find<Button>(ServerPanel, "button_Connection").PerformClick();
+            int serverPort = StartApplicationServer();
 
             // Each client connects, sends its line with no wait and goes, as `echo ... | socat` does.
             for (int i = 0; i < 8; i++)
