@@ -124,6 +124,7 @@ namespace dorriLia
             p.Start();
             p.WaitForExit();
             fCommandLineLastExitCode = p.ExitCode;
+            p.Dispose();
         }
         private UInt32 SYS_VAR_GET_APPLICATION_COMMAND_LINE_EXIT_CODE()
         {

@@ -242,6 +242,7 @@ namespace DebuggerScript
       };
       MessageBox.Show(form, s, "Message", MessageBoxButtons.OK,
                       MessageBoxIcon.Asterisk);
+      form.Dispose();
 
       return ScriptDecoderResponseFlags.ResultNeutral;
     }
@@ -259,6 +260,7 @@ namespace DebuggerScript
       };
       result = MessageBox.Show(form, s, "Question", MessageBoxButtons.YesNo,
                                MessageBoxIcon.Question);
+      form.Dispose();
 
       // Any result other than Yes counts as ResultNegative.
       return

@@ -74,7 +74,11 @@ namespace LuaScript
             }
         }
 
-        void IItemControl.Complete() {}
+        // Each run creates its own item, so the finished item's Lua state is released here.
+        void IItemControl.Complete()
+        {
+            luaInstance.Dispose();
+        }
 
         #endregion
 

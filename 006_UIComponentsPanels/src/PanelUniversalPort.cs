@@ -262,6 +262,11 @@ namespace UIComponents.Panels {
         /// <param name="newPort"></param> New Port object to attach to this serial port tool.
         private void SetPort( UniversalPort newPort ) {
 
+            // The previous port is closed first, as new settings are.
+            if(fPortIsOpen) {
+                PortOpen( false );
+            }
+
             // Detach previous port.
             DetatchPortStatusEventHandler();
 

@@ -136,6 +136,7 @@ namespace dorriLia.LuaIntegration
                 MessageBoxButtons.OK,
                 MessageBoxIcon.Asterisk
             );
+            TopForm.Dispose();
         }
         /// <summary>
         /// 
@@ -151,6 +152,7 @@ namespace dorriLia.LuaIntegration
                 MessageBoxButtons.YesNo,
                 MessageBoxIcon.Question
             );
+            TopForm.Dispose();
             return ( DiagResult == DialogResult.Yes ) ? "yes" : "no";
         }
     }
