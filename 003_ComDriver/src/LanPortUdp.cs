@@ -95,6 +95,12 @@ namespace ComDriver
             }
             catch
             {
+                // A socket created before the failure is closed and cleared, so a later Open starts
+                // afresh.
+                if (fDeviceSocket != null)
+                    fDeviceSocket.Close();
+                fDeviceSocket = null;
+
                 NotifyStatusChange(LanPortUdpStatusFlags.Closed);
             }
         }
@@ -143,8 +149,6 @@ namespace ComDriver
                 catch (Exception)
                 {
                     Close();
-
-                    OnCloseEvent();
                 }
             }
         }
@@ -174,9 +178,9 @@ namespace ComDriver
         }
 
         /// <summary>
-        /// Returns true only when a datagram was delivered and the next receive was posted. Zero
-        /// bytes or a receive error post no new receive, so no more data arrives until the port is
-        /// reopened.
+        /// Returns true only when the next receive was posted. An empty datagram or a receive error
+        /// raises nothing but still posts the next receive; a socket that is no longer current, or
+        /// that is closed meanwhile, posts none.
         /// </summary>
         private bool AsyncReceive(ref IAsyncResult ar)
         {
@@ -197,17 +201,30 @@ namespace ComDriver
             {
             }
 
-            if (readBytes > 0)
+            // Completions from a socket that is no longer current are dropped, not raised.
+            if (workSocket.Equals(fDeviceSocket))
             {
-                // Completions from a socket that is no longer current are dropped, not raised.
-                if (workSocket.Equals(fDeviceSocket))
-                    OnReceiveEvent(co.Buffer, readBytes, null);
+                // A handler that throws loses only its own datagram.
+                try
+                {
+                    if (readBytes > 0)
+                        OnReceiveEvent(co.Buffer, readBytes, null);
+                }
+                catch (Exception)
+                {
+                }
 
                 // The next receive starts only after the handler returns, so the buffer passed to
                 // OnReceive is valid just for the duration of that call.
-                workSocket.BeginReceiveFrom(co.Buffer, 0, co.Buffer.Length, SocketFlags.None, ref clientRemote, new AsyncCallback(ReadCallback), co);
+                try
+                {
+                    workSocket.BeginReceiveFrom(co.Buffer, 0, co.Buffer.Length, SocketFlags.None, ref clientRemote, new AsyncCallback(ReadCallback), co);
 
-                return true;
+                    return true;
+                }
+                catch (Exception)
+                {
+                }
             }
 
             return false;

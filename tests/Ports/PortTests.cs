@@ -193,6 +193,51 @@ namespace Tests.Ports
         }
 
         [Fact]
+        public void UdpKeepsReceivingAfterAnEmptyDatagramOrAFailingHandler()
+        {
+            using (UdpClient peer = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            {
+                UdpClient probe = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+                int local = ((IPEndPoint)probe.Client.LocalEndPoint).Port;
+                probe.Close();
+                UniversalPort port = NewPort(UniversalPortProtocol.Udp, UniversalPortThreading.ASync);
+                port.Settings.LocalInterfaceStr = "127.0.0.1";
+                port.Settings.LocalPort = (ushort)local;
+                port.Settings.RemoteIPStr = "127.0.0.1";
+                port.Settings.RemotePort = (ushort)((IPEndPoint)peer.Client.LocalEndPoint).Port;
+                port.OnReceive += (data, size, args) => { if (size == 3) throw new InvalidOperationException("handler"); };
+                port.Open();
+                Expect(PortState.Enabled, "Open");
+                IPEndPoint to = new IPEndPoint(IPAddress.Loopback, local);
+
+                peer.Send(new byte[0], 0, to);
+                peer.Send(Encoding.ASCII.GetBytes("in"), 2, to);
+                Assert.Equal("in", NextReceived());
+                peer.Send(Encoding.ASCII.GetBytes("bad"), 3, to);
+                Assert.Equal("bad", NextReceived());
+                peer.Send(Encoding.ASCII.GetBytes("in"), 2, to);
+                Assert.Equal("in", NextReceived());
+
+                port.Close();
+                ExpectClosed(port);
+            }
+        }
+
+        [Fact]
+        public void UdpOpensOnceItsBusyLocalPortIsFree()
+        {
+            UdpClient busy = new UdpClient { ExclusiveAddressUse = true };
+            busy.Client.Bind(new IPEndPoint(IPAddress.Loopback, 0));
+            LanPortUdp port = new LanPortUdp(new LanPortUdpSettings { LocalInterfaceStr = "127.0.0.1", LocalPort = (ushort)((IPEndPoint)busy.Client.LocalEndPoint).Port, RemoteIPStr = "127.0.0.1" });
+            port.Open();
+            Assert.Equal(PortState.Disabled, port.Status.State);
+            busy.Close();
+            port.Open();
+            Assert.Equal(PortState.Enabled, port.Status.State);
+            port.Close();
+        }
+
+        [Fact]
         public void PortsThatCannotOpenReportDisabledWithTheirMessage()
         {
             UniversalPort port = NewPort(UniversalPortProtocol.RS232, UniversalPortThreading.ASync);
