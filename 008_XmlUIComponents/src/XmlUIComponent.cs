@@ -139,7 +139,7 @@ namespace XmlUIComponents
                 // The current value and user value are pushed once right away, because the events
                 // above only report later changes.
                 OnUserValueChange(((IControlValueHandler)content).ValueAccess.UserValue);
-                Selected = ((ILockControl)((IControlValueHandler)content).ValueAccess).Locked;
+                OnLockStateChange(((ILockControl)((IControlValueHandler)content).ValueAccess).Locked);
 
             }
         }        

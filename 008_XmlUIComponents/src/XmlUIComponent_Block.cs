@@ -52,7 +52,7 @@ namespace XmlUIComponents
                 XmlElementDescriptor_Block blockDesc = (XmlElementDescriptor_Block)content;
                 this.Caption = !String.IsNullOrEmpty(blockDesc.Label) ? blockDesc.Label : blockDesc.ToString();
                 this.Selected = !blockDesc.Locked;
-                blockDesc.OnLockStateChange += delegate(Boolean locked) { this.Selected = !locked; };
+                blockDesc.OnLockStateChange += this.BlockLockStateChange;
                 foreach(XmlElementDescriptor inputDesc in ((XmlElementDescriptor_Block)content).InputList.Items)
                 {
                     XmlUIComponent input = CreateInputComponent();
@@ -62,6 +62,19 @@ namespace XmlUIComponents
                     AddControl(input);
                 }
             }
+        }
+
+        /// <summary>
+        /// The block descriptor can outlive this control (a reordered view reuses it), so the lock
+        /// handler added in AddContent is removed with the content.
+        /// </summary>
+        public override void ClearContent()
+        {
+            if(this.ElementDescriptor is XmlElementDescriptor_Block)
+            {
+                ((XmlElementDescriptor_Block)this.ElementDescriptor).OnLockStateChange -= this.BlockLockStateChange;
+            }
+            base.ClearContent();
         }
 
         /// <summary>
@@ -127,6 +140,11 @@ namespace XmlUIComponents
             {
                 ((XmlElementDescriptor_Block)this.ElementDescriptor).Locked = !select;
             }
+        }
+
+        private void BlockLockStateChange(Boolean locked)
+        {
+            this.Selected = !locked;
         }
 
         protected override void SetSelectedState(Boolean value)

@@ -463,8 +463,9 @@ namespace XmlUIComponents
                 }
 
                 fSequencerSelectedItem = status.NextItem;
-                // Finds the child control whose descriptor is the next item.
-                if (fSequencerSelectedItem != null) fSequencerSelectedItemControl = ChildControlsList.Find(x => x.ElementDescriptor == fSequencerSelectedItem);
+                // Finds the child control whose descriptor is the next item; without a next item
+                // no control is kept, so none is highlighted.
+                fSequencerSelectedItemControl = (fSequencerSelectedItem != null) ? ChildControlsList.Find(x => x.ElementDescriptor == fSequencerSelectedItem) : null;
 
                 if (fSequencerSelectedItemControl != null)
                 {

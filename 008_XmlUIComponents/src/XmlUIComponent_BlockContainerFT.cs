@@ -248,12 +248,12 @@ namespace XmlUIComponents
         }
 
         /// <summary>
-        /// ElementDescriptor must not be null here. An empty list gives null, and only descriptors
-        /// that implement IItemControl are returned.
+        /// No list descriptor yet, or an empty list, gives null, and only descriptors that implement
+        /// IItemControl are returned.
         /// </summary>
         private IList<IItemControl> GetBlocksItemList()
         {
-            if (((XmlElementDescriptor_BlockList)ElementDescriptor).Items.Any())
+            if (ElementDescriptor != null && ((XmlElementDescriptor_BlockList)ElementDescriptor).Items.Any())
             {
                 var itemControls = ((XmlElementDescriptor_BlockList)ElementDescriptor).Items.
                     Where(x => x is IItemControl).Select(x => (IItemControl)x);
@@ -386,6 +386,8 @@ namespace XmlUIComponents
                     fSequencerSelectedItemControl = ChildControlsList.Find(
                                      delegate(XmlUIComponent x) { return x.ElementDescriptor == fSequencerSelectedItem; });
                 }
+                else
+                    fSequencerSelectedItemControl = null;
 
                 if (fSequencerSelectedItemControl != null)
                 {

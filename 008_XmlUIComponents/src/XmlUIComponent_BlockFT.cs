@@ -67,7 +67,7 @@ namespace XmlUIComponents
 				// Selection mirrors the lock: locked blocks start unselected, and the handler
 				// below keeps them in sync afterwards.
 				Selected = !elementDescriptor.Locked;
-				elementDescriptor.OnLockStateChange += (locked) => {Selected = !locked;};
+				elementDescriptor.OnLockStateChange += BlockLockStateChange;
                 // Only inputs whose first control is a LabelBox go to the label panel, and inputs
                 // with no controls are skipped. Any item of another type throws
                 // InvalidCastException.
@@ -114,9 +114,26 @@ namespace XmlUIComponents
 			}
         }
 
+        private void BlockLockStateChange(bool locked)
+        {
+            Selected = !locked;
+        }
+
         #endregion
 
         #region Override Methods
+
+        /// <summary>
+        /// The block descriptor can outlive this component, so the lock handler added in
+        /// AddContent is removed with the content.
+        /// </summary>
+        public override void ClearContent()
+        {
+            if (ElementDescriptor is XmlElementDescriptor_Block)
+                ((XmlElementDescriptor_Block) ElementDescriptor).OnLockStateChange -= BlockLockStateChange;
+
+            base.ClearContent();
+        }
 
         /// <summary>
         /// Sets the minimize state, these are inner controls that handle minimize display.

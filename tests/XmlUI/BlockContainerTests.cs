@@ -173,6 +173,16 @@ namespace Tests.XmlUI
         }
 
         [Fact]
+        public void ABlockBuiltOnALockedDescriptorShowsItsControlsDisabled()
+        {
+            Desc(1).Locked = true;
+            XmlUIComponent_Block block = new XmlUIComponent_Block();
+            form.Controls.Add(block);
+            block.AddContent(Desc(1));
+            Assert.False(block.ChildControlsList[0].ChildControlsList[0].Enabled);
+        }
+
+        [Fact]
         public void ValuesThatNoTypeOrItemFitsAreNeitherSentNorShown()
         {
             TextBox edit = Find<TextBox>(Control(0, 0), "textBox_Control_W");
@@ -228,6 +238,18 @@ namespace Tests.XmlUI
             Assert.False(Block(0).Highlight);
             Find<Button>(Find<Panel_SequenceControl>(container, "panelSequenceControl_Blocks"), "button_Start").PerformClick();
             WaitFor(() => controller.Status.CurrentItem == Desc(1) && !mode.Enabled);
+        }
+
+        [Fact]
+        public void BackInDebugModeNoBlockStaysHighlighted()
+        {
+            container.BlockSequenceController = new SequenceController();
+            ComboBox mode = Find<ComboBox>(container, "comboBox_Mode");
+            mode.SelectedItem = XmlUIComponent_BlockContainer.CBOX_ITEM_MODE_SEQUENCE;
+            WaitFor(() => Block(0).Highlight);
+
+            mode.SelectedItem = XmlUIComponent_BlockContainer.CBOX_ITEM_MODE_DEBUG;
+            Assert.DoesNotContain(container.ChildControlsList, b => b.Highlight);
         }
     }
 }
