@@ -143,12 +143,12 @@ namespace XmlDescriptors
             this.UnhookAllHandlers();
 
             this.fComInterface = comInterface;
-            // With a null interface the handlers are dropped from the lists, so a later interface
-            // gets none of them, including OnVarsReceive.
-            if (this.fComInterface != null && dataHandlersList != null)
+            // With a null interface the handlers are only recorded again, so a later interface
+            // gets all of them, including OnVarsReceive.
+            if (dataHandlersList != null)
                 foreach (DataReceiveHandler handler in dataHandlersList)
                     this.HookDataHandler(handler);
-            if (this.fComInterface != null && varsHandlersList != null)
+            if (varsHandlersList != null)
                 foreach (VarsReceiveHandler handler in varsHandlersList)
                     this.HookVarsHandler(handler);
         }
@@ -427,7 +427,7 @@ namespace XmlDescriptors
         {
             base.OnBeforeDispose();
             // Going through the property runs SetComInterface with null, which unhooks every
-            // handler and empties both lists.
+            // handler from the interface.
             this.ComInterface = null;
         }
 

@@ -227,8 +227,8 @@ namespace XmlDescriptors
         {
             get
             {
-                // Returns the lock flag as it is; the setter ignores the value.
-                return fLocked;
+                // A selected block is unlocked and so enabled; the setter ignores the value.
+                return !fLocked;
             }
             set
             {

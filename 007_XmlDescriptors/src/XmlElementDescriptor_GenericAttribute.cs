@@ -169,12 +169,18 @@ namespace XmlDescriptors
             }
             fAssignedParameterName = string.Empty;
             fAssignedParameterPrefix = string.Empty;
+            // A literal drops any earlier link, so reads return the literal and not the container.
+            if (fAssignedParameter != null)
+            {
+                fAssignedParameter.OnValueChange -= new drameNia.Data.ValueChangeHandler(ParameterValueChangeHandler);
+                fAssignedParameter = null;
+            }
 
             object value;
-            // The parse result is ignored: on failure the out value is null, so for value types
-            // the cast in UpdateValue throws, and for class types the value ends as null.
-            ParseValue(valueDescr, out value);
-            UpdateValue(value);
+            // Text that cannot be parsed keeps a value type's earlier value, the default for a new
+            // attribute, instead of failing at the cast in UpdateValue.
+            if (ParseValue(valueDescr, out value))
+                UpdateValue(value);
         }
 
         /// <summary>
@@ -274,7 +280,7 @@ namespace XmlDescriptors
             }
             else
             {
-                if (drameNia.Utils.UniversalParser.TryParse<T>(str, out value))
+                if (drameNia.Utils.UniversalParser.TryParse<T>(str, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out value))
                 {
                     return true;
                 }

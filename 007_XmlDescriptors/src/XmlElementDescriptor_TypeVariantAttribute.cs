@@ -170,6 +170,13 @@ namespace XmlDescriptors
             {
                 fAssignedParameterName = string.Empty;
                 fAssignedParameterPrefix = string.Empty;
+                // A literal drops any earlier link, so Value returns the literal and not the
+                // parameter.
+                if (fAssignedParameter != null)
+                {
+                    fAssignedParameter.OnValueChange -= new drameNia.Data.ValueChangeHandler(ParameterValueChangeHandler);
+                    fAssignedParameter = null;
+                }
             }
 
             // Without a type the text cannot be converted, so it is kept and applied when
@@ -325,9 +332,9 @@ namespace XmlDescriptors
         /// <returns></returns>
         private void ParseValue(string str, System.Type valueType, out object value)
         {
-            // Uses the current culture and throws on text that cannot be converted, for example
-            // "abc" to uint.
-            value = Convert.ChangeType(str, valueType);
+            // Uses the invariant culture, so a file reads the same on every machine, and throws on
+            // text that cannot be converted, for example "abc" to uint.
+            value = Convert.ChangeType(str, valueType, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private void UpdateValue(object newValue)

@@ -22,9 +22,10 @@ namespace XmlDescriptors
         /// </summary>
         public void LoadXmlFile(string filePath)
         {
+            Stream xml = null;
             try
             {
-                Stream xml = new FileStream(filePath, FileMode.Open, FileAccess.Read);
+                xml = new FileStream(filePath, FileMode.Open, FileAccess.Read);
                 fDescriptorType = GetDescriptorType(xml);
                 Exception ex = null;
 
@@ -63,6 +64,12 @@ namespace XmlDescriptors
             catch (Exception ex)
             {
                 throw new Exception("Error in " + filePath, ex);
+            }
+            finally
+            {
+                // A file that cannot be parsed for its root tag is closed here too.
+                if (xml != null)
+                    xml.Close();
             }
         }
 

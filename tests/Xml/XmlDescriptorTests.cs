@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Windows.Forms;
 using drameNia.Data;
 using drameNia.SequenceControl;
@@ -87,6 +89,10 @@ namespace Tests.Xml
             Assert.Contains("Error in " + Path.Combine(Dir(), "missing.xml"), errors.Message);
             TreeNode lost = Node(parser.Descriptor.TreeView, "Lost");
             Assert.Null(((XmlElementDescriptor_Block_TreeStruct)lost.Tag).GetNewBlockDescriptorInstance());
+
+            string malformed = Path.Combine(Dir(), "malformed.xml");
+            Assert.Throws<Exception>(() => parser.LoadXmlFile(malformed));
+            using (new FileStream(malformed, FileMode.Open, FileAccess.Read, FileShare.None)) { } // the failed load closed it
         }
 
         [Fact]
@@ -120,6 +126,20 @@ namespace Tests.Xml
             socket.DataReceive("ADBG33");
             socket.DataReceive("DDBG255");
             Assert.Equal(3u, field.Value);
+        }
+
+        [Fact]
+        public void BlockReceivesAgainAfterItsInterfaceWasCleared()
+        {
+            XmlElementDescriptor_Block block = NewBlock("Regs");
+            block.Initialize(new FakeSocket());
+            block.LinkToComInterface(null);
+            FakeSocket socket = new FakeSocket();
+            block.LinkToComInterface(socket);
+
+            socket.DataReceive("ADBG32");
+            socket.DataReceive("DDBG4660");
+            Assert.Equal(3u, Input(block, "Field").Value);
         }
 
         [Fact]
@@ -205,6 +225,37 @@ namespace Tests.Xml
             Assert.False(or.GetResult());
             or.InnerExpressions.Add(leaf(1));
             Assert.True(or.GetResult());
+        }
+
+        [Fact]
+        public void LiteralReplacesLinkedArgument()
+        {
+            XmlElementDescriptor_LogicalExpression condition = new XmlElementDescriptor_LogicalExpression
+            { ArgTypeDescription = ValueTypeDescription.UnsignedInteger, ArgumentLeftValueDescription = "§var_sys.LIMIT" };
+            condition.LinkToParameters(new SystemVariableList(new IValueContainer[] { new SystemVariable<uint>("LIMIT", null, () => 9u) }), true);
+            Assert.Equal(9u, condition.ArgumentLeft);
+
+            condition.ArgumentLeftValueDescription = "3";
+            Assert.Equal(3u, condition.ArgumentLeft);
+        }
+
+        [Fact]
+        public void ValuesReadTheSameInEveryCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("he-IL"); // its plus sign is not a plain "+"
+            try
+            {
+                XmlElementDescriptor_LogicalExpression condition = new XmlElementDescriptor_LogicalExpression
+                { ArgTypeDescription = ValueTypeDescription.UnsignedInteger, ArgumentLeftValueDescription = "+5" };
+                XmlElementDescriptor_Action action = new XmlElementDescriptor_Action { RegisterAddressValueDescription = "+5" };
+                Assert.Equal(5u, condition.ArgumentLeft);
+                Assert.Equal(5u, action.RegisterAddress);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }
