@@ -105,7 +105,11 @@ namespace ComDriver
             catch (Exception ex)
             {
                 // A failure anywhere while opening is reported as Closed and raises OnClose. The
-                // exception itself is not passed on.
+                // exception itself is not passed on. The socket is closed and cleared, so the port
+                // is free and a later Open starts again.
+                if (fDeviceSocket != null)
+                    fDeviceSocket.Close();
+                fDeviceSocket = null;
                 NotifyStatusChange(LanPortTcpServerStatusFlags.Closed);
                 OnCloseEvent();
             }
@@ -177,6 +181,7 @@ namespace ComDriver
                 catch (Exception e)
                 {
                     //make fails the client negotiation
+                    handler.Close();
                     RemoveHandler(handler);
                 }
 
@@ -190,6 +195,17 @@ namespace ComDriver
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+
+                // EndAccept fails for a client that reset before it was accepted. The current
+                // listener goes on accepting; one that was closed meanwhile does not.
+                try
+                {
+                    if (ar.AsyncState == fDeviceSocket)
+                        fDeviceSocket.BeginAccept(new AsyncCallback(AcceptCallback), fDeviceSocket);
+                }
+                catch
+                {
+                }
             }
 
         }
@@ -233,13 +249,16 @@ namespace ComDriver
 
             try
             {
-                // Only sockets still connected get a disconnect. The others stay until
-                // ClearHandlers below drops them.
+                // Only sockets still connected get a disconnect. The others are closed at once,
+                // before ClearHandlers below drops them.
                 if (handler.Connected)
                     handler.BeginDisconnect(false, CallbackClose, handler);
+                else
+                    handler.Close();
             }
             catch (Exception ex)
             {
+                handler.Close();
             }
         }
 
@@ -276,7 +295,10 @@ namespace ComDriver
             if (args == null)
             {
                 //send data on all sockets
-                foreach (Socket handler in fHandlersList.ToArray())
+                Socket[] handlers;
+                lock (fHandlersList)
+                    handlers = fHandlersList.ToArray();
+                foreach (Socket handler in handlers)
                     SendTo(handler, data, dataSize);
             }
             else
@@ -310,8 +332,9 @@ namespace ComDriver
 
             //if the combination cannot be found then the control object has been
             //  removed and the connection shuold be closing itself in this moment
-            if (handler == null || !fHandlerControls.TryGetValue(handler, out hco))
-                return;
+            lock (fHandlersList)
+                if (handler == null || !fHandlerControls.TryGetValue(handler, out hco))
+                    return;
 
             lock (hco.LockIndicator)
             {
@@ -350,8 +373,12 @@ namespace ComDriver
 
             try
             {
+                bool registered;
+                lock (fHandlersList)
+                    registered = fHandlerControls.ContainsValue(hco);
+
                 //prevent from error while the connection is closing itself
-                if (fHandlerControls.ContainsValue(hco))
+                if (registered)
                 {
                     //complete sending the data to the remote device
                     handler.EndSend(ar);
@@ -424,13 +451,22 @@ namespace ComDriver
             //read a few bytes
             if (bytesRead > 0)
             {
-                //process the retrieved data
-                OnReceiveEvent(hco.Buffer, bytesRead, socket);
+                // A handler that throws, or a socket closed meanwhile, ends this client: false
+                // makes ReadCallback close and remove it.
+                try
+                {
+                    //process the retrieved data
+                    OnReceiveEvent(hco.Buffer, bytesRead, socket);
 
-                //continue receiving
-                socket.BeginReceive(hco.Buffer, 0, hco.Buffer.Length, 0, new AsyncCallback(ReadCallback), hco);
+                    //continue receiving
+                    socket.BeginReceive(hco.Buffer, 0, hco.Buffer.Length, 0, new AsyncCallback(ReadCallback), hco);
 
-                success = true;
+                    success = true;
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine(e.Message);
+                }
             }
 
             return success;

@@ -143,7 +143,8 @@ namespace ComDriver
             /// <summary>
             /// Packs queued messages into one Send of at most SendBufferSize bytes and never splits
             /// a message. With a buffer of 8192 and messages of 5000 and 4000, the first round
-            /// sends 5000 and the 4000 stays at the head for the next round.
+            /// sends 5000 and the 4000 stays at the head for the next round. A message larger than
+            /// the buffer grows it and goes alone.
             /// </summary>
             private void SendingProcess()
             {
@@ -171,6 +172,8 @@ namespace ComDriver
                                         if (fSendQueue.Count > 0)
                                         {
                                             TCPClientMsg tmpmsg = fSendQueue.Peek();
+                                            if (dataToSendSize == 0 && tmpmsg.DataSize > dataToSend.Length)
+                                                Array.Resize(ref dataToSend, tmpmsg.DataSize);
                                             // A message that doesn't fit stays queued, which keeps
                                             // messages whole and in order.
                                             if (tmpmsg.DataSize + dataToSendSize <= dataToSend.Length)
@@ -253,10 +256,10 @@ namespace ComDriver
                                 {
                                     // The 1500-byte buffer is reused for every read, so handlers
                                     // must copy what they need before returning. They run on this
-                                    // client's receive thread and get null args, so they can't
-                                    // tell which client sent the data. An exception thrown by a
-                                    // handler closes this client.
-                                    OnReceiveEvent(data, bc, null);
+                                    // client's receive thread and get its socket as args, which
+                                    // tells them which client sent the data. An exception thrown
+                                    // by a handler closes this client.
+                                    OnReceiveEvent(data, bc, fSocketHandler);
                                 }
                                 else
                                 {
@@ -493,9 +496,9 @@ namespace ComDriver
                     {
                         LogInfos(String.Format("ListenProcess : {0}", ex2.Message));
                     }
-                    // ProcessEvents holds the server close event plus every client's close event,
-                    // so this wait ends early when any client drops. WaitAny takes at most 64
-                    // handles, which caps the clients at 63.
+                    // ProcessEvents holds the server close event plus the close events of up to 63
+                    // clients, as WaitAny takes at most 64 handles, so this wait ends early when one
+                    // of them drops. Other clients are seen on the next pass, LISTEN_WAIT ms later.
                     WaitHandle.WaitAny(ProcessEvents, LISTEN_WAIT);
 
                 }
@@ -531,9 +534,9 @@ namespace ComDriver
 
         private void UpdateProcessEvents()
         {
-            ProcessEvents = new WaitHandle[fClientSocketList.Count + 1];
+            ProcessEvents = new WaitHandle[Math.Min(fClientSocketList.Count, 63) + 1];
             ProcessEvents[0] = ClosePending;
-            for (int idx = 0; idx < fClientSocketList.Count; idx++)
+            for (int idx = 0; idx < ProcessEvents.Length - 1; idx++)
             {
                 ProcessEvents[idx + 1] = fClientSocketList[idx].ClosePending;
             }
@@ -543,7 +546,8 @@ namespace ComDriver
 
         private void AddClient(ClientSocket client)
         {
-            fClientSocketList.Add(client);
+            lock (fClientSocketList)
+                fClientSocketList.Add(client);
             UpdateProcessEvents();
         }
 
@@ -552,7 +556,8 @@ namespace ComDriver
             if (fClientSocketList.Contains(client))
             {
                 client.DisconnectSocket();
-                fClientSocketList.Remove(client);
+                lock (fClientSocketList)
+                    fClientSocketList.Remove(client);
                 // The list sent with this status no longer holds the removed client. Its socket,
                 // already closed, is passed as the event sender.
                 NotifyStatusChange(LanPortTcpServerStatusFlags.ClientDisconnected, client.SocketHandler);
@@ -563,16 +568,19 @@ namespace ComDriver
 
         /// <summary>
         /// A Socket in args sends only to the client owning that socket. Any other value, null
-        /// included, sends to every client. A snapshot is used because the listen thread changes
-        /// the list.
+        /// included, sends to every client. A snapshot, taken under the list's lock, is used
+        /// because the listen thread changes the list.
         /// </summary>
         public void Send(Byte[] data, Int32 dataSize, Object args)
         {
             try
             {
+                List<ClientSocket> clients;
+                lock (fClientSocketList)
+                    clients = fClientSocketList.ToList();
                 if (args is Socket)//envoi à un client
                 {
-                    foreach (ClientSocket client in fClientSocketList.ToList())
+                    foreach (ClientSocket client in clients)
                     {
                         if (client.SocketHandler == (Socket)args)
                         {
@@ -582,7 +590,7 @@ namespace ComDriver
                 }
                 else//envoi à tous les clients
                 {
-                    foreach (ClientSocket client in fClientSocketList.ToList())
+                    foreach (ClientSocket client in clients)
                     {
                         client.Send(data, dataSize, null);
                     }

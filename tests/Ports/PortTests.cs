@@ -164,6 +164,97 @@ namespace Tests.Ports
             }
         }
 
+        UniversalPort OpenServer(UniversalPortThreading threading, byte clientsMaxCount, out int p)
+        {
+            p = FreeTcpPort();
+            UniversalPort port = NewPort(UniversalPortProtocol.TcpServer, threading);
+            port.Settings.LocalInterfaceStr = "127.0.0.1";
+            port.Settings.LocalPort = (ushort)p;
+            port.Settings.ClientsMaxCount = clientsMaxCount;
+            port.Open();
+            Expect(PortState.InTransition, "Listening...");
+            return port;
+        }
+
+        [Fact]
+        public void TcpServerOpensAgainOnceItsBusyPortIsFree()
+        {
+            TcpListener busy = new TcpListener(IPAddress.Loopback, 0);
+            busy.Start();
+            LanPortTcpServerSettings settings = new LanPortTcpServerSettings();
+            settings.LocalInterfaceStr = "127.0.0.1";
+            settings.LocalPort = (ushort)((IPEndPoint)busy.LocalEndpoint).Port;
+            LanPortTcpServer server = new LanPortTcpServer(settings);
+            server.OnStatusChange += (sender, status) => fStatuses.Add(status);
+
+            server.Open();
+            Expect(PortState.Disabled, "Closed");
+            busy.Stop();
+            server.Open();
+            Expect(PortState.InTransition, "Listening...");
+            server.Close();
+        }
+
+        [Fact]
+        public void TcpServerSyncSendsAMessageLargerThanTheSendBuffer()
+        {
+            int p;
+            UniversalPort port = OpenServer(UniversalPortThreading.Sync, 1, out p);
+            using (TcpClient client = new TcpClient())
+            {
+                client.Connect(IPAddress.Loopback, p);
+                Expect(PortState.Enabled, "1/1 client(s) connected");
+                byte[] data = new byte[((ILanPortTcpServerStatus)port.Status).ClientsList[0].SendBufferSize + 1];
+                port.Send(data, data.Length, null);
+                client.ReceiveTimeout = Wait;
+                Assert.Equal(data.Length, new BinaryReader(client.GetStream()).ReadBytes(data.Length).Length);
+                port.Close();
+                ExpectClosed(port);
+            }
+        }
+
+        [Fact]
+        public void TcpServerSyncServesMoreThan63ClientsAndNamesTheSender()
+        {
+            int p;
+            UniversalPort port = OpenServer(UniversalPortThreading.Sync, 64, out p);
+            BlockingCollection<object> senders = new BlockingCollection<object>();
+            port.OnReceive += (data, size, args) => senders.Add(args);
+            TcpClient[] clients = new TcpClient[64];
+            for (int i = 0; i < clients.Length; i++)
+                clients[i] = new TcpClient("127.0.0.1", p);
+            Expect(PortState.Enabled, "64/64 client(s) connected");
+
+            clients[63].GetStream().Write(Encoding.ASCII.GetBytes("last"), 0, 4);
+            Assert.Equal("last", NextReceived());
+            object sender;
+            Assert.True(senders.TryTake(out sender, Wait));
+            Assert.Equal(clients[63].Client.LocalEndPoint, Assert.IsType<Socket>(sender).RemoteEndPoint);
+            port.Close();
+            ExpectClosed(port);
+            foreach (TcpClient client in clients)
+                client.Close();
+        }
+
+        [Fact]
+        public void TcpServerDropsAClientWhoseDataItsReceiverRejects()
+        {
+            int p;
+            UniversalPort port = OpenServer(UniversalPortThreading.ASync, 1, out p);
+            port.OnReceive += (data, size, args) => { throw new InvalidOperationException("rejected"); };
+            using (TcpClient client = new TcpClient())
+            {
+                client.Connect(IPAddress.Loopback, p);
+                Expect(PortState.Enabled, "1/1 client(s) connected");
+                client.GetStream().Write(Encoding.ASCII.GetBytes("bad"), 0, 3);
+                Assert.Equal("bad", NextReceived());
+                Assert.True(Dropped(client), "client kept");
+            }
+            Expect(PortState.InTransition, "Listening...");
+            port.Close();
+            ExpectClosed(port);
+        }
+
         [Fact]
         public void UdpExchangesDatagrams()
         {
