@@ -76,7 +76,7 @@ namespace drameNia.Data
         /// </summary>
         public DataLogEntry()
         {
-            Time = System.DateTime.Now.Millisecond;
+            Time = System.Environment.TickCount;
             Tx = "";
             Rx = "";
         }
@@ -108,7 +108,7 @@ namespace drameNia.Data
         /// <returns>DataLogEntry data in string format.</returns>
         public string ToCsvLine()
         {
-            return "\"" + Time.ToString() + "\";\"" + Tx + "\";\"" + Rx + "\"\r\n";
+            return "\"" + Time.ToString() + "\";\"" + (Tx ?? string.Empty).Replace("\"", "\"\"") + "\";\"" + (Rx ?? string.Empty).Replace("\"", "\"\"") + "\"\r\n";
         }
 
         /// <summary>

@@ -33,7 +33,7 @@ namespace drameNia.Data
         [XmlAttribute("timestamp")]
         public string Time
         {
-            get { return Timestamp.ToLongTimeString(); }
+            get { return Timestamp.ToString(); }
             set 
             {
                 DateTime timestamp;
@@ -111,7 +111,7 @@ namespace drameNia.Data
             StringBuilder text = new StringBuilder();
             foreach (EventLogEntry entry in EntryList)
             {
-                text.Append(entry.ToString());
+                text.Append(entry.ToString() + "\r\n");
             }
             return text.ToString();
         }
@@ -132,7 +132,7 @@ namespace drameNia.Data
 
         private string EntryToCsvLine(EventLogEntry entry)
         {
-            return  "\"" + entry.Time + "\",\"" + entry.Level.ToString() + "\",\"" + entry.Message + "\"\r\n";
+            return  "\"" + entry.Time + "\",\"" + entry.Level.ToString() + "\",\"" + (entry.Message ?? string.Empty).Replace("\"", "\"\"") + "\"\r\n";
         }
 
     }

@@ -71,9 +71,10 @@ namespace drameNia.Data
         /// <param name="value">Value to be set.</param>
         private void SetData(object value)
         {
-            if (fDataType != value.GetType())
+            Type valueType = (value != null) ? value.GetType() : null;
+            if (fDataType != valueType)
             {
-                throw new System.Exception("Type mismatch: " + fDataType.ToString() + " and " + value.GetType().ToString());
+                throw new System.Exception("Type mismatch: " + fDataType + " and " + valueType);
             }
             fData = value;
         }
@@ -102,7 +103,14 @@ namespace drameNia.Data
             if (value == null)
                 throw new ArgumentNullException("value", "Undefined data type");
             fDataType = value;
-            SetDataString(DataString);
+            try
+            {
+                SetDataString(DataString);
+            }
+            catch
+            {
+                SetDataString(string.Empty);
+            }
         }
         #endregion // Private Methods
         #region Public Methods

@@ -111,7 +111,7 @@ namespace drameNia.Data
                 foreach (VarsEntry var in VarsEntryList)
                 {
                     if (var != null)
-                        output += var.ToQueryString();
+                        output += var.ToResponseString();
                 }
             }
             return output;

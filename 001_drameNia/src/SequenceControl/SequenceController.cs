@@ -88,7 +88,7 @@ namespace drameNia.SequenceControl
             System.GC.SuppressFinalize(this);
         }
 
-        private bool disposed = false;
+        private volatile bool disposed = false;
 
 	    /// <summary>
         /// This function is called by the garbage collector - NOT DIRECTLY - to
@@ -99,6 +99,7 @@ namespace drameNia.SequenceControl
             if (!disposed)
             {
                 disposed = true;
+                fSequencerThreadFlag.Set();
             }
 
             if (fCurrentItemController != null)
@@ -238,7 +239,7 @@ namespace drameNia.SequenceControl
             // Track the current state of the sequencer thread
             bool quit = false;
             IItemController itemController = new ItemController(null);
-            while (!quit)
+            while (!quit && !disposed)
             {
                 switch (fSequencerState)
                 {

@@ -22,7 +22,7 @@ namespace drameNia.Time
         /// <summary>
         /// Return elapsed time in ticks.
         /// </summary>
-        public int Ticks
+        public long Ticks
         {
             get { return GetTicks(); }
         }
@@ -41,10 +41,10 @@ namespace drameNia.Time
             return new TimeSpan(DateTime.Now.Ticks - startTime);
         }
 
-        private int GetTicks()
+        private long GetTicks()
         {
             TimeSpan ts = new TimeSpan(DateTime.Now.Ticks - startTime);
-            return (int)ts.Ticks;
+            return ts.Ticks;
         }
 
         private int GetMilliseconds()

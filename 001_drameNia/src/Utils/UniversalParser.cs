@@ -102,7 +102,7 @@ namespace drameNia.Utils
                         bool needToCast = false;
                         for (int i=0; i<paramListDef.Length; i++)
                         {
-                            if (!paramListDef[i].ParameterType.IsEquivalentTo(paramList[i].GetType()))
+                            if (!paramListDef[i].ParameterType.IsAssignableFrom(paramList[i].GetType()))
                             {
                                 needToCast = true;
                                 break;

@@ -199,7 +199,7 @@ namespace drameNia.Xml
         /// <param name="path">Full path to XML file.</param>
         private static void SaveToBinaryFormat(T serializableObject, string path)
         {
-            using (FileStream fileStream = CreateFileStream(path))
+            using (FileStream fileStream = CreateFileStream(path, FileMode.Create))
             {
                 BinaryFormatter formatter = new BinaryFormatter();
                 try
@@ -224,7 +224,7 @@ namespace drameNia.Xml
         /// <param name="path">Full path to XML file.</param>
         private static void SaveToCryptedDocument(T serializableObject, string path)
         {
-            using (FileStream fileStream = CreateFileStream(path))
+            using (FileStream fileStream = CreateFileStream(path, FileMode.Create))
             {
                 BinaryFormatter formatter = new BinaryFormatter();
                 CryptoStream cryptoStream = new CryptoStream(fileStream, Crypto.Encryptor, CryptoStreamMode.Write);
@@ -252,10 +252,11 @@ namespace drameNia.Xml
         /// Helper function to create fileStream instance with streaming enabled.
         /// </summary>
         /// <param name="path">Full path to XML file.</param>
+        /// <param name="mode">File open mode; saving creates the file anew.</param>
         /// <returns>Initialized filestream object.</returns>
-        private static FileStream CreateFileStream(string path)
+        private static FileStream CreateFileStream(string path, FileMode mode = FileMode.OpenOrCreate)
         {
-            FileStream fileStream = new FileStream(path, FileMode.OpenOrCreate);
+            FileStream fileStream = new FileStream(path, mode);
             return fileStream;
         }
 
