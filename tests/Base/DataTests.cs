@@ -63,6 +63,22 @@ namespace Tests.Base
         }
 
         [Fact]
+        public void CryptedFileLoadsAfterAnEarlierSave()
+        {
+            string path = Path.GetTempFileName();
+            try
+            {
+                XMLSerDes<List<string>>.Save(new List<string> { "first" }, path, XMLFileType.Crypted);
+                XMLSerDes<List<string>>.Save(new List<string> { "second" }, path, XMLFileType.Crypted);
+                Assert.Equal(new List<string> { "second" }, XMLSerDes<List<string>>.Load(path, XMLFileType.Crypted));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void TryToStringTakesAFormatProvider()
         {
             var culture = CultureInfo.GetCultureInfo("de-DE");

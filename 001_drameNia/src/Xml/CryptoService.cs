@@ -12,8 +12,9 @@ namespace drameNia.Xml
         private byte[] DES_VECTOR = Encoding.ASCII.GetBytes("IV_PLACE");
         private byte[] DES_KEY = Encoding.ASCII.GetBytes("DES_KEY_PLACEHOLDER_0000");
 
-        public ICryptoTransform Encryptor;
-        public ICryptoTransform Decryptor;
+        // A transform per stream: one that cannot be reused carries its state into the next file
+        public ICryptoTransform Encryptor { get { return fCryptAlgo.CreateEncryptor(); } }
+        public ICryptoTransform Decryptor { get { return fCryptAlgo.CreateDecryptor(); } }
 
         #endregion
 
@@ -25,8 +26,6 @@ namespace drameNia.Xml
 
             fCryptAlgo.Key = DES_KEY;
             fCryptAlgo.IV = DES_VECTOR;
-            Encryptor = fCryptAlgo.CreateEncryptor();
-            Decryptor = fCryptAlgo.CreateDecryptor();
         }
 
         #endregion
