@@ -72,8 +72,8 @@ namespace ComDriver
             catch
             {
                 // Any failure, such as a bad name or a port already in use, is swallowed and
-                // reported only as a Closed status.
-                NotifyStatusChange(ComPortStatusFlags.Closed);
+                // reported only as a status: Closed, or Open if this port was open already.
+                NotifyStatusChange(fSerialPort.IsOpen ? ComPortStatusFlags.Open : ComPortStatusFlags.Closed);
             }
         }
 
@@ -146,7 +146,8 @@ namespace ComDriver
 
         /// <summary>
         /// SerialPort raises this on a secondary thread. Each call hands listeners a fresh array
-        /// sized to the bytes available at that moment, so listeners may keep it.
+        /// sized to the bytes available at that moment, so listeners may keep it, and the count Read
+        /// returned.
         /// </summary>
         void OnReceiveEvent(object sender, SerialDataReceivedEventArgs args)
         {
@@ -158,7 +159,7 @@ namespace ComDriver
 
             byte[] data = new byte[readBytes];
 
-            fSerialPort.Read(data, 0, readBytes);
+            readBytes = fSerialPort.Read(data, 0, readBytes);
 
             if (OnReceive != null)
                 OnReceive(data, readBytes, null);

@@ -205,19 +205,22 @@ namespace ComDriver
         {
             lock (fLockIndicator)
             {
-                // Checked under the lock, so concurrent senders see one consistent state.
-                if (fDeviceSocket == null || fDeviceSocket.Connected == false || fSocketControlObject == null)
+                // Checked under the lock, so concurrent senders see one consistent state. Read
+                // once, as a close on a callback thread clears the fields without the lock.
+                Socket socket = fDeviceSocket;
+                SocketControlObject control = fSocketControlObject;
+                if (socket == null || socket.Connected == false || control == null)
                     return;
 
                 // Waits for the previous send to finish. SendCallback signals after EndSend, and
                 // RemoveSocket signals on close so that a blocked sender is released. Other
                 // senders wait on the lock meanwhile.
-                fSocketControlObject.SendFlag.WaitOne();
+                control.SendFlag.WaitOne();
                 try
                 {
-                    fDeviceSocket.BeginSend(data, 0,
+                    socket.BeginSend(data, 0,
                             dataSize, SocketFlags.None,
-                        new AsyncCallback(SendCallback), fSocketControlObject);
+                        new AsyncCallback(SendCallback), control);
                 }
                 catch (SocketException sockEx)
                 {
@@ -262,8 +265,8 @@ namespace ComDriver
                 return;
 
             // A false result means the peer closed the connection or receiving failed, so the
-            // connection is closed.
-            if (AsyncReceive(ref ar) == false)
+            // connection is closed, unless its socket is no longer the current one.
+            if (AsyncReceive(ref ar) == false && ((SocketControlObject)ar.AsyncState).WorkSocket.Equals(fDeviceSocket))
                 Close();
         }
 
@@ -364,11 +367,12 @@ namespace ComDriver
         {
             switch (exception.SocketErrorCode)
             {
-                // These errors are treated as transient: the connection stays open.
+                // These errors are treated as transient: the connection stays open, and as no send
+                // is left pending, the next Send may go ahead.
                 case SocketError.IOPending:
                 case SocketError.NoBufferSpaceAvailable:
                 case SocketError.WouldBlock:
-                    fSocketControlObject.SendFlag.Reset();
+                    fSocketControlObject.SendFlag.Set();
                     break;
                 // A disconnect is already in progress, so nothing more is done.
                 case SocketError.Disconnecting:

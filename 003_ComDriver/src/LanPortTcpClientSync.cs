@@ -61,8 +61,9 @@ namespace ComDriver
 
         public void Open()
         {
-            // A running session, or missing settings, makes Open do nothing.
-            if (this.fDeviceSocket != null) return;
+            // A running session, or missing settings, makes Open do nothing. The session's thread
+            // runs before it has made its socket.
+            if (this.fDeviceSocket != null || SocketManagementThread.IsAlive) return;
             if (this.fRequestedSettings == null) return;
             // Work on a copy so later changes to Settings apply only from the next Open.
             this.fCurrentSettings = (ILanPortTcpClientSettings)this.fRequestedSettings.Clone();
@@ -249,7 +250,7 @@ namespace ComDriver
             // The buffer is sized to the socket's send buffer, and queued messages are packed into
             // it until the next one no longer fits. With a SendBufferSize of 8192 and three queued
             // 3000-byte messages, the first two go out as one 6000-byte Send and the third waits
-            // for the next pass.
+            // for the next pass. A message larger than the buffer grows it.
             byte[] dataBuffer = new byte[fDeviceSocket.SendBufferSize];
             int dataSize;
             TCPClientMsg msg;
@@ -279,6 +280,8 @@ namespace ComDriver
                                                 // fit at the head of the queue, so send order is
                                                 // preserved.
                                                 msg = SendQueue.Peek();
+                                                if (dataSize == 0 && msg.DataSize > dataBuffer.Length)
+                                                    dataBuffer = new byte[msg.DataSize];
                                                 if ((msg.DataSize + dataSize) <= dataBuffer.Length)
                                                 {
                                                     Array.Copy(msg.Data, 0, dataBuffer, dataSize, msg.DataSize);
@@ -374,9 +377,11 @@ namespace ComDriver
 
         public void Send(byte[] data, int dataSize, object args)
         {
-            // Data is dropped silently when there is no connected socket.
-            if (this.fDeviceSocket == null) return;
-            if (!fDeviceSocket.Connected) return;
+            // Data is dropped silently when there is no connected socket. Read once, as the
+            // session's thread clears it on close.
+            Socket socket = this.fDeviceSocket;
+            if (socket == null) return;
+            if (!socket.Connected) return;
             try
             {
                 lock (SendQueue)

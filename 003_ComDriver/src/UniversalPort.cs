@@ -126,11 +126,13 @@ namespace ComDriver
 
         public void Send(byte[] data, int dataSize, object args)
         {
-            if (fUPort != null)
+            // Read once: a Disabled status on another thread may detach the port meanwhile.
+            IPortControl port = fUPort;
+            if (port != null)
             {
                 try
                 {
-                    fUPort.Send(data, dataSize, args);
+                    port.Send(data, dataSize, args);
                 }
                 catch (Exception e)
                 {

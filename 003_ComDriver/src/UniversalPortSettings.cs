@@ -62,7 +62,7 @@ namespace ComDriver
         public string LocalInterfaceStr
         {
             get { return this.fLocalInterface.ToString(); }
-            set { IPAddress.TryParse(value, out this.fLocalInterface); }
+            set { if (!IPAddress.TryParse(value, out this.fLocalInterface)) this.fLocalInterface = IPAddress.None; }
         }
 
         [XmlIgnore]
@@ -88,7 +88,7 @@ namespace ComDriver
         public string RemoteIPStr
         {
             get { return fRemoteIP.ToString(); }
-            set { IPAddress.TryParse(value, out fRemoteIP); }
+            set { if (!IPAddress.TryParse(value, out fRemoteIP)) fRemoteIP = IPAddress.None; }
         }
 
         [XmlIgnore]

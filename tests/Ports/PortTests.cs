@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Xml.Serialization;
 using ComDriver;
 using Xunit;
 
@@ -120,6 +121,93 @@ namespace Tests.Ports
             port.Open();
             Expect(PortState.InTransition, "Connecting to 127.0.0.1:" + p + "...");
             Expect(PortState.Disabled, refused);
+        }
+
+        [Fact]
+        public void TcpClientSendsFromItsConnectedHandler()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            UniversalPort port = NewPort(UniversalPortProtocol.TcpClient, UniversalPortThreading.ASync);
+            port.Settings.RemoteIPStr = "127.0.0.1";
+            port.Settings.RemotePort = (ushort)((IPEndPoint)listener.LocalEndpoint).Port;
+            port.OnStatusChange += (sender, status) => { if (status.State == PortState.Enabled) port.Send(Encoding.ASCII.GetBytes("hello"), 5, null); };
+
+            port.Open();
+            using (TcpClient peer = listener.AcceptTcpClient())
+                Assert.Equal("hello", Read(peer));
+            port.Close();
+            listener.Stop();
+        }
+
+        [Fact]
+        public void TcpClientClosedAndOpenedAtOnceKeepsItsNewConnection()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int p = ((IPEndPoint)listener.LocalEndpoint).Port;
+            LanPortTcpClient client = new LanPortTcpClient(new LanPortTcpClientSettings { RemoteIPStr = "127.0.0.1", RemotePort = (ushort)p });
+            client.OnStatusChange += (sender, status) => fStatuses.Add(status);
+            client.OnClose += (sender) => fClosed.Add(sender);
+            client.Open();
+            TcpClient first = listener.AcceptTcpClient();
+            Expect(PortState.Enabled, "Connected to 127.0.0.1:" + p);
+            client.Close();
+            client.Open();
+            using (TcpClient peer = listener.AcceptTcpClient())
+            {
+                Expect(PortState.Enabled, "Connected to 127.0.0.1:" + p);
+                object closed;
+                Assert.True(fClosed.TryTake(out closed, Wait), "no OnClose");
+                // The first socket's receive ends some time after Close; the new connection stays.
+                Assert.False(fClosed.TryTake(out closed, 500), "new connection closed");
+                client.Send(Encoding.ASCII.GetBytes("ping"), 4, null);
+                Assert.Equal("ping", Read(peer));
+                client.Close();
+            }
+            first.Close();
+            listener.Stop();
+        }
+
+        [Fact]
+        public void SyncTcpClientSendsAMessageLargerThanItsSendBuffer()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int p = ((IPEndPoint)listener.LocalEndpoint).Port;
+            UniversalPort port = NewPort(UniversalPortProtocol.TcpClient, UniversalPortThreading.Sync);
+            port.Settings.RemoteIPStr = "127.0.0.1";
+            port.Settings.RemotePort = (ushort)p;
+
+            port.Open();
+            using (TcpClient peer = listener.AcceptTcpClient())
+            {
+                Expect(PortState.Enabled, "Connected to 127.0.0.1:" + p);
+                byte[] large = new byte[2 * peer.Client.SendBufferSize];
+                port.Send(large, large.Length, null);
+                port.Send(Encoding.ASCII.GetBytes("end"), 3, null);
+                byte[] received = new byte[large.Length + 3];
+                peer.ReceiveTimeout = Wait;
+                for (int n = 0, read = 1; n < received.Length && read > 0; n += read)
+                    read = peer.GetStream().Read(received, n, received.Length - n);
+                Assert.Equal("end", Encoding.ASCII.GetString(received, large.Length, 3));
+            }
+            port.Close();
+            listener.Stop();
+        }
+
+        [Fact]
+        public void PortSettingsWithEmptyAddressesLoadAsNoneAndSaveAgain()
+        {
+            XmlSerializer serializer = new XmlSerializer(typeof(UniversalPortSettings));
+            UniversalPortSettings settings = (UniversalPortSettings)serializer.Deserialize(
+                new StringReader("<UniversalPortSettings Protocol=\"TcpClient\" LocalInterface=\"\" RemoteIP=\"\" />"));
+            Assert.Equal(IPAddress.None, settings.LocalInterface);
+            Assert.Equal(IPAddress.None, settings.RemoteIP);
+
+            StringWriter saved = new StringWriter();
+            serializer.Serialize(saved, settings);
+            Assert.Contains("RemoteIP=\"255.255.255.255\"", saved.ToString());
         }
 
         [Theory]
