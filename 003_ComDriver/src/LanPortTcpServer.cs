@@ -560,9 +560,9 @@ namespace ComDriver
                 case SocketError.WouldBlock:
                 case SocketError.IOPending:
                 case SocketError.NoBufferSpaceAvailable:
-                    //couldn't perform operation immediately
-                    //signal the event to wait until the I/O operation send compeletes
-                    fHandlerControls[handler].SendFlag.Reset();
+                    //couldn't perform operation immediately; as no send is left pending,
+                    //  the next Send may go ahead
+                    fHandlerControls[handler].SendFlag.Set();
 
                     //do not add flood control here...
                     break;
