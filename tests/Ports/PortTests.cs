@@ -356,6 +356,7 @@ namespace Tests.Ports
                 port.Settings.LocalPort = (ushort)local;
                 port.Settings.RemoteIPStr = "127.0.0.1";
                 port.Settings.RemotePort = (ushort)((IPEndPoint)peer.Client.LocalEndPoint).Port;
+                port.OnReceive += (data, size, args) => { if (size == 3) throw new InvalidOperationException("handler"); };
 
                 port.Open();
                 Expect(PortState.Enabled, "Open");
@@ -366,35 +367,11 @@ namespace Tests.Ports
                 peer.Send(Encoding.ASCII.GetBytes("in"), 2, new IPEndPoint(IPAddress.Loopback, local));
                 Assert.Equal("in", NextReceived());
 
-                port.Close();
-                ExpectClosed(port);
-            }
-        }
-
-        [Fact]
-        public void UdpKeepsReceivingAfterAnEmptyDatagramOrAFailingHandler()
-        {
-            using (UdpClient peer = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
-            {
-                UdpClient probe = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
-                int local = ((IPEndPoint)probe.Client.LocalEndPoint).Port;
-                probe.Close();
-                UniversalPort port = NewPort(UniversalPortProtocol.Udp, UniversalPortThreading.ASync);
-                port.Settings.LocalInterfaceStr = "127.0.0.1";
-                port.Settings.LocalPort = (ushort)local;
-                port.Settings.RemoteIPStr = "127.0.0.1";
-                port.Settings.RemotePort = (ushort)((IPEndPoint)peer.Client.LocalEndPoint).Port;
-                port.OnReceive += (data, size, args) => { if (size == 3) throw new InvalidOperationException("handler"); };
-                port.Open();
-                Expect(PortState.Enabled, "Open");
-                IPEndPoint to = new IPEndPoint(IPAddress.Loopback, local);
-
-                peer.Send(new byte[0], 0, to);
-                peer.Send(Encoding.ASCII.GetBytes("in"), 2, to);
-                Assert.Equal("in", NextReceived());
-                peer.Send(Encoding.ASCII.GetBytes("bad"), 3, to);
+                // An empty datagram and a handler that throws don't stop reception.
+                peer.Send(new byte[0], 0, new IPEndPoint(IPAddress.Loopback, local));
+                peer.Send(Encoding.ASCII.GetBytes("bad"), 3, new IPEndPoint(IPAddress.Loopback, local));
                 Assert.Equal("bad", NextReceived());
-                peer.Send(Encoding.ASCII.GetBytes("in"), 2, to);
+                peer.Send(Encoding.ASCII.GetBytes("in"), 2, new IPEndPoint(IPAddress.Loopback, local));
                 Assert.Equal("in", NextReceived());
 
                 port.Close();
