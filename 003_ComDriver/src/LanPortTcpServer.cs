@@ -181,6 +181,7 @@ namespace ComDriver
                 catch (Exception e)
                 {
                     //make fails the client negotiation
+                    Console.WriteLine(e.Message);
                     handler.Close();
                     RemoveHandler(handler);
                 }
