@@ -215,14 +215,8 @@ namespace Tests.Ports
         [InlineData(UniversalPortThreading.Sync)]
         public void TcpServerServesClientsUpToItsLimitAndDropsThemOnClose(UniversalPortThreading threading)
         {
-            int p = FreeTcpPort();
-            UniversalPort port = NewPort(UniversalPortProtocol.TcpServer, threading);
-            port.Settings.LocalInterfaceStr = "127.0.0.1";
-            port.Settings.LocalPort = (ushort)p;
-            port.Settings.ClientsMaxCount = 1;
-
-            port.Open();
-            Expect(PortState.InTransition, "Listening...");
+            int p;
+            UniversalPort port = OpenServer(threading, 1, out p);
             using (TcpClient client = new TcpClient())
             {
                 client.Connect(IPAddress.Loopback, p);
