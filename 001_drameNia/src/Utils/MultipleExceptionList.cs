@@ -41,9 +41,9 @@ namespace drameNia.Utils
             var message = base.Message + ":\r\n";
             if (fInnerExceptions.Any())
             {
-                foreach (var addMessage in fInnerExceptions)
+                foreach (var innerException in fInnerExceptions)
                 {
-                    message += addMessage.GetEntireExceptionMessage('>') + "\r\n";
+                    message += innerException.GetEntireExceptionMessage('>') + "\r\n";
                 }
             }
 
