@@ -15,11 +15,11 @@ namespace drameNia.Utils
         /// <typeparam name="TType">The expected data type to convert the string to.</typeparam>
         /// <param name="str">String to convert.</param>
         /// <returns>Result of the conversion.</returns>
-        public static bool TryParse<TType> (string str, out object x)
+        public static bool TryParse<TType> (string str, out object result)
         {
             if (typeof(TType) == typeof(string) || typeof(TType) == typeof(object))
             {
-                x = str;
+                result = str;
                 return true;
             }
 
@@ -33,13 +33,13 @@ namespace drameNia.Utils
                     {
                         object[] p = new object[2] { str, default(TType) };
                         object retVal = type.InvokeMember("TryParse", BindingFlags.InvokeMethod, null, null, p);
-                        x = (TType)p[1];
+                        result = (TType)p[1];
                         return (bool)retVal;
                     }
                 }
             }
 
-            x = default(TType);
+            result = default(TType);
             return false;
         }
 
@@ -49,11 +49,11 @@ namespace drameNia.Utils
         /// <typeparam name="TType">The expected data type to convert the string to.</typeparam>
         /// <param name="str">String to convert.</param>
         /// <returns>Result of the conversion.</returns>
-        public static bool TryParse<TType> (string str, NumberStyles numberStyle, System.IFormatProvider formatProvider, out object x)
+        public static bool TryParse<TType> (string str, NumberStyles numberStyle, System.IFormatProvider formatProvider, out object result)
         {
             if (typeof(TType) == typeof(string) || typeof(TType) == typeof(object))
             {
-                x = str;
+                result = str;
                 return true;
             }
 
@@ -67,13 +67,13 @@ namespace drameNia.Utils
                     {
                         object[] p = new object[4] { str, numberStyle, formatProvider, default(TType) };
                         object retVal = type.InvokeMember("TryParse", BindingFlags.InvokeMethod, null, null, p);
-                        x = (TType)p[3];
+                        result = (TType)p[3];
                         return (bool)retVal;
                     }
                 }
             }
 
-            x = default(TType);
+            result = default(TType);
             return false;
         }
 
@@ -83,11 +83,11 @@ namespace drameNia.Utils
         /// <param name="obj">Object to convert.</param>
         /// <param name="paramList">Parameters passed to ToString().</param>
         /// <returns>Result of the conversion.</returns>
-        public static bool TryToString (object obj, object[] paramList, out string x)
+        public static bool TryToString (object obj, object[] paramList, out string result)
         {
             if (paramList == null || paramList.Length == 0)
             {
-                x = obj.ToString();
+                result = obj.ToString();
                 return true;
             }
 
@@ -118,7 +118,7 @@ namespace drameNia.Utils
                         {
                             try
                             {
-                                x = (string)type.InvokeMember("ToString", BindingFlags.InvokeMethod, null, obj, paramList);
+                                result = (string)type.InvokeMember("ToString", BindingFlags.InvokeMethod, null, obj, paramList);
                                 return true;
                             }
                             catch
@@ -130,7 +130,7 @@ namespace drameNia.Utils
                 }
             }
 
-            x = null;
+            result = null;
             return false;
         }
     }
