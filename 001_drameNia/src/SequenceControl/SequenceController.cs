@@ -234,14 +234,14 @@ namespace drameNia.SequenceControl
         // Main routine for the sequencer thread
         private void Sequencer()
         {
-            SequencerStates fSequencerState = SequencerStates.Idle;
+            SequencerStates sequencerState = SequencerStates.Idle;
 
             // Track the current state of the sequencer thread
             bool quit = false;
             IItemController itemController = new ItemController(null);
             while (!quit && !disposed)
             {
-                switch (fSequencerState)
+                switch (sequencerState)
                 {
                     #region SequencerStates.Idle
                     case SequencerStates.Idle:
@@ -251,7 +251,7 @@ namespace drameNia.SequenceControl
                             // Switch to SequenceGetNewItem
                             fIdleTimer.Reset();
                             fTimeoutAbortTimer.Reset();
-                            fSequencerState = SequencerStates.SequenceGetNewItem;
+                            sequencerState = SequencerStates.SequenceGetNewItem;
                         }
                         else
                         {
@@ -274,14 +274,14 @@ namespace drameNia.SequenceControl
                             itemController = new ItemController(currentItem);
                             itemController.Timestep = fTimestep;
                             itemController.OnStateChange += OnItemControllerStateChange;
-                            fSequencerState = SequencerStates.ItemProcessStart;
+                            sequencerState = SequencerStates.ItemProcessStart;
                         }
                         else
                         {
                             itemController = null;
                             Stop();
                             NotifyStatusChange(SequenceControllerStates.Stopped);
-                            fSequencerState = SequencerStates.Idle;
+                            sequencerState = SequencerStates.Idle;
                         }
 
                         lock (fCurrentItemControllerLockIndicator)
@@ -302,7 +302,7 @@ namespace drameNia.SequenceControl
                         itemController.Start();
 
                         // Switch to ItemProcessWaitEnd
-                        fSequencerState = SequencerStates.ItemProcessWaitEnd;
+                        sequencerState = SequencerStates.ItemProcessWaitEnd;
                         break;
                     #endregion
 
@@ -310,11 +310,11 @@ namespace drameNia.SequenceControl
                     case SequencerStates.ItemProcessWaitEnd:
                         if (itemController.State.StateFlag == ItemControllerStates.Done)
                         {
-                            fSequencerState = SequencerStates.SequenceReleaseItem;
+                            sequencerState = SequencerStates.SequenceReleaseItem;
                         }
                         else if (RequestIsSet(SequencerRequests.Interrupt))
                         {
-                            fSequencerState = SequencerStates.ItemProcessStop;
+                            sequencerState = SequencerStates.ItemProcessStop;
                         }
                         else if (RequestIsSet(SequencerRequests.Pause))
                         {
@@ -323,7 +323,7 @@ namespace drameNia.SequenceControl
                             fIdleTimer.Stop();
                             NotifyStatusChange(SequenceControllerStates.Paused);
 
-                            fSequencerState = SequencerStates.ItemProcessPause;
+                            sequencerState = SequencerStates.ItemProcessPause;
                         }
                         else
                         {
@@ -341,12 +341,12 @@ namespace drameNia.SequenceControl
                             fIdleTimer.Start();
                             NotifyStatusChange(SequenceControllerStates.Running);
 
-                            fSequencerState = SequencerStates.ItemProcessWaitEnd;
+                            sequencerState = SequencerStates.ItemProcessWaitEnd;
                         }
                         else if (RequestIsSet(SequencerRequests.Interrupt))
                         {
                             fIdleTimer.Start();
-                            fSequencerState = SequencerStates.ItemProcessWaitEnd;
+                            sequencerState = SequencerStates.ItemProcessWaitEnd;
                         }
                         else
                         {
@@ -360,7 +360,7 @@ namespace drameNia.SequenceControl
                         // Request the termination of the item being processed and arm the stop timeout 
                         itemController.RequestStop();
                         fTimeoutAbortTimer.Start();
-                        fSequencerState = SequencerStates.ItemProcessWaitStop;
+                        sequencerState = SequencerStates.ItemProcessWaitStop;
                         break;
                     #endregion
 
@@ -368,11 +368,11 @@ namespace drameNia.SequenceControl
                     case SequencerStates.ItemProcessWaitStop:
                         if (itemController.State.StateFlag == ItemControllerStates.Done)
                         {
-                            fSequencerState = SequencerStates.SequenceReleaseItem;
+                            sequencerState = SequencerStates.SequenceReleaseItem;
                         }
                         else if (fTimeoutAbortTimer.ElapsedMilliseconds > CONTROLLER_TIMEOUT)
                         {
-                            fSequencerState = SequencerStates.ItemProcessAbort;
+                            sequencerState = SequencerStates.ItemProcessAbort;
                         }
                         else
                         {
@@ -385,7 +385,7 @@ namespace drameNia.SequenceControl
                     case SequencerStates.ItemProcessAbort:
                         // On abort
                         itemController.Abort();
-                        fSequencerState = SequencerStates.SequenceReleaseItem;
+                        sequencerState = SequencerStates.SequenceReleaseItem;
                         break;
                     #endregion
 
@@ -404,12 +404,12 @@ namespace drameNia.SequenceControl
                         if (RequestIsSet(SequencerRequests.Run))
                         {
                             // Directly go to the next item
-                            fSequencerState = SequencerStates.SequenceGetNewItem;
+                            sequencerState = SequencerStates.SequenceGetNewItem;
                         }
                         else
                         {
                             NotifyStatusChange(SequenceControllerStates.Stopped);
-                            fSequencerState = SequencerStates.Idle;
+                            sequencerState = SequencerStates.Idle;
                         }
                         break;
                     #endregion
