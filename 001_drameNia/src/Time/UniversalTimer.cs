@@ -43,14 +43,12 @@ namespace drameNia.Time
 
         private long GetTicks()
         {
-            TimeSpan ts = new TimeSpan(DateTime.Now.Ticks - startTime);
-            return ts.Ticks;
+            return new TimeSpan(DateTime.Now.Ticks - startTime).Ticks;
         }
 
         private int GetMilliseconds()
         {
-            TimeSpan ts = new TimeSpan(DateTime.Now.Ticks - startTime);
-            return (int)ts.TotalMilliseconds;
+            return (int)new TimeSpan(DateTime.Now.Ticks - startTime).TotalMilliseconds;
         }
         
     }

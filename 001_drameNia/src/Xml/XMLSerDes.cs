@@ -21,11 +21,7 @@ namespace drameNia.Xml
         /// <returns>Object of type T read from file.</returns>
         public static T Load(string path)
         {
-            T list = null;
-
-            list = LoadFromDocumentFormat(path);
-
-            return list;
+            return LoadFromDocumentFormat(path);
         }
 
         /// <summary>
@@ -256,8 +252,7 @@ namespace drameNia.Xml
         /// <returns>Initialized filestream object.</returns>
         private static FileStream CreateFileStream(string path, FileMode mode = FileMode.OpenOrCreate)
         {
-            FileStream fileStream = new FileStream(path, mode);
-            return fileStream;
+            return new FileStream(path, mode);
         }
 
         /// <summary>
@@ -267,8 +262,7 @@ namespace drameNia.Xml
         /// <returns>Initialized StreamReader object.</returns>
         private static TextReader CreateTextReader(string path)
         {
-            TextReader reader = new StreamReader(path);
-            return reader;
+            return new StreamReader(path);
         }
 
         /// <summary>
@@ -278,8 +272,7 @@ namespace drameNia.Xml
         /// <returns>Initialized StreamWriter object.</returns>
         private static TextWriter CreateTextWriter(string path)
         {
-            TextWriter writer = new StreamWriter(path);
-            return writer;
+            return new StreamWriter(path);
         }
 
         /// <summary>
@@ -288,9 +281,7 @@ namespace drameNia.Xml
         /// <returns>Initialized XmlSerializer object.</returns>
         private static XmlSerializer CreateXmlSerializer()
         {
-            Type instanceType = typeof(T);
-            XmlSerializer xmlSerializer = new XmlSerializer(instanceType);
-            return xmlSerializer;
+            return new XmlSerializer(typeof(T));
         }
         #endregion //Factories
     }
