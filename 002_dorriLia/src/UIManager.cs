@@ -70,11 +70,11 @@ namespace dorriLia
             // Data socket, sequence controller and system variables are taken from a platform
             // built on CommonControlsInterface, which must therefore be set before any window is
             // created.
-            UIManagerPlatform FUIM_P = new UIManagerPlatform(CommonControlsInterface);
+            UIManagerPlatform platform = new UIManagerPlatform(CommonControlsInterface);
 
-            mdiForm.UIComponentsContainer.DataSocket = FUIM_P.CommonControlsInterface.DataSocket;
-            mdiForm.UIComponentsContainer.BlockSequenceController = FUIM_P.SequenceControllerInterface;
-            mdiForm.UIComponentsContainer.SystemVariablesList = FUIM_P.VarsSystem.VarsList;
+            mdiForm.UIComponentsContainer.DataSocket = platform.CommonControlsInterface.DataSocket;
+            mdiForm.UIComponentsContainer.BlockSequenceController = platform.SequenceControllerInterface;
+            mdiForm.UIComponentsContainer.SystemVariablesList = platform.VarsSystem.VarsList;
 
             fFormCount++;
             
