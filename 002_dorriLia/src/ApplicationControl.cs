@@ -12,7 +12,7 @@ namespace dorriLia
     /// Static, so every instance shares one control set; while it is null, connect and disconnect
     /// do nothing.
     /// </summary>
-    public static ICommonControls CommonControlsInterfase { get; set; }
+    public static ICommonControls CommonControlsInterface { get; set; }
 
     /// <summary>
     /// Execute action - in form of an external function call, see remarks
@@ -51,16 +51,16 @@ namespace dorriLia
     /// </summary>
     private void Connection_Device_Connect()
     {
-      if (CommonControlsInterfase != null)
+      if (CommonControlsInterface != null)
       {
-        CommonControlsInterfase.DevicePort.Open();
+        CommonControlsInterface.DevicePort.Open();
       }
     }
     private void Connection_Device_Disconnect()
     {
-      if (CommonControlsInterfase != null)
+      if (CommonControlsInterface != null)
       {
-        CommonControlsInterfase.DevicePort.Close();
+        CommonControlsInterface.DevicePort.Close();
       }
     }
   }

@@ -77,7 +77,7 @@ namespace dorriLia
       fPluginManager = new PluginManager(fFormPluginContainer);
 
       // Scripts reach the ports through the application control.
-      ApplicationControl.CommonControlsInterfase = this;
+      ApplicationControl.CommonControlsInterface = this;
 
       // The panels take their settings only once they have a port (ApplySettings).
       fFormConnection.panelUniversalPort_DeviceConnection.Port = fDevicePort;
