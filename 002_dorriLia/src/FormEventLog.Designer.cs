@@ -112,7 +112,7 @@ namespace dorriLia
 			this.Name = "FormEventLog";
 			this.ShowInTaskbar = false;
 			this.Text = "Event Log";
-			this.DragEnter += new System.Windows.Forms.DragEventHandler(this.FormDataGrid_DragEnter);
+			this.DragEnter += new System.Windows.Forms.DragEventHandler(this.FormEventLog_DragEnter);
 			this.tableLayoutPanel_Components.ResumeLayout(false);
 			this.tableLayoutPanel_Components.PerformLayout();
 			this.menuStrip_LogOptions.ResumeLayout(false);

@@ -93,18 +93,18 @@ namespace dorriLia
 			//
 			InitializeComponent();
 			
-			FormClosing += FormDataGrid_FormClosing;
+			FormClosing += FormEventLog_FormClosing;
 			HandleCreated += FormHandleCreate;
 			HandleDestroyed += FormHandleDestroy;
 		}
 
-		void FormDataGrid_DragEnter(object sender, System.Windows.Forms.DragEventArgs e)
+		void FormEventLog_DragEnter(object sender, System.Windows.Forms.DragEventArgs e)
 		{
 			e.Effect = System.Windows.Forms.DragDropEffects.None;
 		}
 		
 		
-		void FormDataGrid_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
+		void FormEventLog_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
 			// Only a user close becomes a hide; other close reasons, such as application exit,
 			// proceed.
