@@ -49,7 +49,7 @@ namespace dorriLia.LuaIntegration
         ~LuaPlatform_awTools_Device()
         {
             // Unhook from the socket so it stops calling into this instance.
-            if (fDataSocket != null) ((IVarsCom)fDataSocket).OnVarReceive -= OnVarsReceive;
+            if (fDataSocket != null) fDataSocket.OnVarReceive -= OnVarsReceive;
         }
 
         /// <summary>
@@ -60,11 +60,11 @@ namespace dorriLia.LuaIntegration
         {
             // Detach from the old socket before attaching to the new one, so replies from only one
             // socket are handled.
-            if (fDataSocket != null) ((IVarsCom)fDataSocket).OnVarReceive -= OnVarsReceive;
+            if (fDataSocket != null) fDataSocket.OnVarReceive -= OnVarsReceive;
 
             fDataSocket = socket;
 
-            if (DataSocket != null) ((IVarsCom)DataSocket).OnVarReceive += OnVarsReceive;
+            if (DataSocket != null) DataSocket.OnVarReceive += OnVarsReceive;
         }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace dorriLia.LuaIntegration
         /// <param name="var">Variable information class instance.</param>
         private void VarSend(IVarsEntry var)
         {
-            if (DataSocket != null) ((IVarsCom)DataSocket).VarsSend(var);
+            if (DataSocket != null) DataSocket.VarsSend(var);
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace dorriLia.LuaIntegration
         /// <param name="var">Variable information class instance.</param>
         private void VarQuery(IVarsEntry var)
         {
-            if (DataSocket != null) ((IVarsCom)DataSocket).VarsQuery(var);
+            if (DataSocket != null) DataSocket.VarsQuery(var);
         }
 
         /// <summary>
