@@ -35,10 +35,10 @@ namespace dorriLia
 
             // Remove the entry first, then dispose the handler, so a disposed handler never stays
             // in the list.
-            ClientHandler temp = fClientsList[client];
+            ClientHandler handler = fClientsList[client];
             fClientsList.Remove(client);
             
-            temp.Dispose();
+            handler.Dispose();
         }
 
         private void RemoveAllClients()
@@ -46,8 +46,8 @@ namespace dorriLia
             if (fClientsList.Count == 0) return;
             
             // Dispose every handler before clearing the list, so none is dropped undisposed.
-            foreach (var t in fClientsList)
-                t.Value.Dispose();
+            foreach (var entry in fClientsList)
+                entry.Value.Dispose();
             fClientsList.Clear();
         }
 
