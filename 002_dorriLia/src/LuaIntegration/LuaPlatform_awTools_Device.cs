@@ -207,8 +207,8 @@ namespace dorriLia.LuaIntegration
             // Lua table keys must be exactly 1..Count. Any other key falls outside the array and
             // throws. An empty table gives a null index list.
             uint[] indexList = index.Values.Count > 0 ? new uint[index.Values.Count] : null;
-            foreach (KeyValuePair<object, object> t in index)
-                indexList[Convert.ToUInt32(t.Key) - 1] = Convert.ToUInt32(t.Value);
+            foreach (KeyValuePair<object, object> entry in index)
+                indexList[Convert.ToUInt32(entry.Key) - 1] = Convert.ToUInt32(entry.Value);
 
             // send query
             fSyncSentVar.Name = requestString;
@@ -240,8 +240,8 @@ namespace dorriLia.LuaIntegration
             if (indexList.Values.Count > 0)
             {
                 ind = new uint[indexList.Values.Count];
-                foreach (KeyValuePair<object, object> t in indexList)
-                    ind[Convert.ToUInt32(t.Key) - 1] = Convert.ToUInt32(t.Value);
+                foreach (KeyValuePair<object, object> entry in indexList)
+                    ind[Convert.ToUInt32(entry.Key) - 1] = Convert.ToUInt32(entry.Value);
             }
 
             // send
