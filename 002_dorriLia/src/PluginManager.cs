@@ -65,7 +65,7 @@ namespace dorriLia
 
             try
             {
-                IPlugin loadedPlugin = PluginLoader.LoadPlugin(path, new cPluginPlatform());
+                IPlugin loadedPlugin = PluginLoader.LoadPlugin(path, new PluginPlatform());
 
                 if (loadedPlugin != null)
                 {
@@ -124,7 +124,7 @@ namespace dorriLia
 
 
         // Provide opportunity for plugin to access Host Platform
-        private class cPluginPlatform : IPluginPlatform
+        private class PluginPlatform : IPluginPlatform
         {
         }
 
