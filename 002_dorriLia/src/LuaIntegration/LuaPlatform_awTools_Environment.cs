@@ -132,7 +132,7 @@ namespace dorriLia.LuaIntegration
             Form TopForm = new Form();
             TopForm.TopMost = true;
             
-            DialogResult DiagResult = MessageBox.Show(TopForm, text, "Message",
+            MessageBox.Show(TopForm, text, "Message",
                 MessageBoxButtons.OK,
                 MessageBoxIcon.Asterisk
             );
