@@ -17,8 +17,8 @@ namespace dorriLia
     {
       System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormMdi));
       this.menuStrip_Mdi = new System.Windows.Forms.MenuStrip();
-      this.setLabelToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-      this.setLabelToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+      this.optionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+      this.windowLabelToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.toolStripTextBox_WindowLabel = new System.Windows.Forms.ToolStripTextBox();
       this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
       this.saveContentToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -36,34 +36,34 @@ namespace dorriLia
       // 
       this.menuStrip_Mdi.AllowMerge = false;
       this.menuStrip_Mdi.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.setLabelToolStripMenuItem});
+            this.optionsToolStripMenuItem});
       this.menuStrip_Mdi.Location = new System.Drawing.Point(0, 0);
       this.menuStrip_Mdi.Name = "menuStrip_Mdi";
       this.menuStrip_Mdi.Size = new System.Drawing.Size(668, 24);
       this.menuStrip_Mdi.TabIndex = 3;
       this.menuStrip_Mdi.Text = "Window";
       // 
-      // setLabelToolStripMenuItem
+      // optionsToolStripMenuItem
       // 
-      this.setLabelToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.setLabelToolStripMenuItem1,
+      this.optionsToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.windowLabelToolStripMenuItem,
             this.toolStripSeparator1,
             this.saveContentToolStripMenuItem,
             this.loadContentToolStripMenuItem,
             this.toolStripSeparator2,
             this.redefineOrderToolStripMenuItem,
             this.editBehaviorToolStripMenuItem});
-      this.setLabelToolStripMenuItem.Name = "setLabelToolStripMenuItem";
-      this.setLabelToolStripMenuItem.Size = new System.Drawing.Size(61, 20);
-      this.setLabelToolStripMenuItem.Text = "Options";
+      this.optionsToolStripMenuItem.Name = "optionsToolStripMenuItem";
+      this.optionsToolStripMenuItem.Size = new System.Drawing.Size(61, 20);
+      this.optionsToolStripMenuItem.Text = "Options";
       // 
-      // setLabelToolStripMenuItem1
+      // windowLabelToolStripMenuItem
       // 
-      this.setLabelToolStripMenuItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+      this.windowLabelToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripTextBox_WindowLabel});
-      this.setLabelToolStripMenuItem1.Name = "setLabelToolStripMenuItem1";
-      this.setLabelToolStripMenuItem1.Size = new System.Drawing.Size(153, 22);
-      this.setLabelToolStripMenuItem1.Text = "Window label";
+      this.windowLabelToolStripMenuItem.Name = "windowLabelToolStripMenuItem";
+      this.windowLabelToolStripMenuItem.Size = new System.Drawing.Size(153, 22);
+      this.windowLabelToolStripMenuItem.Text = "Window label";
       // 
       // toolStripTextBox_WindowLabel
       // 
@@ -170,8 +170,8 @@ namespace dorriLia
 
     public XmlUIComponents.XmlUIComponent_BlockContainer UIComponentsContainer;
     private System.Windows.Forms.MenuStrip menuStrip_Mdi;
-    private System.Windows.Forms.ToolStripMenuItem setLabelToolStripMenuItem;
-    private System.Windows.Forms.ToolStripMenuItem setLabelToolStripMenuItem1;
+    private System.Windows.Forms.ToolStripMenuItem optionsToolStripMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem windowLabelToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem redefineOrderToolStripMenuItem;
     private System.Windows.Forms.ToolStripTextBox toolStripTextBox_WindowLabel;
     private System.Windows.Forms.ToolStripMenuItem saveContentToolStripMenuItem;
