@@ -117,7 +117,7 @@ namespace dorriLia
           foreach (var item in blocks)
             items.Add(new BlockReorderItem((XmlElementDescriptor_Block)item));
 
-        blockOrderDialog.ItemList = (items);
+        blockOrderDialog.ItemList = items;
         blockOrderDialog.Text = Text + " - Blocks";
         if (blockOrderDialog.ShowDialog() == DialogResult.OK)
         {
