@@ -249,9 +249,7 @@ namespace dorriLia
             if (node.Nodes.Count > 0)
                 for (int i = 0; i < node.Nodes.Count; i++)
                 {
-                    TreeNode child = node.Nodes[i];
-
-                    ExtractNodeObjects(child, blockList);
+                    ExtractNodeObjects(node.Nodes[i], blockList);
                 }
             else
             {
