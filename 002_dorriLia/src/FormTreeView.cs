@@ -267,22 +267,22 @@ namespace dorriLia
 
 		public void LoadXmlDesign(string filePath)
 		{
-			XmlDescriptors.XmlParser parse = new XmlDescriptors.XmlParser();
-			parse.LoadXmlFile(filePath);
-			parse.Descriptor.Assemble();
-			tabPage_Design.Text = "Design - " + parse.Descriptor.Name;
+			XmlDescriptors.XmlParser parser = new XmlDescriptors.XmlParser();
+			parser.LoadXmlFile(filePath);
+			parser.Descriptor.Assemble();
+			tabPage_Design.Text = "Design - " + parser.Descriptor.Name;
 			tabControl_Main.SelectedTab = tabPage_Design;
-			panelTreeviewFiltered_Design.TopNode = parse.Descriptor.TreeView;
+			panelTreeviewFiltered_Design.TopNode = parser.Descriptor.TreeView;
 			this.panelTreeviewFiltered_Design.Enabled = !(panelTreeviewFiltered_Design.TopNode == null);
 		}
 		
 		public void LoadXmlToolbox(string filePath)
 		{
-			XmlDescriptors.XmlParser parse = new XmlDescriptors.XmlParser();
-			parse.LoadXmlFile(filePath);
-			parse.Descriptor.Assemble();
+			XmlDescriptors.XmlParser parser = new XmlDescriptors.XmlParser();
+			parser.LoadXmlFile(filePath);
+			parser.Descriptor.Assemble();
 		
-			panelTreeviewFiltered_Tools.TopNode = parse.Descriptor.TreeView;
+			panelTreeviewFiltered_Tools.TopNode = parser.Descriptor.TreeView;
 			this.panelTreeviewFiltered_Tools.Enabled = !(panelTreeviewFiltered_Tools.TopNode == null);
 		}
 		
