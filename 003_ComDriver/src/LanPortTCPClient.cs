@@ -15,7 +15,7 @@ namespace ComDriver
         #region Private Memebers
         Socket fDeviceSocket;
         SocketControlObject fSocketControlObject;
-        IPEndPoint fLocalEndPoint;
+        IPEndPoint fRemoteEndPoint;
         ILanPortTcpClientSettings fCurrentSettings = new LanPortTcpClientSettings();
         ILanPortTcpClientSettings fRequestedSettings;
         #endregion
@@ -75,7 +75,7 @@ namespace ComDriver
 
             try
             {
-                fLocalEndPoint = new IPEndPoint(fCurrentSettings.RemoteIP, fCurrentSettings.RemotePort);
+                fRemoteEndPoint = new IPEndPoint(fCurrentSettings.RemoteIP, fCurrentSettings.RemotePort);
                 // IPv4 only.
                 fDeviceSocket = new Socket(AddressFamily.InterNetwork, 
                 SocketType.Stream, ProtocolType.Tcp);
@@ -83,11 +83,11 @@ namespace ComDriver
                 fDeviceSocket.NoDelay = true;
 
                 // Make async connect to the device
-                // Call to delegate AcceptCallback
+                // Call to delegate ConnectCallback
                 NotifyStatusChange(LanPortTcpClientStatusFlags.Connecting, fCurrentSettings.RemoteIP, fCurrentSettings.RemotePort);
                 // Connecting is reported before the asynchronous connect, so listeners see it
                 // before Connected or ConnectionTimeout.
-                fDeviceSocket.BeginConnect(fLocalEndPoint, AcceptCallback, fDeviceSocket);
+                fDeviceSocket.BeginConnect(fRemoteEndPoint, ConnectCallback, fDeviceSocket);
             }
             catch
             {
@@ -113,7 +113,7 @@ namespace ComDriver
         /// Completes the asynchronous connect. Any connect failure on the current socket is
         /// reported as ConnectionTimeout.
         /// </summary>
-        void AcceptCallback(IAsyncResult ar)
+        void ConnectCallback(IAsyncResult ar)
         {
             Socket s = (Socket)ar.AsyncState;
             if (s == null)

@@ -20,7 +20,7 @@ namespace ComDriver
         private AutoResetEvent SendPending;                
         private Thread SocketManagementThread;
         private Thread ReceiveThread;
-        private IPEndPoint fLocalEndPoint;
+        private IPEndPoint fRemoteEndPoint;
 
         public LanPortTcpClientSync()
         {
@@ -154,7 +154,7 @@ namespace ComDriver
         {
             try
             {
-                fLocalEndPoint = new IPEndPoint(fCurrentSettings.RemoteIP,  fCurrentSettings.RemotePort);
+                fRemoteEndPoint = new IPEndPoint(fCurrentSettings.RemoteIP,  fCurrentSettings.RemotePort);
                 // IPv4 only. NoDelay sends small writes immediately instead of coalescing them.
                 fDeviceSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 fDeviceSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.KeepAlive, true);
@@ -200,7 +200,7 @@ namespace ComDriver
             
             try
             {
-                fDeviceSocket.BeginConnect(fLocalEndPoint, new AsyncCallback(ConnectCallback), fDeviceSocket);
+                fDeviceSocket.BeginConnect(fRemoteEndPoint, new AsyncCallback(ConnectCallback), fDeviceSocket);
                 syncArray[0] = ConnectDone;
                 syncArray[1] = ClosePending;
                 // There is no timeout here, so only connect completion or a close request ends the
