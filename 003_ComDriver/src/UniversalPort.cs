@@ -92,8 +92,6 @@ namespace ComDriver
             if (fRequestedSettings == null)
                 return;
 
-            // The same settings object is later cast to the protocol-specific settings interface.
-            // It must implement that interface, or the cast throws.
             fCurrentSettings = (IUniversalPortSettings)fRequestedSettings.Clone();
 
             // Begin critical section.
@@ -246,12 +244,12 @@ namespace ComDriver
 
                 case UniversalPortProtocol.RS232:
                     if (ProtocolIsAvailable(protocol))
-                        return new ComPort((IComPortSettings)fCurrentSettings);
+                        return new ComPort(fCurrentSettings);
                     return null;
 
                 case UniversalPortProtocol.Udp:
                     if (ProtocolIsAvailable(protocol))
-                        return new LanPortUdp((ILanPortUdpSettings)fCurrentSettings);
+                        return new LanPortUdp(fCurrentSettings);
                     return null;
 
                 case UniversalPortProtocol.TcpClient:
@@ -259,12 +257,12 @@ namespace ComDriver
                     if (threading == UniversalPortThreading.ASync)
                     {
                         if (ProtocolIsAvailable(protocol))
-                            return new LanPortTcpClient((ILanPortTcpClientSettings)fCurrentSettings);
+                            return new LanPortTcpClient(fCurrentSettings);
                     }
                     else
                     {
                         if (ProtocolIsAvailable(protocol))
-                            return new LanPortTcpClientSync((ILanPortTcpClientSettings)fCurrentSettings);
+                            return new LanPortTcpClientSync(fCurrentSettings);
                     }
                     return null;
 
@@ -272,18 +270,18 @@ namespace ComDriver
                     if (threading == UniversalPortThreading.ASync)
                     {
                         if (ProtocolIsAvailable(protocol))
-                            return new LanPortTcpServer((ILanPortTcpServerSettings)fCurrentSettings);
+                            return new LanPortTcpServer(fCurrentSettings);
                     }
                     else
                     {
                         if (ProtocolIsAvailable(protocol))
-                            return new LanPortTcpServerSync((ILanPortTcpServerSettings)fCurrentSettings);
+                            return new LanPortTcpServerSync(fCurrentSettings);
                     }
                     return null;
 
                 case UniversalPortProtocol.Usb:
                     if (ProtocolIsAvailable(protocol))
-                        return new USBComPort((IUsbComPortSettings)fCurrentSettings);
+                        return new USBComPort(fCurrentSettings);
                     return null;
             }
 
