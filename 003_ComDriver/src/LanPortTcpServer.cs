@@ -88,7 +88,7 @@ namespace ComDriver
                 string strHostName = System.Net.Dns.GetHostName();
                 IPHostEntry hostEntry = Dns.GetHostEntry(strHostName);
 
-                fLocalEndPoint = new IPEndPoint(fCurrentSettings.LocalInterface, (int)fCurrentSettings.LocalPort);
+                fLocalEndPoint = new IPEndPoint(fCurrentSettings.LocalInterface, fCurrentSettings.LocalPort);
 
                 //create the socket
                 fDeviceSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);

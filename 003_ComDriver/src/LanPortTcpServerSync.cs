@@ -414,7 +414,7 @@ namespace ComDriver
         {
             Boolean SocketOpened = false;
             IPHostEntry ipHostInfo = Dns.GetHostEntry(Dns.GetHostName());
-            IPEndPoint localEndPoint = new IPEndPoint(fCurrentSettings.LocalInterface, (Int32)fCurrentSettings.LocalPort);
+            IPEndPoint localEndPoint = new IPEndPoint(fCurrentSettings.LocalInterface, fCurrentSettings.LocalPort);
             TcpListener myTcpListener = new TcpListener(localEndPoint);
             LogInfos(String.Format("Listening Socket on {0} port {1}", fCurrentSettings.LocalInterface, fCurrentSettings.LocalPort));
             #region PARTIE SPECIFIQUE

@@ -71,11 +71,11 @@ namespace ComDriver
             {
                 IPHostEntry IPHost = Dns.GetHostEntry(Dns.GetHostName());
 
-                fLocalEndPoint = new IPEndPoint(fCurrentSettings.LocalInterface, (int)fCurrentSettings.LocalPort);
+                fLocalEndPoint = new IPEndPoint(fCurrentSettings.LocalInterface, fCurrentSettings.LocalPort);
                 // IPAddress.Any makes this only a template for ReceiveFrom, so datagrams from any
                 // sender address are accepted.
-                fRemoteEndPointRx = new IPEndPoint(IPAddress.Any, (int)fCurrentSettings.RemotePort);
-                fRemoteEndPointTx = new IPEndPoint(fCurrentSettings.RemoteIP, (int)fCurrentSettings.RemotePort);
+                fRemoteEndPointRx = new IPEndPoint(IPAddress.Any, fCurrentSettings.RemotePort);
+                fRemoteEndPointTx = new IPEndPoint(fCurrentSettings.RemoteIP, fCurrentSettings.RemotePort);
 
                 // Create a UDP socket.
                 fDeviceSocket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
