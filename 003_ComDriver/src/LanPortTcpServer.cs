@@ -170,7 +170,7 @@ namespace ComDriver
                         AddHandler(handler, hco);
 
                         //read data from remote client
-                        handler.BeginReceive(hco.Buffer, 0, hco.Buffer.Length, 0, new AsyncCallback(ReadCallback), hco);
+                        handler.BeginReceive(hco.Buffer, 0, hco.Buffer.Length, SocketFlags.None, new AsyncCallback(ReadCallback), hco);
                     }
                     else
                     {
@@ -347,7 +347,7 @@ namespace ComDriver
                     //check if the connection isn't shutted down
                     if (hco.WorkSocket.Connected)
                         //send data to remote client
-                        hco.WorkSocket.BeginSend(data, 0, dataSize, 0, new AsyncCallback(SendCallback), hco);
+                        hco.WorkSocket.BeginSend(data, 0, dataSize, SocketFlags.None, new AsyncCallback(SendCallback), hco);
                 }
                 catch (SocketException e)
                 {
@@ -460,7 +460,7 @@ namespace ComDriver
                     OnReceiveEvent(hco.Buffer, bytesRead, socket);
 
                     //continue receiving
-                    socket.BeginReceive(hco.Buffer, 0, hco.Buffer.Length, 0, new AsyncCallback(ReadCallback), hco);
+                    socket.BeginReceive(hco.Buffer, 0, hco.Buffer.Length, SocketFlags.None, new AsyncCallback(ReadCallback), hco);
 
                     success = true;
                 }
