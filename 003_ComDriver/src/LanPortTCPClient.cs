@@ -128,7 +128,7 @@ namespace ComDriver
 
                     // Created only once connected; until then Send returns without sending.
                     // Connected is reported after it, so a listener may send at once.
-                    fSocketControlObject = new SocketControlObject(s, 1500);
+                    fSocketControlObject = new SocketControlObject(s, StateObject.BufferSize);
                     s.BeginReceive(fSocketControlObject.Buffer, 0,
                         fSocketControlObject.Buffer.Length, SocketFlags.None,
                         new AsyncCallback(ReadCallback), fSocketControlObject);

@@ -322,7 +322,7 @@ namespace ComDriver
             // Each Receive delivers at most 1500 bytes, and the same array is passed to every
             // OnReceive call. A handler must copy the data before returning, because the next
             // Receive overwrites it.
-            byte[] Buffer = new byte[1500];
+            byte[] Buffer = new byte[StateObject.BufferSize];
             while (!ClosePending.WaitOne(0))
             {
                 try

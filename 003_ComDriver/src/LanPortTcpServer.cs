@@ -164,7 +164,7 @@ namespace ComDriver
                         handler.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Linger, new LingerOption(true, 0));
 
                         //create the object returned asynchronously
-                        var hco = new SocketControlObject(handler, 1500);
+                        var hco = new SocketControlObject(handler, StateObject.BufferSize);
 
                         //add the client
                         AddHandler(handler, hco);

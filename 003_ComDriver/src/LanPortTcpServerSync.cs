@@ -242,7 +242,7 @@ namespace ComDriver
             private void ReceiveProcess()
             {
                 Int32 bc = 0;
-                Byte[] data = new Byte[1500];
+                Byte[] data = new Byte[StateObject.BufferSize];
                 while (!fClosePending.WaitOne(0))
                 {
                     try

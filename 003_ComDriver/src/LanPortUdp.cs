@@ -86,7 +86,7 @@ namespace ComDriver
                 fDeviceSocket.Bind(fLocalEndPoint);
 
                 // One 1500-byte buffer is reused for every receive on this socket.
-                SocketControlObject co = new SocketControlObject(fDeviceSocket, 1500);
+                SocketControlObject co = new SocketControlObject(fDeviceSocket, StateObject.BufferSize);
 
                 fDeviceSocket.BeginReceiveFrom(co.Buffer, 0, co.Buffer.Length, SocketFlags.None, ref serverRemote, new AsyncCallback(ReadCallback), co);
 
