@@ -254,7 +254,7 @@ namespace ComDriver
             byte[] dataBuffer = new byte[fDeviceSocket.SendBufferSize];
             int dataSize;
             TCPClientMsg msg;
-            bool cond;
+            bool proceed;
 
             while (!ClosePending.WaitOne(0))
             {
@@ -270,9 +270,9 @@ namespace ComDriver
                                     // enqueuing never interleave.
                                     lock(SendQueue)
                                     {
-                                        cond = true;
+                                        proceed = true;
                                         dataSize = 0;
-                                        while (cond)
+                                        while (proceed)
                                         {
                                             if (SendQueue.Count > 0)
                                             {
@@ -289,10 +289,10 @@ namespace ComDriver
                                                     SendQueue.Dequeue();
                                                 }
                                                 else
-                                                    cond = false;
+                                                    proceed = false;
                                             }
                                             else
-                                                cond = false;
+                                                proceed = false;
                                         }
                                     }
                                     

@@ -241,7 +241,7 @@ namespace ComDriver
 
             private void ReceiveProcess()
             {
-                Int32 bc = 0;
+                Int32 bytesRead = 0;
                 Byte[] data = new Byte[StateObject.BufferSize];
                 while (!fClosePending.WaitOne(0))
                 {
@@ -251,15 +251,15 @@ namespace ComDriver
                         {
                             if (fSocketHandler.Poll(1, SelectMode.SelectRead))
                             {
-                                bc = fSocketHandler.Receive(data);
-                                if (bc > 0)
+                                bytesRead = fSocketHandler.Receive(data);
+                                if (bytesRead > 0)
                                 {
                                     // The 1500-byte buffer is reused for every read, so handlers
                                     // must copy what they need before returning. They run on this
                                     // client's receive thread and get its socket as args, which
                                     // tells them which client sent the data. An exception thrown
                                     // by a handler closes this client.
-                                    OnReceiveEvent(data, bc, fSocketHandler);
+                                    OnReceiveEvent(data, bytesRead, fSocketHandler);
                                 }
                                 else
                                 {
