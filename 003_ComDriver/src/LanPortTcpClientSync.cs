@@ -139,12 +139,12 @@ namespace ComDriver
                 // data.
                 fDeviceSocket = null;
             }
-            LogInfos(string.Format("Socket Closed")); 
+            LogInfos("Socket Closed"); 
             // Both notifications are raised on the management thread.
             NotifyStatusChange(LanPortTcpClientStatusFlags.Closed);
             OnCloseEvent();
             ClosePending.Reset();
-            LogInfos(string.Format("SocketManagementProcess Ended"));
+            LogInfos("SocketManagementProcess Ended");
         }
         #endregion
 
@@ -196,7 +196,7 @@ namespace ComDriver
         private void ConnectingSocket()
         {
             WaitHandle[] syncArray = new WaitHandle[2];
-            LogInfos(string.Format("Connecting Socket")); 
+            LogInfos("Connecting Socket"); 
             
             try
             {
@@ -212,7 +212,7 @@ namespace ComDriver
                     // we wait up to 100 ms for it.
                     fDeviceSocket.Close();
                     if (!ConnectDone.WaitOne(100))
-                        LogInfos(string.Format("ConnectingProcess close Timeout"));
+                        LogInfos("ConnectingProcess close Timeout");
                     
                 }
                 else
@@ -221,7 +221,7 @@ namespace ComDriver
                     if (fDeviceSocket != null)
                         if (fDeviceSocket.Connected)
                         {
-                            LogInfos(string.Format("Socket Connected")); 
+                            LogInfos("Socket Connected"); 
                             NotifyStatusChange(LanPortTcpClientStatusFlags.Connected,
                                 ((IPEndPoint)fDeviceSocket.RemoteEndPoint).Address,
                                 (ushort)((IPEndPoint)fDeviceSocket.RemoteEndPoint).Port);

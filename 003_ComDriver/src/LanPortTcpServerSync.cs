@@ -526,7 +526,7 @@ namespace ComDriver
             // Closed and OnClose are raised even when the listener never started.
             NotifyStatusChange(LanPortTcpServerStatusFlags.Closed);
             OnCloseEvent();
-            LogInfos(String.Format("Socket Closed"));
+            LogInfos("Socket Closed");
             // Reset last so that Close, which joins this thread, sees a reusable event and a later
             // Open can run.
             ClosePending.Reset();
