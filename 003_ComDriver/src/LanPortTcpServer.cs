@@ -85,8 +85,7 @@ namespace ComDriver
 
             try
             {
-                string strHostName = System.Net.Dns.GetHostName();
-                IPHostEntry hostEntry = Dns.GetHostEntry(strHostName);
+                IPHostEntry hostEntry = Dns.GetHostEntry(Dns.GetHostName());
 
                 fLocalEndPoint = new IPEndPoint(fCurrentSettings.LocalInterface, fCurrentSettings.LocalPort);
 
@@ -307,16 +306,14 @@ namespace ComDriver
                 //send to a single socket
                 if (args is Socket)
                 {
-                    Socket socket = args as Socket;
-                    SendTo(socket, data, dataSize);
+                    SendTo(args as Socket, data, dataSize);
                     return;
                 }
 
                 //send to a list of sockets
                 if (args is List<Socket>)
                 {
-                    var handlers = args as List<Socket>;
-                    foreach (Socket handler in handlers)
+                    foreach (Socket handler in args as List<Socket>)
                         SendTo(handler, data, dataSize);
                     return;
                 }
