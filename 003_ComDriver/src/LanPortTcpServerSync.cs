@@ -414,8 +414,7 @@ namespace ComDriver
         {
             Boolean SocketOpened = false;
             IPHostEntry ipHostInfo = Dns.GetHostEntry(Dns.GetHostName());
-            IPEndPoint localEndPoint = new IPEndPoint(fCurrentSettings.LocalInterface, fCurrentSettings.LocalPort);
-            TcpListener myTcpListener = new TcpListener(localEndPoint);
+            TcpListener myTcpListener = new TcpListener(new IPEndPoint(fCurrentSettings.LocalInterface, fCurrentSettings.LocalPort));
             LogInfos(String.Format("Listening Socket on {0} port {1}", fCurrentSettings.LocalInterface, fCurrentSettings.LocalPort));
             #region PARTIE SPECIFIQUE
             // Keeps retrying every LISTEN_RETRY ms until the port binds. The timed WaitOne returns

@@ -160,9 +160,7 @@ namespace ComDriver
         {
             try
             {
-                Socket socket = (Socket)ar.AsyncState;
-
-                socket.EndSend(ar);
+                ((Socket)ar.AsyncState).EndSend(ar);
             }
             catch (Exception)
             {
