@@ -273,12 +273,12 @@ namespace DebuggerScript
       CutHeader(ref scriptLine);
 
       var indexOfEq = scriptLine.IndexOf('=');
-      var indexOffset = UInt32.Parse(scriptLine.Substring(0, indexOfEq));
+      var offsetIndex = UInt32.Parse(scriptLine.Substring(0, indexOfEq));
       var offset = UInt32.Parse(scriptLine.Substring(indexOfEq + 1));
 
       // The index must be set before the offset, which is stored under the current index. For
       // example, "#ADDRESS_DEBUG_OFFSET 3=256" selects index 3 and stores 256 there.
-      SetCurrentDebugOffsetIndex(indexOffset);
+      SetCurrentDebugOffsetIndex(offsetIndex);
       SetCurrentDebugOffset(offset);
 
       return ScriptDecoderResponseFlags.None;
@@ -289,9 +289,9 @@ namespace DebuggerScript
       CutHeader(ref scriptLine);
 
       // An index with no stored offset makes the current offset 0.
-      var indexOffset = UInt32.Parse(scriptLine);
+      var offsetIndex = UInt32.Parse(scriptLine);
 
-      SetCurrentDebugOffsetIndex(indexOffset);
+      SetCurrentDebugOffsetIndex(offsetIndex);
       return ScriptDecoderResponseFlags.None;
     }
 
