@@ -335,7 +335,7 @@ namespace DebuggerScript
       // Order is precedence. The unanchored debug patterns must come before DATA_WRITE, or their
       // lines would be sent as plain data. OFFSET_SET and OFFSET_USE cannot collide because both
       // are anchored with $.
-      var fdeclarations = new[]{
+      var builtInFunctions = new[]{
         new KeyValuePair<string,ScriptParserDelegate>(SCRIPT_DIRECTIVE_TIMESTEP, ScriptDirectiveSetTimestep),
         new KeyValuePair<string,ScriptParserDelegate>(SCRIPT_DIRECTIVE_STATUS, ScriptDirectiveSetStatus),
         new KeyValuePair<string,ScriptParserDelegate>(SCRIPT_DIRECTIVE_USER_MESSAGE, ScriptDirectiveDisplayUserMessage),
@@ -365,7 +365,7 @@ namespace DebuggerScript
         FunctionMap.AddRange(customFunctionTable);
       }
 
-      FunctionMap.AddRange(fdeclarations);
+      FunctionMap.AddRange(builtInFunctions);
     }
 
   }
