@@ -145,7 +145,7 @@ namespace DebuggerScript
       SendVar(debugDataIndexed);
     }
 
-    public void SendVar(VarsEntry @var)
+    public void SendVar(VarsEntry var)
     {
       if (DataSocket != null)
       {
