@@ -25,10 +25,10 @@ namespace dorriLia
       this.DataGrid.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-      this.DataGrid.__CommandLineHistoryMaxLength__ = ((ushort)(10));
+      this.DataGrid.CommandLineHistoryMaxLength = ((ushort)(10));
       this.DataGrid.Location = new System.Drawing.Point(0, 0);
       this.DataGrid.Margin = new System.Windows.Forms.Padding(0);
-      this.DataGrid.__MaxLineCount__ = ((ushort)(5000));
+      this.DataGrid.MaxLineCount = ((ushort)(5000));
       this.DataGrid.MinimumSize = new System.Drawing.Size(250, 250);
       this.DataGrid.Name = "DataGrid";
       this.DataGrid.Settings = panelDataGridSettings1;

@@ -26,11 +26,11 @@ namespace UIComponents.Panels {
         /// <summary>
         /// Most lines the grid keeps; the oldest go first.
         /// </summary>
-        public ushort __MaxLineCount__ { get; set; }
+        public ushort MaxLineCount { get; set; }
         /// <summary>
         /// Most commands the command line history keeps.
         /// </summary>
-        public ushort __CommandLineHistoryMaxLength__ { get; set; }
+        public ushort CommandLineHistoryMaxLength { get; set; }
 
         /// <summary>
         /// Receives each command entered on the command line; without it the command is dropped.
@@ -42,13 +42,13 @@ namespace UIComponents.Panels {
             set {
                 comboBox_CommandLine.Items.Clear();
                 if(value != null)
-                    comboBox_CommandLine.Items.AddRange( value.CommandLineHistory.Take( __CommandLineHistoryMaxLength__ ).ToArray() );
+                    comboBox_CommandLine.Items.AddRange( value.CommandLineHistory.Take( CommandLineHistoryMaxLength ).ToArray() );
             }
         }
 
         public PanelDataGrid() {
-            __MaxLineCount__ = 5000;
-            __CommandLineHistoryMaxLength__ = 10;
+            MaxLineCount = 5000;
+            CommandLineHistoryMaxLength = 10;
             InitializeComponent();
             dataGridView_Lines.DataSource = fLines;
         }
@@ -76,7 +76,7 @@ namespace UIComponents.Panels {
                 while(fPendingLines.Count > 0)
                     fLines.Add( fPendingLines.Dequeue() );
             }
-            while(fLines.Count > __MaxLineCount__)
+            while(fLines.Count > MaxLineCount)
                 fLines.RemoveAt( 0 );
             if(dataGridView_Lines.RowCount > 0)
                 dataGridView_Lines.FirstDisplayedScrollingRowIndex = dataGridView_Lines.RowCount - 1;
@@ -91,7 +91,7 @@ namespace UIComponents.Panels {
 
             comboBox_CommandLine.Items.Remove( command );
             comboBox_CommandLine.Items.Insert( 0, command );
-            while(comboBox_CommandLine.Items.Count > __CommandLineHistoryMaxLength__)
+            while(comboBox_CommandLine.Items.Count > CommandLineHistoryMaxLength)
                 comboBox_CommandLine.Items.RemoveAt( comboBox_CommandLine.Items.Count - 1 );
             comboBox_CommandLine.Text = string.Empty;
 

@@ -45,7 +45,7 @@ namespace Tests.App
         public void DataGrid_CommandHistoryAndLineLimit()
         {
             Form form = new Form();
-            PanelDataGrid grid = new PanelDataGrid { __CommandLineHistoryMaxLength__ = 3, __MaxLineCount__ = 2 };
+            PanelDataGrid grid = new PanelDataGrid { CommandLineHistoryMaxLength = 3, MaxLineCount = 2 };
             form.Controls.Add(grid);
             form.Show();
             List<string> sent = new List<string>();
