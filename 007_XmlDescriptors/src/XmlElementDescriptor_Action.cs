@@ -272,7 +272,7 @@ namespace XmlDescriptors
 		{
             if (var.Value == null)
 				return;
-			if (var.Name != "SYdai")
+			if (var.Name != XmlDefinitions.General.DebugDataStrIndexed)
 				return;
 
             uint[] requestIndexList = this.IndexList.GetIndexList();
@@ -364,8 +364,8 @@ namespace XmlDescriptors
 
                     if( this.fComInterface != null )
                     {
-                        ((IVarsCom)this.fComInterface).VarsSend(new VarsEntry("SYani", this.IndexList.GetIndexList(), mask));
-                        ((IVarsCom)this.fComInterface).VarsSend(new VarsEntry("SYori", this.IndexList.GetIndexList(), data));
+                        ((IVarsCom)this.fComInterface).VarsSend(new VarsEntry(XmlDefinitions.General.BitFieldResetIndexed, this.IndexList.GetIndexList(), mask));
+                        ((IVarsCom)this.fComInterface).VarsSend(new VarsEntry(XmlDefinitions.General.BitFieldSetIndexed, this.IndexList.GetIndexList(), data));
                     }
                 }
                 else
@@ -373,7 +373,7 @@ namespace XmlDescriptors
                     uint data = (uint)(this.BitMask == 0 ? (uint)value << this.BitShift : ((uint)value << this.BitShift) & this.BitMask);
 
                     if (this.fComInterface != null)
-                        ((IVarsCom)this.fComInterface).VarsSend(new VarsEntry("SYdai", this.IndexList.GetIndexList(), data ));
+                        ((IVarsCom)this.fComInterface).VarsSend(new VarsEntry(XmlDefinitions.General.DebugDataStrIndexed, this.IndexList.GetIndexList(), data ));
                 }
             }
             else if (value.GetType() == typeof(string))
@@ -384,8 +384,8 @@ namespace XmlDescriptors
                     // path of ActionSetRegister does.
                     if(!string.IsNullOrEmpty((string)value)) 
                         foreach (char chr in (string)value)
-                            ((IVarsCom)this.fComInterface).VarsSend(new VarsEntry("SYdai", this.IndexList.GetIndexList(),  (uint)chr ));
-                    ((IVarsCom)this.fComInterface).VarsSend(new VarsEntry("SYdai", this.IndexList.GetIndexList(), 0)); 
+                            ((IVarsCom)this.fComInterface).VarsSend(new VarsEntry(XmlDefinitions.General.DebugDataStrIndexed, this.IndexList.GetIndexList(),  (uint)chr ));
+                    ((IVarsCom)this.fComInterface).VarsSend(new VarsEntry(XmlDefinitions.General.DebugDataStrIndexed, this.IndexList.GetIndexList(), 0)); 
                 }
             }
         }
@@ -413,7 +413,7 @@ namespace XmlDescriptors
         private void ActionQueryIndexedRegister()
         {
             if (this.fComInterface != null)
-				((IVarsCom)this.fComInterface).VarsQuery(new VarsEntry("SYdai", this.IndexList.GetIndexList(), 0));
+				((IVarsCom)this.fComInterface).VarsQuery(new VarsEntry(XmlDefinitions.General.DebugDataStrIndexed, this.IndexList.GetIndexList(), 0));
         }
         private void ActionQueryVariable()
         {

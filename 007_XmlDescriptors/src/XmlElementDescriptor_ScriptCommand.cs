@@ -85,19 +85,19 @@ namespace XmlDescriptors {
             if(Target != null) {
                 string prefix = DescriptorUtils.GetPointerPrefix(Target);
                 switch(prefix) {
-                    case "§param.":
+                    case General.ParameterPointerPrefix:
                         if(AccessibleElements.Parameters != null) {
                             valueContainer = AccessibleElements.Parameters.FirstOrDefault(x => x.Name == Target.Substring(prefix.Length));
                             return;
                         }
                         break;
-                    case "§arg.":
+                    case General.ArgumentPointerPrefix:
                         if(AccessibleElements.Arguments != null) {
                             valueContainer = AccessibleElements.Arguments.FirstOrDefault(x => x.Name == Target.Substring(prefix.Length));
                             return;
                         }
                         break;
-                    case "§var_sys.":
+                    case General.SystemVariablePointerPrefix:
                         if(AccessibleElements.SystemVariables != null) {
                             valueContainer = AccessibleElements.SystemVariables.FirstOrDefault(x => x.Name == Target.Substring(prefix.Length));
                             return;
