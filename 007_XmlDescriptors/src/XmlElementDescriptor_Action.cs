@@ -319,7 +319,7 @@ namespace XmlDescriptors
                     maskEntry.Value = (uint)(this.BitMask == 0 ? -1 << this.BitShift : (-1 << this.BitShift) & this.BitMask);
                     // The value is shifted into place and then masked: value 3 with shift 4 and
                     // mask 0xF0 gives 0x30.
-                    dataEntry.Value = (uint)(this.BitMask == 0 ? (uint)value << this.BitShift : ((uint)value << this.BitShift) & this.BitMask);
+                    dataEntry.Value = this.BitMask == 0 ? (uint)value << this.BitShift : ((uint)value << this.BitShift) & this.BitMask;
                     if (this.fComInterface != null)
                         ((IVarsCom)this.fComInterface).VarsSend(new VarsEntryGroup(addrEntry, maskEntry, dataEntry));
                 }
@@ -327,7 +327,7 @@ namespace XmlDescriptors
                 {
                     VarsEntry addrEntry = new VarsEntry(XmlDefinitions.General.DebugAddressTxStr, null, this.RegisterAddress);
                     VarsEntry dataEntry = new VarsEntry(XmlDefinitions.General.DebugDataTxStr, null, 0);
-                    dataEntry.Value = (uint)(this.BitMask == 0 ? (uint)value << this.BitShift : ((uint)value << this.BitShift) & this.BitMask);
+                    dataEntry.Value = this.BitMask == 0 ? (uint)value << this.BitShift : ((uint)value << this.BitShift) & this.BitMask;
                     if (this.fComInterface != null)
                         ((IVarsCom)this.fComInterface).VarsSend(new VarsEntryGroup(addrEntry, dataEntry));
                 }
@@ -360,7 +360,7 @@ namespace XmlDescriptors
                     // Uses the same mask and data arithmetic as ActionSetRegister, but sends them
                     // as indexed entries that carry the index list.
                     uint mask = (uint)(this.BitMask == 0 ? -1 << this.BitShift : (-1 << this.BitShift) & this.BitMask);
-                    uint data = (uint)(this.BitMask == 0 ? (uint)value << this.BitShift : ((uint)value << this.BitShift) & this.BitMask);
+                    uint data = this.BitMask == 0 ? (uint)value << this.BitShift : ((uint)value << this.BitShift) & this.BitMask;
 
                     if( this.fComInterface != null )
                     {
@@ -370,7 +370,7 @@ namespace XmlDescriptors
                 }
                 else
                 {
-                    uint data = (uint)(this.BitMask == 0 ? (uint)value << this.BitShift : ((uint)value << this.BitShift) & this.BitMask);
+                    uint data = this.BitMask == 0 ? (uint)value << this.BitShift : ((uint)value << this.BitShift) & this.BitMask;
 
                     if (this.fComInterface != null)
                         ((IVarsCom)this.fComInterface).VarsSend(new VarsEntry(XmlDefinitions.General.DebugDataStrIndexed, this.IndexList.GetIndexList(), data ));

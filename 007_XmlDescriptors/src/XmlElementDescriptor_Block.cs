@@ -299,8 +299,7 @@ namespace XmlDescriptors
                 if(this.SystemVariablesList.Items.Any())
                 {
                     return this.SystemVariablesList.Items
-                    .Where(x => x != null)
-                    .Select(x => (IValueContainer)x).ToArray();
+                    .Where(x => x != null).ToArray();
                 }
 
                 return null;
