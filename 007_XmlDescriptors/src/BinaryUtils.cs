@@ -31,8 +31,7 @@ namespace XmlDescriptors
         /// </summary>
         public static Bitmap HexStringToBitmap(string hexStr)
         {
-            MemoryStream ms = new MemoryStream(BinaryUtils.HexStringToByteArray(hexStr));
-            return new Bitmap(ms);
+            return new Bitmap(new MemoryStream(BinaryUtils.HexStringToByteArray(hexStr)));
         }
 
 

@@ -264,8 +264,7 @@ namespace XmlDescriptors
                     return;
                 // The mask is applied before the shift. For example, with mask 0xF0, shift 4 and
                 // value 0x1234, the result is 0x30 >> 4 = 3.
-                uint value = this.BitMask == 0 ? (((uint)var.Value) >> this.BitShift) : (((uint)var.Value & this.BitMask) >> this.BitShift);
-                this.ValueResponse(value);
+                this.ValueResponse(this.BitMask == 0 ? (((uint)var.Value) >> this.BitShift) : (((uint)var.Value & this.BitMask) >> this.BitShift));
             }
 		}
 		private void ActionReceiveIndexedRegister(VarsEntry var)
@@ -283,8 +282,7 @@ namespace XmlDescriptors
             else if (var.IndexList != null && requestIndexList != null && !var.IndexList.SequenceEqual(requestIndexList))
                 return;
 
-            uint value = this.BitMask == 0 ? (((uint)var.Value) >> this.BitShift) : (((uint)var.Value & this.BitMask) >> this.BitShift);
-            this.ValueResponse(value);
+            this.ValueResponse(this.BitMask == 0 ? (((uint)var.Value) >> this.BitShift) : (((uint)var.Value & this.BitMask) >> this.BitShift));
 		}
         private void ActionReceiveVariable(VarsEntry var)
         {

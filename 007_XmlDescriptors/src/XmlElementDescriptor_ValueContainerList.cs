@@ -21,8 +21,7 @@ namespace XmlDescriptors {
             get {
                 // Non-container items are skipped, and the returned list is a new copy, so adding
                 // to it does not change fItems.
-                IEnumerable<IValueContainer> vLst = from item in fItems.Where(item => item is IValueContainer) select (IValueContainer)item;
-                return new List<IValueContainer>(vLst);
+                return new List<IValueContainer>(from item in fItems.Where(item => item is IValueContainer) select (IValueContainer)item);
             }
         }
         /// <summary>

@@ -33,8 +33,7 @@ namespace XmlDescriptors
                 {
                     // An unknown root tag leaves the type null, so the descriptor keeps its
                     // earlier value.
-                    object desc = Activator.CreateInstance(fDescriptorType);
-                    fDescriptor = (XmlRootDescriptor)desc;
+                    fDescriptor = (XmlRootDescriptor)Activator.CreateInstance(fDescriptorType);
 
                     try
                     {
@@ -78,9 +77,7 @@ namespace XmlDescriptors
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
             xmlDoc.Load(descriptor);
-            string rootTagLabel = xmlDoc.DocumentElement.Name;
-
-            return XmlRootTypeIdentifier.GetType(rootTagLabel);
+            return XmlRootTypeIdentifier.GetType(xmlDoc.DocumentElement.Name);
         }
 
         private Type GetDescriptorType(string path)
@@ -88,9 +85,7 @@ namespace XmlDescriptors
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
             xmlDoc.Load(path);
-            string rootTagLabel = xmlDoc.DocumentElement.Name;
-
-            return XmlRootTypeIdentifier.GetType(rootTagLabel);
+            return XmlRootTypeIdentifier.GetType(xmlDoc.DocumentElement.Name);
         }
     }
 }

@@ -93,8 +93,7 @@ namespace XmlDescriptors
         {
             for (int i = 0; i < BlockTreeStruct.Items.Count; i++)
             {
-                XmlElementDescriptor_Block_TreeStruct struItem = (XmlElementDescriptor_Block_TreeStruct)BlockTreeStruct.Items[i];
-                LinkToBlockDescriptor(struItem);
+                LinkToBlockDescriptor((XmlElementDescriptor_Block_TreeStruct)BlockTreeStruct.Items[i]);
             }
         }
 
@@ -107,8 +106,7 @@ namespace XmlDescriptors
             if (block.BlockList.Count > 0)
                 for (int i = 0; i < block.BlockList.Count; i++)
                 {
-                    XmlElementDescriptor_Block_TreeStruct baItem = (XmlElementDescriptor_Block_TreeStruct)block.BlockList[i];
-                    LinkToBlockDescriptor(baItem);
+                    LinkToBlockDescriptor((XmlElementDescriptor_Block_TreeStruct)block.BlockList[i]);
                 }
             else
                 foreach (XmlElementDescriptor_Block _block in BlockDescriptors.Items)
