@@ -156,7 +156,7 @@ namespace XmlDescriptors
                     {
                         if (input.ControlList != null)
                         {
-                            XmlElementDescriptor StatusControl = input.ControlList.Items.Find
+                            XmlElementDescriptor statusControl = input.ControlList.Items.Find
                             (
                                 delegate(XmlElementDescriptor ctrl)
                                 {
@@ -164,7 +164,7 @@ namespace XmlDescriptors
                                 }
                             );
 
-                            if (StatusControl != null)
+                            if (statusControl != null)
                             {
                                 FeedbackInput = input;
 

@@ -16,16 +16,16 @@ namespace XmlDescriptors
             // An empty list returns null instead of an empty array.
             if (this.Items.Count > 0)
             {
-                uint[] SelectedIndexList = new uint[this.Items.Count];
+                uint[] indexList = new uint[this.Items.Count];
 
                 for (int i = 0; i < Items.Count; i++)
                 {
                     // Every item must be an index descriptor, otherwise the cast throws. With
                     // values 3 and 5 the result is {3, 5}, in document order.
-                    SelectedIndexList[i] = ((XmlElementDescriptor_Index)Items[i]).Value;
+                    indexList[i] = ((XmlElementDescriptor_Index)Items[i]).Value;
                 }
 
-                return SelectedIndexList;
+                return indexList;
             }
 
             return null;

@@ -59,20 +59,20 @@ namespace XmlDescriptors {
                         vc.Value = Value;
                     break;
                 case ScriptCommandTypes.InputSetRequest:
-                    IValueControl vcIn1; GetTargetObject(out vcIn1);
-                    if(vcIn1 != null)
-                        vcIn1.ValueSetRequest(Value);
+                    IValueControl inputToSet; GetTargetObject(out inputToSet);
+                    if(inputToSet != null)
+                        inputToSet.ValueSetRequest(Value);
                     break;
                 case ScriptCommandTypes.InputQuery:
-                    IValueControl vcIn2; GetTargetObject(out vcIn2);
-                    if(vcIn2 != null)
-                        vcIn2.ValueQuery();
+                    IValueControl inputToQuery; GetTargetObject(out inputToQuery);
+                    if(inputToQuery != null)
+                        inputToQuery.ValueQuery();
                     break;
                 case ScriptCommandTypes.InputUpdateRequest:
-                    IValueControl vcIn3; GetTargetObject(out vcIn3);
+                    IValueControl inputToUpdate; GetTargetObject(out inputToUpdate);
                     // Resends the value the user entered as a new set request.
-                    if(vcIn3 != null)
-                        vcIn3.ValueSetRequest(vcIn3.UserValue);
+                    if(inputToUpdate != null)
+                        inputToUpdate.ValueSetRequest(inputToUpdate.UserValue);
                     break;
                 default: break;
             }

@@ -34,8 +34,8 @@ namespace XmlDescriptors {
             if (this.Equals(valList)) return;
             if (valList.Items.Count > 0) {
                 if (fItems.Count == 0) {
-                    foreach (XmlElementDescriptor_ValueContainer inmp in valList.Items)
-                        fItems.Add((XmlElementDescriptor_ValueContainer)inmp.Clone());
+                    foreach (XmlElementDescriptor_ValueContainer valExternal in valList.Items)
+                        fItems.Add((XmlElementDescriptor_ValueContainer)valExternal.Clone());
                 } else {
                     foreach (XmlElementDescriptor_ValueContainer valExternal in valList.Items) {
                         XmlElementDescriptor targetInList = fItems.Find(x => x is XmlElementDescriptor_ValueContainer && ((XmlElementDescriptor_ValueContainer)x).Name == valExternal.Name);

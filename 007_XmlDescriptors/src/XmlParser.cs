@@ -37,14 +37,14 @@ namespace XmlDescriptors
 
                     try
                     {
-                        XmlSerializer sa = new XmlSerializer(fDescriptorType);
+                        XmlSerializer serializer = new XmlSerializer(fDescriptorType);
                         xml.Position = 0;
                         XmlReaderSettings settings = new XmlReaderSettings();
                         settings.DtdProcessing = DtdProcessing.Parse;
                         // A null resolver stops external DTD and entity references from being
                         // fetched.
                         settings.XmlResolver = null;
-                        fDescriptor = (XmlRootDescriptor)sa.Deserialize(XmlReader.Create(xml, settings));
+                        fDescriptor = (XmlRootDescriptor)serializer.Deserialize(XmlReader.Create(xml, settings));
                     }
                     catch (Exception e)
                     {

@@ -109,19 +109,19 @@ namespace XmlDescriptors
                     LinkToBlockDescriptor((XmlElementDescriptor_Block_TreeStruct)block.BlockList[i]);
                 }
             else
-                foreach (XmlElementDescriptor_Block _block in BlockDescriptors.Items)
-                    if (block.Description == _block.Name)
+                foreach (XmlElementDescriptor_Block blockDescriptor in BlockDescriptors.Items)
+                    if (block.Description == blockDescriptor.Name)
                     {
-                        block.BlockDescriptor = _block;
+                        block.BlockDescriptor = blockDescriptor;
                         break;
                     }
         }
 
         public void CreateTreeView()
         {
-            TreeNode[] tmp = BlockTreeStruct.GetChildNodes();
+            TreeNode[] childNodes = BlockTreeStruct.GetChildNodes();
             // Without child nodes the tree holds just the root name.
-            fTreeView = (tmp != null) ? new TreeNode(this.Name, tmp) : new TreeNode(this.Name);
+            fTreeView = (childNodes != null) ? new TreeNode(this.Name, childNodes) : new TreeNode(this.Name);
         }
 
         /// <summary>

@@ -20,8 +20,8 @@ namespace XmlDescriptors {
         }
 
         public static Type GetType(string tagLabel) {
-            foreach(XmlTagType tgt in fXmlTagTypes) {
-                if(tgt.XmlRootTag == tagLabel) return tgt.XmlDocType;
+            foreach(XmlTagType tagType in fXmlTagTypes) {
+                if(tagType.XmlRootTag == tagLabel) return tagType.XmlDocType;
             }
             // Unknown tags return null instead of throwing.
             return null;
