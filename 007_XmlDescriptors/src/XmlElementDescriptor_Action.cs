@@ -233,7 +233,7 @@ namespace XmlDescriptors
 
 		// data handling methods
 
-        private void OnVarsReceive(VarsEntry var)
+        private void OnVarsReceive(VarsEntry entry)
         {
             // Incoming values are handled only after CreateDataTransferLink has set the type to
             // uint or string.
@@ -242,62 +242,62 @@ namespace XmlDescriptors
 
 			switch (this.ActionType)
 			{
-				case XmlDefinitions.Enumerators.ActionType.Register: { ActionReceiveRegister(var); break; }
-				case XmlDefinitions.Enumerators.ActionType.IndexedRegister: { ActionReceiveIndexedRegister(var); break; }
-				case XmlDefinitions.Enumerators.ActionType.Variable: { ActionReceiveVariable(var); break; }
+				case XmlDefinitions.Enumerators.ActionType.Register: { ActionReceiveRegister(entry); break; }
+				case XmlDefinitions.Enumerators.ActionType.IndexedRegister: { ActionReceiveIndexedRegister(entry); break; }
+				case XmlDefinitions.Enumerators.ActionType.Variable: { ActionReceiveVariable(entry); break; }
 				default: { break; }
 			}
         }
-		private void ActionReceiveRegister(VarsEntry var)
+		private void ActionReceiveRegister(VarsEntry entry)
 		{
-			if (var.Value == null)
+			if (entry.Value == null)
 				return;
 
 			// The address and the data arrive as separate entries; the address is kept so the next
 			// data entry can be checked against it.
-			if (var.Name == XmlDefinitions.General.DebugAddressRxStr)
-                this.fLastReceivedAddress = (uint)var.Value;
+			if (entry.Name == XmlDefinitions.General.DebugAddressRxStr)
+                this.fLastReceivedAddress = (uint)entry.Value;
 			
-            else if (var.Name == XmlDefinitions.General.DebugDataRxStr)
+            else if (entry.Name == XmlDefinitions.General.DebugDataRxStr)
             {
                 if (this.fLastReceivedAddress != this.RegisterAddress)
                     return;
                 // The mask is applied before the shift. For example, with mask 0xF0, shift 4 and
                 // value 0x1234, the result is 0x30 >> 4 = 3.
-                this.ValueResponse(this.BitMask == 0 ? (((uint)var.Value) >> this.BitShift) : (((uint)var.Value & this.BitMask) >> this.BitShift));
+                this.ValueResponse(this.BitMask == 0 ? (((uint)entry.Value) >> this.BitShift) : (((uint)entry.Value & this.BitMask) >> this.BitShift));
             }
 		}
-		private void ActionReceiveIndexedRegister(VarsEntry var)
+		private void ActionReceiveIndexedRegister(VarsEntry entry)
 		{
-            if (var.Value == null)
+            if (entry.Value == null)
 				return;
-			if (var.Name != XmlDefinitions.General.DebugDataStrIndexed)
+			if (entry.Name != XmlDefinitions.General.DebugDataStrIndexed)
 				return;
 
             uint[] requestIndexList = this.IndexList.GetIndexList();
             // Only one of the two index lists being null counts as a mismatch; when both are null
             // the entry is accepted.
-            if ((requestIndexList == null) ^ (var.IndexList == null))
+            if ((requestIndexList == null) ^ (entry.IndexList == null))
                 return;
-            else if (var.IndexList != null && requestIndexList != null && !var.IndexList.SequenceEqual(requestIndexList))
+            else if (entry.IndexList != null && requestIndexList != null && !entry.IndexList.SequenceEqual(requestIndexList))
                 return;
 
-            this.ValueResponse(this.BitMask == 0 ? (((uint)var.Value) >> this.BitShift) : (((uint)var.Value & this.BitMask) >> this.BitShift));
+            this.ValueResponse(this.BitMask == 0 ? (((uint)entry.Value) >> this.BitShift) : (((uint)entry.Value & this.BitMask) >> this.BitShift));
 		}
-        private void ActionReceiveVariable(VarsEntry var)
+        private void ActionReceiveVariable(VarsEntry entry)
         {
-            if (var.Value == null)
+            if (entry.Value == null)
                 return;
-            if (var.Name != this.ResponseString)
+            if (entry.Name != this.ResponseString)
                 return;
 
             uint[] requestIndexList = this.IndexList.GetIndexList();
-            if ((requestIndexList == null) ^ (var.IndexList == null))
+            if ((requestIndexList == null) ^ (entry.IndexList == null))
                 return;
-            else if (var.IndexList != null && requestIndexList != null && !var.IndexList.SequenceEqual(requestIndexList))
+            else if (entry.IndexList != null && requestIndexList != null && !entry.IndexList.SequenceEqual(requestIndexList))
                 return;
 
-            this.ValueResponse(var.Value);
+            this.ValueResponse(entry.Value);
         }
 
 		private void ActionSetRegister(object value)

@@ -115,9 +115,9 @@ namespace XmlDescriptors
             // literal value leaves the name empty and linking does nothing.
             if (fAssignedParameterName != string.Empty)
             {
-                foreach (IValueContainer var in valList.Items)
+                foreach (IValueContainer container in valList.Items)
                 {
-                    if (var.Name == (fAssignedParameterName))
+                    if (container.Name == (fAssignedParameterName))
                     {
                         // Unsubscribes from the previous container first, so relinking never
                         // leaves two handlers firing for one attribute.
@@ -125,8 +125,8 @@ namespace XmlDescriptors
                         {
                             fAssignedParameter.OnValueChange -= new drameNia.Data.ValueChangeHandler(ParameterValueChangeHandler);
                         }
-                        fAssignedParameter = var;
-                        var.OnValueChange += new drameNia.Data.ValueChangeHandler(ParameterValueChangeHandler);
+                        fAssignedParameter = container;
+                        container.OnValueChange += new drameNia.Data.ValueChangeHandler(ParameterValueChangeHandler);
                         // The first container with a matching name wins; later duplicates are
                         // ignored. When no name matches, any earlier link stays in place.
                         break;

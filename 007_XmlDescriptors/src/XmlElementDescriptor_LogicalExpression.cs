@@ -91,24 +91,24 @@ namespace XmlDescriptors
 
     //----------------------------------------------------------------------
 
-    public static bool CompareArguments(object ArgumentLeft, object ArgumentRight, ComparisonOperator comparisonOperator)
+    public static bool CompareArguments(object left, object right, ComparisonOperator comparisonOperator)
     {
       // Null arguments, arguments of different runtime types, and non-IComparable types all give
       // false for every operator, Different included. For example an Int32 against an Int64 is
       // false.
-      if (ArgumentLeft == null || ArgumentRight == null || ArgumentLeft.GetType() != ArgumentRight.GetType()) return false;
+      if (left == null || right == null || left.GetType() != right.GetType()) return false;
 
-      if (ArgumentLeft is System.IComparable)
+      if (left is System.IComparable)
       {
         switch (comparisonOperator)
         {
-          case ComparisonOperator.LessThan:           return ((System.IComparable)ArgumentLeft).CompareTo(ArgumentRight) < 0;
-          case ComparisonOperator.Equals:             return ((System.IComparable)ArgumentLeft).CompareTo(ArgumentRight) == 0;
-          case ComparisonOperator.Different:          return ((System.IComparable)ArgumentLeft).CompareTo(ArgumentRight) != 0;
+          case ComparisonOperator.LessThan:           return ((System.IComparable)left).CompareTo(right) < 0;
+          case ComparisonOperator.Equals:             return ((System.IComparable)left).CompareTo(right) == 0;
+          case ComparisonOperator.Different:          return ((System.IComparable)left).CompareTo(right) != 0;
 
-          case ComparisonOperator.GreaterThan:        return ((System.IComparable)ArgumentLeft).CompareTo(ArgumentRight) > 0;
-          case ComparisonOperator.GreaterThanOrEqual: return ((System.IComparable)ArgumentLeft).CompareTo(ArgumentRight) >= 0;
-          case ComparisonOperator.LessThanOrEqual:    return ((System.IComparable)ArgumentLeft).CompareTo(ArgumentRight) <= 0;
+          case ComparisonOperator.GreaterThan:        return ((System.IComparable)left).CompareTo(right) > 0;
+          case ComparisonOperator.GreaterThanOrEqual: return ((System.IComparable)left).CompareTo(right) >= 0;
+          case ComparisonOperator.LessThanOrEqual:    return ((System.IComparable)left).CompareTo(right) <= 0;
           default:                                    return false;
         }
       }

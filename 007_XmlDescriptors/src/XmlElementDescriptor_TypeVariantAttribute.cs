@@ -120,16 +120,16 @@ namespace XmlDescriptors
         {
             if (fAssignedParameterName != string.Empty)
             {
-                foreach (IValueContainer var in valList.Items)
+                foreach (IValueContainer container in valList.Items)
                 {
-                    if (var.Name == (fAssignedParameterName))
+                    if (container.Name == (fAssignedParameterName))
                     {
                         if (fAssignedParameter != null)
                         {
                             fAssignedParameter.OnValueChange -= new drameNia.Data.ValueChangeHandler(ParameterValueChangeHandler);
                         }
-                        fAssignedParameter = var;
-                        var.OnValueChange += new drameNia.Data.ValueChangeHandler(ParameterValueChangeHandler);
+                        fAssignedParameter = container;
+                        container.OnValueChange += new drameNia.Data.ValueChangeHandler(ParameterValueChangeHandler);
                         break;
                     }
                 }

@@ -63,8 +63,8 @@ namespace XmlDescriptors {
         /// </summary>
         protected override void AssignArguments() {
             if(ChildDescriptorsList != null && ChildDescriptorsList.Count > 0) {
-                foreach(XmlElementDescriptor_ChildDescriptor board in ChildDescriptorsList) {
-                    board.ArgumentsList.MergeWith(this.ArgumentsList);
+                foreach(XmlElementDescriptor_ChildDescriptor child in ChildDescriptorsList) {
+                    child.ArgumentsList.MergeWith(this.ArgumentsList);
                 }
             }
             base.AssignArguments();
