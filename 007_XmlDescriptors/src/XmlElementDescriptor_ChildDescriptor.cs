@@ -9,7 +9,7 @@ namespace XmlDescriptors
         // fields
 
         [XmlAttribute("file")]
-        public string Name;
+        public string FilePath;
 
         /// <summary>
         /// The argument list starts empty, so a file without an arg_list element still gives a

@@ -18,7 +18,7 @@ namespace XmlDescriptors {
                 string startupDir = Directory.GetCurrentDirectory();
                 try {
                     XmlParser parser = new XmlParser();
-                    string fileName = Path.GetFullPath(member.Name);
+                    string fileName = Path.GetFullPath(member.FilePath);
                     parser.LoadXmlFile(fileName);
                     XmlRootDescriptor desc = parser.Descriptor;
                     if(desc == null) { return; }

@@ -33,7 +33,7 @@ namespace XmlDescriptors {
                 try {
                     try {
                         XmlParser parser = new XmlParser();
-                        string fileName = Path.GetFullPath(child.Name);
+                        string fileName = Path.GetFullPath(child.FilePath);
                         parser.LoadXmlFile(fileName);
                         XmlRootDescriptor desc = parser.Descriptor;
                         if(desc == null) { return; }
