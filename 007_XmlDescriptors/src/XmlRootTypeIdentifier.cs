@@ -8,9 +8,9 @@ namespace XmlDescriptors {
     /// </summary>
     public static class XmlRootTypeIdentifier {
         private static readonly List<XmlTagType> fXmlTagTypes = new List<XmlTagType>(new XmlTagType[] {
-            new XmlTagType("device",    typeof(XmlRootDescriptor_DeviceRoot)),
-            new XmlTagType("board",     typeof(XmlRootDescriptor_BoardRoot)),
-            new XmlTagType("component", typeof(XmlRootDescriptor_ComponentRoot))
+            new XmlTagType(XmlDefinitions.RootLabels.Device,    typeof(XmlRootDescriptor_DeviceRoot)),
+            new XmlTagType(XmlDefinitions.RootLabels.Board,     typeof(XmlRootDescriptor_BoardRoot)),
+            new XmlTagType(XmlDefinitions.RootLabels.Component, typeof(XmlRootDescriptor_ComponentRoot))
             });
 
         private struct XmlTagType {
