@@ -98,7 +98,7 @@ namespace XmlDescriptors
     /// the given <see cref="IValueContainerList">IValueContainerList</see>
     /// (and child lists).
     /// If the <see cref="IAttributeLink">IAttributeLink</see> object has a
-    /// valid reference to an <see cref="ISimpleValueContainer">ISimpleValueContainer</see>
+    /// valid reference to an <see cref="IValueContainer">IValueContainer</see>
     /// object in the container list, the current field will be assigned to
     /// that object.
     /// </summary>
