@@ -131,7 +131,7 @@ namespace XmlUIComponents
                 ValueControlInterface.ValueAccess.OnValueResponse += OnValueReceiveInvoke;
                 ValueControlInterface.ValueAccess.OnUserValueChange += OnUserValueChangeInvoke;
 
-                ((ILockControl)ValueControlInterface.ValueAccess).OnLockStateChange += OnLockStateChangeInvoke;
+                ValueControlInterface.ValueAccess.OnLockStateChange += OnLockStateChangeInvoke;
 
                 //Initialization...
 
@@ -139,7 +139,7 @@ namespace XmlUIComponents
                 // The current value and user value are pushed once right away, because the events
                 // above only report later changes.
                 OnUserValueChange(((IControlValueHandler)content).ValueAccess.UserValue);
-                OnLockStateChange(((ILockControl)((IControlValueHandler)content).ValueAccess).Locked);
+                OnLockStateChange(((IControlValueHandler)content).ValueAccess.Locked);
 
             }
         }        
@@ -156,7 +156,7 @@ namespace XmlUIComponents
                 ValueControlInterface.ValueAccess.OnValueResponse -= OnValueReceiveInvoke;
                 ValueControlInterface.ValueAccess.OnUserValueChange -= OnUserValueChangeInvoke;
 
-                ((ILockControl)ValueControlInterface.ValueAccess).OnLockStateChange -= OnLockStateChangeInvoke;
+                ValueControlInterface.ValueAccess.OnLockStateChange -= OnLockStateChangeInvoke;
             }
 
             //Remove and dispose the child controls

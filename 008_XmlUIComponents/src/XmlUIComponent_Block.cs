@@ -53,7 +53,7 @@ namespace XmlUIComponents
                 this.Caption = !String.IsNullOrEmpty(blockDesc.Label) ? blockDesc.Label : blockDesc.ToString();
                 this.Selected = !blockDesc.Locked;
                 blockDesc.OnLockStateChange += this.BlockLockStateChange;
-                foreach(XmlElementDescriptor inputDesc in ((XmlElementDescriptor_Block)content).InputList.Items)
+                foreach(XmlElementDescriptor inputDesc in blockDesc.InputList.Items)
                 {
                     XmlUIComponent input = CreateInputComponent();
                     // Every input row shares the caption label's global control panel.

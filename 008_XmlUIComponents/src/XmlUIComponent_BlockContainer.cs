@@ -127,7 +127,7 @@ namespace XmlUIComponents
                 {
                     // Test and auxiliary blocks use XmlUIComponent_BlockUT; all other blocks use
                     // XmlUIComponent_Block.
-                    XmlUIComponent childComponent = !(element.IsTestBlock || element.IsAuxiliaryBlock) ? new XmlUIComponent_Block() : (XmlUIComponent) new XmlUIComponent_BlockUT();
+                    XmlUIComponent childComponent = !(element.IsTestBlock || element.IsAuxiliaryBlock) ? new XmlUIComponent_Block() : new XmlUIComponent_BlockUT();
                     childComponent.DataControlPanel = panelDataControl_Blocks;
                     childComponent.AddContent(element);             
                     // SetSequenceMode(false) ran above, so new blocks always start selectable and
@@ -230,7 +230,7 @@ namespace XmlUIComponents
 
             // Row height is the control height plus its vertical margins, e.g. 40 + 3 + 3 = 46.
             RowStyle rowStyle = new RowStyle(SizeType.AutoSize);
-            rowStyle.Height = (float)(control.Height + (double)control.Margin.Top + (double)control.Margin.Bottom);
+            rowStyle.Height = control.Height + control.Margin.Top + control.Margin.Bottom;
             tableLayoutPanel_Controls.RowStyles.Add(rowStyle);
 
             tableLayoutPanel_Controls.Controls.Add(control);
