@@ -46,22 +46,22 @@ namespace XmlUIComponents
                 // None shows only the read-back checkbox and no buttons; the match
                 // button appears only for read-write. The update button is never made visible
                 // here.
-                XmlDefinitions.Enumerators.InputAccessType accessableValues = this.ValueControlInterface.ValueAccess.AccessType;
+                XmlDefinitions.Enumerators.InputAccessType access = this.ValueControlInterface.ValueAccess.AccessType;
 
-                checkBox_Control_R.Visible = accessableValues == XmlDefinitions.Enumerators.InputAccessType.ReadWrite ||
-                                             accessableValues == XmlDefinitions.Enumerators.InputAccessType.ReadOnly  ||
-                                             accessableValues == XmlDefinitions.Enumerators.InputAccessType.None;
+                checkBox_Control_R.Visible = access == XmlDefinitions.Enumerators.InputAccessType.ReadWrite ||
+                                             access == XmlDefinitions.Enumerators.InputAccessType.ReadOnly  ||
+                                             access == XmlDefinitions.Enumerators.InputAccessType.None;
 
-                checkBox_Control_W.Visible = accessableValues == XmlDefinitions.Enumerators.InputAccessType.ReadWrite ||
-                                             accessableValues == XmlDefinitions.Enumerators.InputAccessType.WriteOnly;
+                checkBox_Control_W.Visible = access == XmlDefinitions.Enumerators.InputAccessType.ReadWrite ||
+                                             access == XmlDefinitions.Enumerators.InputAccessType.WriteOnly;
 
-                button_Equal.Visible = accessableValues == XmlDefinitions.Enumerators.InputAccessType.ReadWrite;
-                button_Read.Visible = (accessableValues == XmlDefinitions.Enumerators.InputAccessType.ReadWrite) ||
-                                       accessableValues == XmlDefinitions.Enumerators.InputAccessType.ReadOnly;
-                button_Init.Visible = (accessableValues == XmlDefinitions.Enumerators.InputAccessType.ReadWrite) ||
-                                       accessableValues == XmlDefinitions.Enumerators.InputAccessType.WriteOnly;
-                button_Send.Visible = (accessableValues == XmlDefinitions.Enumerators.InputAccessType.ReadWrite) ||
-                                       accessableValues == XmlDefinitions.Enumerators.InputAccessType.WriteOnly;
+                button_Equal.Visible = access == XmlDefinitions.Enumerators.InputAccessType.ReadWrite;
+                button_Read.Visible = (access == XmlDefinitions.Enumerators.InputAccessType.ReadWrite) ||
+                                       access == XmlDefinitions.Enumerators.InputAccessType.ReadOnly;
+                button_Init.Visible = (access == XmlDefinitions.Enumerators.InputAccessType.ReadWrite) ||
+                                       access == XmlDefinitions.Enumerators.InputAccessType.WriteOnly;
+                button_Send.Visible = (access == XmlDefinitions.Enumerators.InputAccessType.ReadWrite) ||
+                                       access == XmlDefinitions.Enumerators.InputAccessType.WriteOnly;
             }
         }
 

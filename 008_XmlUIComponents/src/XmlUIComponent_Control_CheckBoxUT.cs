@@ -57,9 +57,9 @@ namespace XmlUIComponents
         /// </summary>
         private void button_Apply_Click(object sender, EventArgs e)
         {
-            IValueControl textValues = (ElementDescriptor as XmlElementDescriptor_Control).ValueAccess;
+            IValueControl valueAccess = (ElementDescriptor as XmlElementDescriptor_Control).ValueAccess;
 
-            ValueSet(checkBox_Control_W.Checked ? textValues.MaxValue : textValues.MinValue);
+            ValueSet(checkBox_Control_W.Checked ? valueAccess.MaxValue : valueAccess.MinValue);
         }
 
     }

@@ -34,12 +34,12 @@ namespace XmlUIComponents
 
         private void button_Apply_Click(object sender, EventArgs e)
         {
-            IValueControl textValues = (ElementDescriptor as XmlElementDescriptor_Control).ValueAccess;
+            IValueControl valueAccess = (ElementDescriptor as XmlElementDescriptor_Control).ValueAccess;
             object value;
 
             try
             {
-                value = Convert.ChangeType(textBox_Control_W.Text, textValues.ValueType);
+                value = Convert.ChangeType(textBox_Control_W.Text, valueAccess.ValueType);
             }
             catch (Exception)
             {
