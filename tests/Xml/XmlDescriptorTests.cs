@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Tests.Xml
 {
-    /// <summary>Device link as DeviceDataSocket (002) joins it: wire strings out, parsed entries in.</summary>
+    /// <summary>Device link as DeviceDataSocket (dorriLia) joins it: wire strings out, parsed entries in.</summary>
     class FakeSocket : IDataSocket
     {
         public List<string> Sent = new List<string>();
